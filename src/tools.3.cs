@@ -6,7 +6,7 @@ using System.Drawing.Printing;
 using Microsoft.Win32;
 using System.IO.Ports;
 using System.Threading;
-using ZaldeVel.DataAccessLayer;
+using static ZaldeVel.DataAccessLayer;
 using ZaldeVel.wsImportExport;
 
 /// <summary>

@@ -7,8 +7,6 @@ using System.IO;
 using System.Text;
 using System.Collections;
 using System.Drawing.Printing;
-using M3SDK;
-using BBPL;
 using System.Web.Services;
 using ZaldeVel;
 

@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Data;
 using System.Data.SqlServerCe;
-using DataAccessLayer;
+using static ZaldeVel.DataAccessLayer;
 using Microsoft.Win32;
 
 namespace ZaldeVel
@@ -474,7 +474,7 @@ namespace ZaldeVel
         /// </summary>
         private void _KMGiris(bool _girisOrCikis)
         {
-            if (DataAccessLayer.tools.EgzekutSkalarCE("SELECT ay_degerstr FROM tbayarlar WHERE ay_alan='pda_kmkontrol'").ToUpper() != "E") return;
+            if (tools.EgzekutSkalarCE("SELECT ay_degerstr FROM tbayarlar WHERE ay_alan='pda_kmkontrol'").ToUpper() != "E") return;
             
             pnlKM.Visible = true;
             pnlKM.Enabled = true;

@@ -7,7 +7,7 @@ using System.Web.Services;
 using System.Windows.Forms;
 using Microsoft.WindowsCE.Forms;
 using M3PosDllNet;
-using DataAccessLayer;
+using static ZaldeVel.DataAccessLayer;
 
 namespace ZaldeVel
 {

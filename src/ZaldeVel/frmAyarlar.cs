@@ -9,7 +9,6 @@ namespace ZaldeVel
     using System.IO.Ports;
     using System.Net.Sockets;
     using System.Windows.Forms;
-    using ZaldeVel.localhost;
     using Diger = ZaldeVel.DataAccessLayer.Diger;
 
     public class frmAyarlar : Form

@@ -114,7 +114,7 @@ namespace ZaldeVel
                                           DataAccessLayer.modulYetki("765"));
 
                             if (!_isGetSettings &&
-                                ((object[]) tools.Egzekut("SELECT ps_rut FROM tbpersonel WHERE ps_no='" + ("" + DataAccessLayer.Personel.No).Replace("'", "''") + "'")[0])[0].ToString() != tools.EgzekutSkalarCE("SELECT ps_rut FROM tbpersonel WHERE ps_no='" + ("" + DataAccessLayer.Personel.No).Replace("'", "''") + "'"))
+                                tools.Egzekut("SELECT ps_rut FROM tbpersonel WHERE ps_no='" + ("" + DataAccessLayer.Personel.No).Replace("'", "''") + "'")[0][0].ToString() != tools.EgzekutSkalarCE("SELECT ps_rut FROM tbpersonel WHERE ps_no='" + ("" + DataAccessLayer.Personel.No).Replace("'", "''") + "'"))
                             {
                                 progressBar1.Value = 0;
                                 progressBar1.Visible = false;

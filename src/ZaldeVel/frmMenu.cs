@@ -10,10 +10,9 @@ namespace ZaldeVel
     using System.Web.Services.Protocols;
     using System.Windows.Forms;
     using Bluebird.Printer;
-    using DataAccessLayer;
+    using static ZaldeVel.DataAccessLayer;
     using Microsoft.Win32;
     using Microsoft.WindowsCE.Forms;
-    using WSDeger = DataAccessLayer.DegerGrupStok;
 
 
     #endregion

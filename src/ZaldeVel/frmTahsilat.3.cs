@@ -1,6 +1,5 @@
 namespace ZaldeVel
 {
-    using LanguageSupport;
     using System;
     using System.ComponentModel;
     using System.Data.SqlServerCe;

@@ -1423,3 +1423,14 @@ namespace ZaldeVel.wsImportExport {
     }
 
 }
+
+namespace ZaldeVel.wsImportExport
+{
+    public class bembelesTekUrunBilgi
+    {
+    }
+
+    public class grupResimBilgi
+    {
+    }
+}

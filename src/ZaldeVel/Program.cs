@@ -1,0 +1,16 @@
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("ZaldeVel.Tests")]
+
+namespace ZaldeVel
+{
+    using System;
+    using System.Windows.Forms;
+
+    static class Program
+    {
+        [STAThread]
+        static void Main()
+        {
+            Application.Run(new frmLogin());
+        }
+    }
+}

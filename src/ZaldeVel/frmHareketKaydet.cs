@@ -1,0 +1,9 @@
+namespace ZaldeVel
+{
+    using System.Windows.Forms;
+
+    public class frmHareketKaydet : Form
+    {
+        public static frmHareketKaydet frmSiparisKaydt;
+    }
+}

@@ -1,0 +1,8 @@
+namespace ZaldeVel
+{
+    using System.Windows.Forms;
+
+    public class frmLogin : Form
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace ZaldeVel
+{
+    public partial class frmTahsilat
+    {
+        private void InitializeComponent()
+        {
+        }
+    }
+}
