@@ -46,3 +46,46 @@ public static class Veritabani
         DataAccessLayer.Diger.SQLCeConnection = new SqlCeConnection("Data Source=" + sirket + ".sdf");
     }
 }
+
+/// <summary>The server replacement's MariaDB database and the program's settings that point at it.</summary>
+public static class Sunucu
+{
+    public static readonly string Port = Environment.GetEnvironmentVariable("ZALDEVEL_PORT") ?? "18089";
+    static readonly string Db = "Server=127.0.0.1;Port=" + (Environment.GetEnvironmentVariable("ZALDEVEL_DB_PORT") ?? "3307") + ";User ID=root;Database=zaldevel;CharSet=utf8mb4";
+
+    public static Microsoft.Win32.RegistryKey Kayit { get { return Microsoft.Win32.Registry.CurrentUser.CreateSubKey("Mobile " + DataAccessLayer.Diger.Provider); } }
+
+    public static void Sql(string sql)
+    {
+        using (MySqlConnector.MySqlConnection c = new MySqlConnector.MySqlConnection(Db))
+        {
+            c.Open();
+            new MySqlConnector.MySqlCommand(sql, c).ExecuteNonQuery();
+        }
+    }
+
+    public static string Skalar(string sql)
+    {
+        using (MySqlConnector.MySqlConnection c = new MySqlConnector.MySqlConnection(Db))
+        {
+            c.Open();
+            return Convert.ToString(new MySqlConnector.MySqlCommand(sql, c).ExecuteScalar());
+        }
+    }
+
+    /// <summary>Empties the server's tables, then gives it staff user "satis1" (password "1234") and settings to point the program at it.</summary>
+    public static void Hazirla()
+    {
+        foreach (string t in new[] { "tbpersonel", "tbyetki", "tbayarlar", "tbkurlar", "tbcari", "tbkasaisim", "tbgps", "tbcariaciklama", "tbkilometre", "imp_alinan", "imp_nakit" })
+            Sql("DELETE FROM " + t);
+        Sql("INSERT INTO tbpersonel (ps_no, ps_adi, ps_durum, ps_kulladi, ps_sifre, ps_salt, ps_rut, ps_sube, ps_depo, ps_grup) VALUES (1, 'SATIŞ 1', 'A', 'satis1', '" + tools.EncodePassword("1234" + "tuz") + "', 'tuz', 0, 1, 1, 1)");
+        Sql("INSERT INTO tbyetki (yt_no, yt_grup, yt_kod) VALUES (1, 'PDA', '" + new string('1', 700) + "')");
+        Sql("INSERT INTO tbayarlar (ay_alan, ay_degerstr, ay_degerint) VALUES ('donem', '" + DateTime.Now.Year + "', NULL), ('fiyat_ondalik', '', 2), ('stok_birim_ondalik', '', 2)");
+        Sql("INSERT INTO tbkurlar (kr_no, kr_adi, kr_simge, kr_kaydet) VALUES (1, 'TL', 'TL', 'Y')");
+        Kayit.SetValue("Sunucu Tipi", "Lokal");
+        Kayit.SetValue("IP", "127.0.0.1:" + Port);
+        DataAccessLayer.Diger.Sirket = "TEST";
+        DataAccessLayer.Personel.KullaniciAdi = "satis1";
+        DataAccessLayer.Personel.Sifre = "1234";
+    }
+}
