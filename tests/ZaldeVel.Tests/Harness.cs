@@ -37,9 +37,20 @@ public static class Mesajlar
 /// <summary>An empty company database in the working folder, set as the program's connection.</summary>
 public static class Veritabani
 {
-    public static void Yeni(string sirket)
+    /// <summary>The xunit runner starts in the test assembly's folder; the company files go to the run's working folder.</summary>
+    static Veritabani()
+    {
+        if (Environment.GetEnvironmentVariable("ZALDEVEL_WORK") != null) Directory.SetCurrentDirectory(Environment.GetEnvironmentVariable("ZALDEVEL_WORK"));
+    }
+
+    public static void Temizle()
     {
         if (DataAccessLayer.Diger.SQLCeConnection != null) DataAccessLayer.Diger.SQLCeConnection.Close();
+    }
+
+    public static void Yeni(string sirket)
+    {
+        Temizle();
         File.Delete(sirket + ".sdf");
         DataAccessLayer.Diger.Sirket = sirket;
         new SqlCeEngine("Data Source=" + sirket + ".sdf").CreateDatabase();
@@ -76,6 +87,7 @@ public static class Sunucu
     /// <summary>Empties the server's tables, then gives it staff user "satis1" (password "1234") and settings to point the program at it.</summary>
     public static void Hazirla()
     {
+        Veritabani.Temizle();
         foreach (string t in new[] { "tbpersonel", "tbyetki", "tbayarlar", "tbkurlar", "tbcari", "tbkasaisim", "tbgps", "tbcariaciklama", "tbkilometre", "imp_alinan", "imp_nakit" })
             Sql("DELETE FROM " + t);
         Sql("INSERT INTO tbpersonel (ps_no, ps_adi, ps_durum, ps_kulladi, ps_sifre, ps_salt, ps_rut, ps_sube, ps_depo, ps_grup) VALUES (1, 'SATIŞ 1', 'A', 'satis1', '" + tools.EncodePassword("1234" + "tuz") + "', 'tuz', 0, 1, 1, 1)");
@@ -87,5 +99,30 @@ public static class Sunucu
         DataAccessLayer.Diger.Sirket = "TEST";
         DataAccessLayer.Personel.KullaniciAdi = "satis1";
         DataAccessLayer.Personel.Sifre = "1234";
+    }
+}
+
+/// <summary>Reaches a form's controls and handlers as the designer wired them.</summary>
+public static class Formlar
+{
+    public static T Alan<T>(object form, string name)
+    {
+        return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(form);
+    }
+
+    public static void Cagir(object form, string handler, object sender = null)
+    {
+        form.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Invoke(form, new object[] { sender, EventArgs.Empty });
+    }
+
+    public static T Acik<T>() where T : Form
+    {
+        foreach (Form f in Application.OpenForms) if (f is T && f.Visible) return (T)f;
+        return null;
+    }
+
+    public static void HepsiniKapat()
+    {
+        foreach (Form f in new List<Form>(System.Linq.Enumerable.Cast<Form>(Application.OpenForms))) f.Dispose();
     }
 }
