@@ -771,10 +771,8 @@ public partial class tools
             xmlData += "<sipsat_kur>";
             xmlData += drw["sipsat_kur"].ToString();
             xmlData += "</sipsat_kur>";
+            // The device keeps no cost centre (tbsipsat has no such column), so the element goes empty.
             xmlData += "<sipsat_masrafmerkezi>";
-            // A DBNull column converts to an empty string here as well, so the null check only
-            // covers a true null.
-            xmlData += drw["sipsat_masrafmerkezi"]==null?"":drw["sipsat_masrafmerkezi"].ToString();
             xmlData += "</sipsat_masrafmerkezi>";
             xmlData += "<sipsat_muhonay>";
             xmlData += drw["sipsat_muhonay"].ToString();
