@@ -1,7 +1,8 @@
 // Stand-in for System.Data.SqlServerCe, the embedded database of Windows CE. Each "Data Source=X.sdf"
 // is one SQLite file reached through Mono.Data.Sqlite. The SQL CE dialect the client sends is
 // translated where SQLite differs (IDENTITY keys, NONCLUSTERED indexes, TOP(n), DELETE without FROM,
-// '+' between strings, dates written in the device's culture), and Fill gives back the .NET types
+// '+' between strings, dates and decimal numbers written in the device's Turkish culture), and Fill
+// gives back the .NET types
 // SQL CE gives for each declared column type. Dates are stored as sortable 'yyyy-MM-dd HH:mm:ss'.
 using System.Collections.Generic;
 using System.Globalization;
@@ -252,8 +253,10 @@ namespace System.Data.SqlServerCe
         private static readonly Regex createTable = new Regex(@"^\s*CREATE\s+TABLE\s+(\w+)", RegexOptions.IgnoreCase | RegexOptions.CultureInvariant);
         private static readonly Regex top = new Regex(@"^(\s*SELECT\s+(?:DISTINCT\s+)?)TOP\s*\(?\s*(\d+)\s*\)?", RegexOptions.IgnoreCase | RegexOptions.CultureInvariant);
         private static readonly Regex deleteTable = new Regex(@"^(\s*DELETE)\s+(?!FROM\b)(\w+)", RegexOptions.IgnoreCase | RegexOptions.CultureInvariant);
+        private static readonly Regex commaNumber = new Regex(@"([+\-=]\s*-?)(\d+),(\d+)(?=\s+WHERE\b|\s*$)", RegexOptions.IgnoreCase | RegexOptions.CultureInvariant);
+        private static readonly Regex trNumber = new Regex(@"^(-?\d+),(\d+)$");
         private static readonly Regex trDate = new Regex(@"^(\d{1,2})[./-](\d{1,2})[./-](\d{4})(?:\s+(\d{1,2}):(\d{1,2})(?::(\d{1,2}))?)?$");
-        private static readonly Regex isoDate = new Regex(@"^(\d{4})-(\d{1,2})-(\d{1,2})(?:[ T](\d{1,2}):(\d{1,2})(?::(\d{1,2}))?(?:\.\d+)?)?$");
+        private static readonly Regex isoDate = new Regex(@"^(\d{4})[./-](\d{1,2})[./-](\d{1,2})(?:[ T](\d{1,2}):(\d{1,2})(?::(\d{1,2}))?(?:\.\d+)?)?$");
 
         internal static void Forget(string path) { lock (columns) columns.Remove(path); }
 
@@ -279,6 +282,7 @@ namespace System.Data.SqlServerCe
             }
             code = Regex.Replace(code, @"\bCREATE\s+NONCLUSTERED\s+INDEX\b", "CREATE INDEX", RegexOptions.IgnoreCase | RegexOptions.CultureInvariant);
             code = deleteTable.Replace(code, "$1 FROM $2");
+            code = commaNumber.Replace(code, "$1$2.$3");
             Match t = top.Match(code);
             if (t.Success) code = top.Replace(code, "$1").TrimEnd().TrimEnd(';') + " LIMIT " + t.Groups[2].Value;
             if (code.IndexOf('+') >= 0) code = Concatenation(code, path, strings);
@@ -334,11 +338,14 @@ namespace System.Data.SqlServerCe
             }
         }
 
-        /// <summary>A literal that reads as a date, in the device culture or ISO, becomes 'yyyy-MM-dd HH:mm:ss'.</summary>
+        /// <summary>A literal that reads as a date, in the device culture or ISO, becomes 'yyyy-MM-dd HH:mm:ss';
+        /// a decimal number with the device's decimal comma gets a decimal point.</summary>
         private static string NormalizeLiteral(string literal)
         {
             string s = literal.Substring(1, literal.Length - 2);
-            Match m = trDate.Match(s);
+            Match m = trNumber.Match(s);
+            if (m.Success) return "'" + m.Groups[1].Value + "." + m.Groups[2].Value + "'";
+            m = trDate.Match(s);
             int y, mo, d;
             if (m.Success) { d = int.Parse(m.Groups[1].Value); mo = int.Parse(m.Groups[2].Value); y = int.Parse(m.Groups[3].Value); }
             else if ((m = isoDate.Match(s)).Success) { y = int.Parse(m.Groups[1].Value); mo = int.Parse(m.Groups[2].Value); d = int.Parse(m.Groups[3].Value); }

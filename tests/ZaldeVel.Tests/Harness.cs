@@ -88,12 +88,28 @@ public static class Sunucu
     public static void Hazirla()
     {
         Veritabani.Temizle();
-        foreach (string t in new[] { "tbpersonel", "tbyetki", "tbayarlar", "tbkurlar", "tbcari", "tbkasaisim", "tbgps", "tbcariaciklama", "tbkilometre", "imp_alinan", "imp_nakit" })
+        string y = DateTime.Now.Year.ToString();
+        foreach (string t in new[] { "tbpersonel", "tbyetki", "tbayarlar", "tbkurlar", "tbcari", "tbkasaisim", "tbgps", "tbcariaciklama", "tbkilometre", "tbgrup", "tbkdv", "tbkdvdepartman", "tbdepo",
+            "tburun", "tburunbirim", "tbodemesekli", "tbbanka", "tbbankaisim", "tbbankakredikarti", "tbbankakredikartiplan", "tbduzen", "tbsubeayar", "tbsirket", "tbtopluduzenleme",
+            "tbcaribakiye" + y, "tbdoviz" + y, "tbstokenvanter" + y, "imp_alinan", "imp_nakit", "imp_kredi", "imp_cek", "imp_senet", "imp_satis", "imp_satis_kalem", "imp_alis", "imp_alis_kalem",
+            "imp_siparis", "imp_siparis_kalem", "imp_stoksayimi", "imp_stoksayimi_kalem", "imp_depohareket", "imp_depohareket_kalem" })
             Sql("DELETE FROM " + t);
         Sql("INSERT INTO tbpersonel (ps_no, ps_adi, ps_durum, ps_kulladi, ps_sifre, ps_salt, ps_rut, ps_sube, ps_depo, ps_grup) VALUES (1, 'SATIŞ 1', 'A', 'satis1', '" + tools.EncodePassword("1234" + "tuz") + "', 'tuz', 0, 1, 1, 1)");
         Sql("INSERT INTO tbyetki (yt_no, yt_grup, yt_kod) VALUES (1, 'PDA', '" + new string('1', 700) + "')");
         Sql("INSERT INTO tbayarlar (ay_alan, ay_degerstr, ay_degerint) VALUES ('donem', '" + DateTime.Now.Year + "', NULL), ('fiyat_ondalik', '', 2), ('stok_birim_ondalik', '', 2)");
         Sql("INSERT INTO tbkurlar (kr_no, kr_adi, kr_simge, kr_kaydet) VALUES (1, 'TL', 'TL', 'Y')");
+        Sql("INSERT INTO tbkasaisim (kai_no, kai_adi, kai_personel, kai_varsay) VALUES (1, 'KASA', 1, 'E')");
+        Sql("INSERT INTO tbdoviz" + y + " (dv_kurno, dv_satis, dv_alis, dv_tarih) VALUES (1, 1, 1, NOW())");
+        Sql("INSERT INTO tbcari (cr_no, cr_kod, cr_adi, cr_doviz, cr_sube, cr_kayittar, cr_rutgunu, cr_koordinatenlem, cr_koordinatboylam) VALUES (1, 'C1', 'TEST MÜŞTERİ', 'TL', 1, NOW(), '1234567', '41.0', '29.0')");
+        Sql("INSERT INTO tbcaribakiye" + y + " (cb_crid, cb_yer, cb_yerid, cb_tarih, cb_bakiye) VALUES (1, 'GENEL', 0, NOW(), 0)");
+        Sql("INSERT INTO tbgrup (gr_id, gr_adi) VALUES (1, 'GENEL')");
+        Sql("INSERT INTO tbkdv (kd_no, kd_oran) VALUES (1, 18)");
+        Sql("INSERT INTO tbkdvdepartman (kd_id, kd_ad, kd_no, kd_kdv) VALUES (1, 'KDV 18', 1, 18)");
+        Sql("INSERT INTO tbdepo (dp_no, dp_adi, dp_sube) VALUES (1, 'ARAÇ', 1), (2, 'MERKEZ', 1)");
+        Sql("INSERT INTO tburun (ur_no, ur_kod, ur_adi, ur_grup, ur_kdv, ur_satiskdv, ur_kullbirim, ur_kayittar, ur_sube) VALUES (1, 'U1', 'TEST ÜRÜN', '1', 1, 1, 'ADET', NOW(), 1), (2, 'U2', 'İKİNCİ ÜRÜN', '1', 1, 1, 'ADET', NOW(), 1)");
+        Sql("INSERT INTO tburunbirim (bi_no, bi_urno, bi_birim, bi_barkod, bi_kullfiyat, bi_satisfiyat1, bi_alisfiyat, bi_sube) VALUES (1, 1, 'ADET', '8690000000001', 'FIYAT1', 10, 8, 1), (2, 2, 'ADET', '8690000000002', 'FIYAT1', 20, 15, 1)");
+        Sql("INSERT INTO tbstokenvanter" + y + " (soen_urunno, soen_yer, soen_no, soen_adet, soen_tarih) VALUES (1, 'DEPO', 1, 5, NOW()), (2, 'DEPO', 1, 7, NOW())");
+        Sql("INSERT INTO tbbankaisim (bnisim_id, bnisim_ad) VALUES (1, 'BANKA')");
         Kayit.SetValue("Sunucu Tipi", "Lokal");
         Kayit.SetValue("IP", "127.0.0.1:" + Port);
         DataAccessLayer.Diger.Sirket = "TEST";
@@ -113,6 +129,12 @@ public static class Formlar
     public static void Cagir(object form, string handler, object sender = null)
     {
         form.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Invoke(form, new object[] { sender, EventArgs.Empty });
+    }
+
+    /// <summary>Raises Activated as the window system does when the form comes to the front.</summary>
+    public static void Etkin(Form form)
+    {
+        typeof(Form).GetMethod("OnActivated", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { EventArgs.Empty });
     }
 
     public static T Acik<T>() where T : Form

@@ -167,13 +167,6 @@ public class StartTests : IDisposable
     [Fact]
     public void EveryTileOpensItsScreen()
     {
-        Sunucu.Sql("INSERT INTO tbgrup (gr_id, gr_adi) VALUES (1, 'GENEL') ON DUPLICATE KEY UPDATE gr_adi='GENEL'");
-        Sunucu.Sql("DELETE FROM tburun"); Sunucu.Sql("DELETE FROM tburunbirim"); Sunucu.Sql("DELETE FROM tbkdvdepartman");
-        Sunucu.Sql("INSERT INTO tburun (ur_no, ur_kod, ur_adi, ur_grup, ur_satiskdv, ur_kullbirim, ur_kayittar, ur_sube) VALUES (1, 'U1', 'ÜRÜN', '1', 1, 'ADET', NOW(), 1)");
-        Sunucu.Sql("INSERT INTO tburunbirim (bi_no, bi_urno, bi_birim, bi_barkod, bi_kullfiyat, bi_satisfiyat1, bi_sube) VALUES (1, 1, 'ADET', '8690000000001', 'FIYAT1', 10, 1)");
-        Sunucu.Sql("INSERT INTO tbkdvdepartman (kd_id, kd_ad, kd_no, kd_kdv) VALUES (1, 'KDV', 1, 18)");
-        Sunucu.Sql("DELETE FROM tbstokenvanter" + DateTime.Now.Year);
-        Sunucu.Sql("INSERT INTO tbstokenvanter" + DateTime.Now.Year + " (soen_urunno, soen_yer, soen_no, soen_adet, soen_tarih) VALUES (1, 'DEPO', 1, 5, NOW())");
         frmMenu menu = AyarlarAlinmis("TILE");
         var ekranlar = new (string tile, string handler, Type form)[]
         {
