@@ -110,6 +110,9 @@ public static class Sunucu
         Sql("INSERT INTO tburunbirim (bi_no, bi_urno, bi_birim, bi_barkod, bi_kullfiyat, bi_satisfiyat1, bi_alisfiyat, bi_sube) VALUES (1, 1, 'ADET', '8690000000001', 'FIYAT1', 10, 8, 1), (2, 2, 'ADET', '8690000000002', 'FIYAT1', 20, 15, 1)");
         Sql("INSERT INTO tbstokenvanter" + y + " (soen_urunno, soen_yer, soen_no, soen_adet, soen_tarih) VALUES (1, 'DEPO', 1, 5, NOW()), (2, 'DEPO', 1, 7, NOW())");
         Sql("INSERT INTO tbbankaisim (bnisim_id, bnisim_ad) VALUES (1, 'BANKA')");
+        Sql("INSERT INTO tbbanka (bn_id, bn_bankano, bn_hesapadi) VALUES (1, 1, 'POS HESABI')");
+        Sql("INSERT INTO tbbankakredikarti (kk_no, kk_adi, kk_bankaid, kk_tur) VALUES (1, 'VISA', 1, 'pos')");
+        Sql("INSERT INTO tbbankakredikartiplan (bkp_id, bkp_kartid, bkp_adi, bkp_bastarih, bkp_bittarih) VALUES (1, 1, 'TEK ÇEKİM', '2000-01-01', '2099-01-01')");
         Kayit.SetValue("Sunucu Tipi", "Lokal");
         Kayit.SetValue("IP", "127.0.0.1:" + Port);
         DataAccessLayer.Diger.Sirket = "TEST";

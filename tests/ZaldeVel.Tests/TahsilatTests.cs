@@ -31,11 +31,118 @@ public class TahsilatTests : IDisposable
         frmTahsilat tahsilat = Ac(StartTests.AyarlarAlinmis("J32"));
         Assert.NotNull(tahsilat);
         tahsilat.txtOdenen.Text = "100";
-        List<string> mesajlar = Mesajlar.Cevapla(() => Formlar.Cagir(tahsilat, "mniKaydet_Click"), DialogResult.Yes);
-        Console.WriteLine(string.Join("|", mesajlar));
+        Mesajlar.Cevapla(() => Formlar.Cagir(tahsilat, "mniKaydet_Click"));
         DataRow nakit = tools.EgzekutCE("SELECT nk_tutar, nk_izahat, nk_carino FROM tbnakit2008")[0];
         Assert.Equal(100m, Convert.ToDecimal(nakit["nk_tutar"]));
         Assert.Equal("Nakit Tahsilat", nakit["nk_izahat"]);
         Assert.Equal(100m, Convert.ToDecimal(tools.EgzekutSkalarCE("SELECT bk_bakiye FROM tbbakiye WHERE bk_carino=1")));
+    }
+
+    [Fact]
+    public void CardChequeAndNoteEachSaveTheirRows()
+    {
+        frmMenu menu = StartTests.AyarlarAlinmis("J32B");
+        frmTahsilat tahsilat = Ac(menu);
+        Formlar.Cagir(tahsilat, "cbKK_SelectedIndexChanged");
+        Assert.Equal("TEK ÇEKİM", Formlar.Alan<ComboBox>(tahsilat, "cmbOdemePlani").Text);
+        tahsilat.txtKTutar.Text = "50";
+        Mesajlar.Cevapla(() => Formlar.Cagir(tahsilat, "mniKaydet_Click"));
+        DataRow kart = tools.EgzekutCE("SELECT kk_tutar, kk_planid, kk_izahat FROM tbkredikart2008")[0];
+        Assert.Equal(50m, Convert.ToDecimal(kart["kk_tutar"]));
+        Assert.Equal("Kredi Kartı Tahsilat", kart["kk_izahat"]);
+        Assert.Equal("1", tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbbankahareket2008"));
+
+        tahsilat = Ac(menu);
+        tahsilat.txtCOdenen.Text = "30";
+        Formlar.Alan<ComboBox>(tahsilat, "cbBanka").SelectedIndex = 0;
+        Formlar.Alan<TextBox>(tahsilat, "txtCekNo").Text = "123";
+        Mesajlar.Cevapla(() => Formlar.Cagir(tahsilat, "mniKaydet_Click"));
+        Assert.Equal("Çek Tahsilat", tools.EgzekutSkalarCE("SELECT ck_durum FROM tbcek"));
+        Assert.Equal("1", tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbcekhareket"));
+
+        tahsilat = Ac(menu);
+        tahsilat.txtSOdenen.Text = "20";
+        Mesajlar.Cevapla(() => Formlar.Cagir(tahsilat, "mniKaydet_Click"));
+        Assert.Equal("Senet Tahsilat", tools.EgzekutSkalarCE("SELECT sn_durum FROM tbsenet"));
+        Assert.Equal("1", tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbsenethareket"));
+        Assert.Equal(100m, Convert.ToDecimal(tools.EgzekutSkalarCE("SELECT bk_bakiye FROM tbbakiye WHERE bk_carino=1")));
+    }
+
+    [Fact]
+    public void AChequeWithoutABankOrAnOpenKeypadIsRefused()
+    {
+        frmTahsilat tahsilat = Ac(StartTests.AyarlarAlinmis("J32C"));
+        tahsilat.txtCOdenen.Text = "30";
+        Assert.Equal(new[] { "Lütfen çek ödemesi için bir banka seçin." }, Mesajlar.Cevapla(() => Formlar.Cagir(tahsilat, "mniKaydet_Click")));
+        Formlar.Cagir(tahsilat, "txtOdenen_GotFocus");
+        Assert.Equal(new[] { "Lütfen girmiş olduğunuz miktarı onaylayın." }, Mesajlar.Cevapla(() => Formlar.Cagir(tahsilat, "mniKaydet_Click")));
+        Assert.Equal("0", tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbcek"));
+        Assert.True(tahsilat.Visible);
+    }
+
+    [Fact]
+    public void OnlineSaveSendsTheCollectionAtOnce()
+    {
+        Sunucu.Kayit.SetValue("OnLineCalisiliyor", true);
+        try
+        {
+            frmTahsilat tahsilat = Ac(StartTests.AyarlarAlinmis("J32D"));
+            Assert.True(DataAccessLayer.Diger.IsWorkingOnLine);
+            tahsilat.txtOdenen.Text = "75";
+            Mesajlar.Cevapla(() => Formlar.Cagir(tahsilat, "mniKaydet_Click"));
+            Assert.Equal("75,0000", Sunucu.Skalar("SELECT nk_tutarson FROM imp_nakit"));
+            Assert.Equal("0", tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbnakit2008"));
+        }
+        finally { Sunucu.Kayit.SetValue("OnLineCalisiliyor", false); }
+    }
+
+    [Fact]
+    public void TheReceiptReachesEachThermalPrinter()
+    {
+        frmMenu menu = StartTests.AyarlarAlinmis("J33");
+        Sunucu.Kayit.SetValue("Termal", true);
+        try
+        {
+            foreach (string cihaz in new[] { "0", "1" })
+            {
+                System.IO.File.Delete(Environment.GetEnvironmentVariable("ZALDEVEL_PRINTER"));
+                Sunucu.Kayit.SetValue("TermalCihaz", cihaz);
+                frmTahsilat tahsilat = Ac(menu);
+                tahsilat.txtOdenen.Text = "40";
+                Mesajlar.Cevapla(() => Formlar.Cagir(tahsilat, "mniYazdir_Click"));
+                string fis = System.IO.File.ReadAllText(Environment.GetEnvironmentVariable("ZALDEVEL_PRINTER"));
+                Assert.Contains("TEST MUSTERI", fis);
+                Assert.Contains("Nakit         : 40,00", fis);
+            }
+        }
+        finally { Sunucu.Kayit.SetValue("Termal", false); }
+    }
+
+    [Fact]
+    public void EditingFromTheDocumentsListReplacesTheOldRows()
+    {
+        frmMenu menu = StartTests.AyarlarAlinmis("J36");
+        frmTahsilat tahsilat = Ac(menu);
+        tahsilat.txtOdenen.Text = "100";
+        Mesajlar.Cevapla(() => Formlar.Cagir(tahsilat, "mniKaydet_Click"));
+
+        Mesajlar.Cevapla(() => Formlar.Cagir(menu, "pcbBelgeler_Click", Formlar.Alan<PictureBox>(menu, "pcbBelgeler")));
+        frmBelgeler belgeler = Formlar.Acik<frmBelgeler>();
+        Formlar.Alan<ComboBox>(belgeler, "cbBelgeTuru").SelectedIndex = 4;
+        Formlar.Cagir(belgeler, "cbBelgeTuru_SelectedValueChanged");
+        Formlar.Cagir(belgeler, "tabControl1_SelectedIndexChanged");
+        Formlar.Cagir(belgeler, "dgNakit_CurrentCellChanged");
+        Mesajlar.Cevapla(() => Formlar.Cagir(belgeler, "mniBelgedeDegisiklik_Click"));
+        tahsilat = Formlar.Acik<frmTahsilat>();
+        Assert.True(DataAccessLayer.Belge.Guncelle);
+        Assert.Equal("100,00", tahsilat.txtOdenen.Text);
+
+        tahsilat.txtOdenen.Text = "150";
+        Mesajlar.Cevapla(() => Formlar.Cagir(tahsilat, "mniKaydet_Click"));
+        DataRowCollection nakit = tools.EgzekutCE("SELECT nk_tutar FROM tbnakit2008");
+        Assert.Single(nakit);
+        Assert.Equal(150m, Convert.ToDecimal(nakit[0]["nk_tutar"]));
+        Assert.Equal("1", tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbkasa2008"));
+        Assert.Equal(150m, Convert.ToDecimal(tools.EgzekutSkalarCE("SELECT bk_bakiye FROM tbbakiye WHERE bk_carino=1")));
     }
 }
