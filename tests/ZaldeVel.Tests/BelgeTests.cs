@@ -1,0 +1,153 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Windows.Forms;
+using ZaldeVel;
+using Xunit;
+
+/// <summary>Documents: tile → customer list → Devam → basket (frmHareketBaslangic) → save (frmHareketKaydet).</summary>
+public class BelgeTests : IDisposable
+{
+    public BelgeTests() { Sunucu.Hazirla(); }
+
+    public void Dispose() { Formlar.HepsiniKapat(); }
+
+    /// <summary>Starts a document from a menu tile with U1 by barcode (1 piece) and U2 from the group tree (2 pieces), and saves it.</summary>
+    public static List<string> Kaydet(frmMenu menu, string tile)
+    {
+        Mesajlar.Cevapla(() => Formlar.Cagir(menu, "pcbFaturalar_Click", Formlar.Alan<PictureBox>(menu, tile)));
+        frmCariListesi liste = Formlar.Acik<frmCariListesi>();
+        Formlar.Etkin(liste);
+        Formlar.Alan<DataGrid>(liste, "dataCari").CurrentCell = new DataGridCell(0, 0);
+        Formlar.Cagir(liste, "dataCari_Click");
+        Mesajlar.Cevapla(() => Formlar.Cagir(liste, "mniDevam_Click"));
+
+        frmHareketBaslangic sepet = Formlar.Acik<frmHareketBaslangic>();
+        Formlar.Alan<TextBox>(sepet, "txtAra").Text = "8690000000001";
+        Formlar.Cagir(sepet, "btnAra_Click");
+        TreeView agac = Formlar.Alan<TreeView>(sepet, "twUrun");
+        agac.Nodes[0].Expand();
+        foreach (TreeNode urun in agac.Nodes[0].Nodes) if (urun.Text == "İKİNCİ ÜRÜN") agac.SelectedNode = urun;
+        Formlar.Alan<TextBox>(sepet, "txtMiktar").Text = "2";
+        Formlar.Cagir(sepet, "btnEkle_Click");
+        Assert.Equal(2, sepet.listBox1.Items.Count);
+        Formlar.Cagir(sepet, "mniDevam_Click");
+        frmHareketKaydet kaydet = Formlar.Acik<frmHareketKaydet>();
+        List<string> mesajlar = Mesajlar.Cevapla(() => Formlar.Cagir(kaydet, "mniKaydet_Click"));
+        Formlar.Cagir(kaydet, "mniGeri_Click");
+        return mesajlar;
+    }
+
+    static decimal Ondalik(string sql) { return Convert.ToDecimal(tools.EgzekutSkalarCE(sql)); }
+
+    [Fact]
+    public void SalesInvoiceWritesLinesStockBalanceAndDebt()
+    {
+        frmMenu menu = StartTests.AyarlarAlinmis("J1");
+        Assert.Equal("Belge kaydedildi.", Kaydet(menu, "pcbSatisFaturasi")[0]);
+        DataRow fatura = tools.EgzekutCE("SELECT st_id, st_tutar, st_belgeturu, st_gonderim FROM tbsatis2008")[0];
+        Assert.Equal("PDA SATIŞ FATURASI", fatura["st_belgeturu"]);
+        Assert.Equal(59m, fatura["st_tutar"]);
+        Assert.Equal("2", tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbsepet2008 WHERE sp_satisno=" + fatura["st_id"]));
+        Assert.Equal(4m, Ondalik("SELECT stok_miktar FROM tbstokmiktar WHERE stok_urunno=1"));
+        Assert.Equal(5m, Ondalik("SELECT stok_miktar FROM tbstokmiktar WHERE stok_urunno=2"));
+        Assert.Equal(-59m, Ondalik("SELECT bk_bakiye FROM tbbakiye WHERE bk_carino=1"));
+        Assert.Equal("1", tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbborc2008 WHERE bc_izahat='Satış Fatura'"));
+        Assert.NotNull(Formlar.Acik<frmTahsilat>());
+    }
+
+    [Fact]
+    public void OrderTouchesNeitherStockNorBalance()
+    {
+        frmMenu menu = StartTests.AyarlarAlinmis("J2");
+        Kaydet(menu, "pcbSatisSiparisi");
+        Assert.Equal("PDA SATIŞ SİPARİŞİ", tools.EgzekutSkalarCE("SELECT sipsat_belgeturu FROM tbsipsat"));
+        Assert.Equal("2", tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbsipsatsepet"));
+        Assert.Equal(5m, Ondalik("SELECT stok_miktar FROM tbstokmiktar WHERE stok_urunno=1"));
+        Assert.Equal(0m, Ondalik("SELECT bk_bakiye FROM tbbakiye WHERE bk_carino=1"));
+    }
+
+    [Fact]
+    public void ReturnAndPurchaseBringStockInAndRaiseTheBalance()
+    {
+        frmMenu menu = StartTests.AyarlarAlinmis("J3");
+        Kaydet(menu, "pcbIadeFaturasi");
+        Assert.Equal("PDA SATIŞTAN İADE", tools.EgzekutSkalarCE("SELECT st_belgeturu FROM tbalis2008"));
+        Assert.Equal(6m, Ondalik("SELECT stok_miktar FROM tbstokmiktar WHERE stok_urunno=1"));
+        Assert.Equal(59m, Ondalik("SELECT bk_bakiye FROM tbbakiye WHERE bk_carino=1"));
+
+        Kaydet(menu, "pcbAlisFaturasi");
+        DataRow alis = tools.EgzekutCE("SELECT st_tutar FROM tbalis2008 WHERE st_belgeturu='PDA ALIŞ FATURASI'")[0];
+        Assert.Equal(44.84m, alis["st_tutar"]);
+        Assert.Equal(7m, Ondalik("SELECT stok_miktar FROM tbstokmiktar WHERE stok_urunno=1"));
+        Assert.Equal("2", tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbodeme2008 WHERE od_izahat='Alış Fatura'"));
+        Assert.Equal("1", tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbcariislem WHERE ci_islem='A'"));
+    }
+
+    [Fact]
+    public void AnEmptyBasketIsRefused()
+    {
+        frmMenu menu = StartTests.AyarlarAlinmis("J1B");
+        DataAccessLayer.Cari.GerekliBilgiler = tools.EgzekutCE("SELECT cr_adi, cr_kod, cr_no, cr_iskonto, cr_doviz, 0 AS carisube_id FROM tbcari")[0];
+        tools.NewDocument(1);
+        List<string> mesajlar = Mesajlar.Cevapla(() => Formlar.Cagir(Formlar.Acik<frmHareketBaslangic>(), "mniDevam_Click"));
+        Assert.Equal(new[] { "Sepette ürün bulunmamaktadır." }, mesajlar);
+        Assert.Null(Formlar.Acik<frmHareketKaydet>());
+    }
+
+    [Fact]
+    public void EditingReplacesTheInvoiceAndViewingSavesNothing()
+    {
+        frmMenu menu = StartTests.AyarlarAlinmis("J36B");
+        Kaydet(menu, "pcbSatisFaturasi");
+        Formlar.HepsiniKapat();
+        menu = new frmMenu();
+        Mesajlar.Cevapla(() => menu.Show());
+
+        frmBelgeler belgeler = Belgeler(menu);
+        Mesajlar.Cevapla(() => Formlar.Cagir(belgeler, "mniBelgedeDegisiklik_Click"));
+        frmHareketBaslangic sepet = Formlar.Acik<frmHareketBaslangic>();
+        Assert.Equal(2, sepet.listBox1.Items.Count);
+        Formlar.Alan<TextBox>(sepet, "txtAra").Text = "U2";
+        Formlar.Cagir(sepet, "btnAra_Click");
+        Formlar.Cagir(sepet, "mniDevam_Click");
+        Mesajlar.Cevapla(() => Formlar.Cagir(Formlar.Acik<frmHareketKaydet>(), "mniKaydet_Click"));
+
+        Assert.Equal("1", tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbsatis2008"));
+        Assert.Equal("3", tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbsepet2008"));
+        Assert.Equal(4m, Ondalik("SELECT stok_miktar FROM tbstokmiktar WHERE stok_urunno=2"));
+        Assert.Equal(-82.6m, Ondalik("SELECT bk_bakiye FROM tbbakiye WHERE bk_carino=1"));
+
+        Formlar.HepsiniKapat();
+        belgeler = Belgeler(menu = new frmMenu());
+        Mesajlar.Cevapla(() => Formlar.Cagir(belgeler, "mniBelgeyiGoruntule_Click"));
+        frmHareketKaydet goruntu = Formlar.Acik<frmHareketKaydet>();
+        Assert.False(Formlar.Alan<MenuItem>(goruntu, "mniKaydet").Enabled);
+        Assert.Equal("82,60", Formlar.Alan<Label>(goruntu, "lblToplam").Text);
+    }
+
+    /// <summary>Opens Belgeler on its Satışlar list with the first invoice selected.</summary>
+    static frmBelgeler Belgeler(frmMenu menu)
+    {
+        Mesajlar.Cevapla(() => Formlar.Cagir(menu, "pcbBelgeler_Click", Formlar.Alan<PictureBox>(menu, "pcbBelgeler")));
+        frmBelgeler belgeler = Formlar.Acik<frmBelgeler>();
+        Formlar.Alan<ComboBox>(belgeler, "cbBelgeTuru").SelectedIndex = 1;
+        Formlar.Cagir(belgeler, "cbBelgeTuru_SelectedValueChanged");
+        Formlar.Cagir(belgeler, "dgSatis_CurrentCellChanged");
+        return belgeler;
+    }
+
+    [Fact]
+    public void SendUploadsEachDocumentType()
+    {
+        frmMenu menu = StartTests.AyarlarAlinmis("J11B");
+        foreach (string tile in new[] { "pcbSatisFaturasi", "pcbSatisSiparisi", "pcbIadeFaturasi", "pcbAlisFaturasi" }) Kaydet(menu, tile);
+        Mesajlar.Cevapla(() => Formlar.Cagir(menu, "pcbVeriGonder_Click", Formlar.Alan<PictureBox>(menu, "pcbVeriGonder")), DialogResult.Yes);
+        Assert.Equal("PDA SATIŞ FATURASI", Sunucu.Skalar("SELECT st_belgeturu FROM imp_satis"));
+        Assert.Equal("2", Sunucu.Skalar("SELECT COUNT(*) FROM imp_alis"));
+        Assert.Equal("1", Sunucu.Skalar("SELECT COUNT(*) FROM imp_siparis"));
+        Assert.Equal("2", Sunucu.Skalar("SELECT COUNT(*) FROM imp_siparis_kalem"));
+        Assert.Equal("0", tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbsatis2008"));
+        Assert.Equal("0", tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbsipsat"));
+    }
+}
