@@ -452,6 +452,16 @@ public partial class tools
         while (num4 == num);
         _isTruncateTable = isTruncateTable;
         num3 = 0;
+        // The order design, emptied above, comes the same way as the invoice design.
+        do
+        {
+            num4 = tools.wsDownData(allFields2, allFields2, "WHERE dz_sol>0 AND dz_dizaynismi='Satış Siparişi' AND dz_subeno='" + DataAccessLayer.Personel.Sube + "' AND dz_dizaynno='3' ORDER BY dz_id ASC LIMIT " + (num3 * num).ToString() + "," + num.ToString(), "tbduzen", "tbduzensipsat3");
+            _isTruncateTable = false;
+            num3++;
+        }
+        while (num4 == num);
+        _isTruncateTable = isTruncateTable;
+        num3 = 0;
         string allFields4;
         string allFields3;
         do
