@@ -1195,6 +1195,7 @@ namespace ZaldeVel
                 CariKoordinatCol2.Width = 55;
                 dts.GridColumnStyles.Add(CariKoordinatCol2);
 				/****/
+				dataCari.TableStyles.Clear();
 				dataCari.TableStyles.Add(dts);
 				dataCari.DataSource = tblCariListe;
 
@@ -1324,6 +1325,7 @@ namespace ZaldeVel
                 LimitCol.Alignment = HorizontalAlignment.Right;
                 dts.GridColumnStyles.Add(LimitCol);
                 /****/
+                dataCari.TableStyles.Clear();
                 dataCari.TableStyles.Add(dts);
 
 
@@ -1439,6 +1441,7 @@ namespace ZaldeVel
 			DovizCol.Width = 30;
 			dts.GridColumnStyles.Add(DovizCol);
 			/****/
+			dataCari.TableStyles.Clear();
 			dataCari.TableStyles.Add(dts);
 			dataCari.DataSource = tblCariListe;
 			
