@@ -667,7 +667,7 @@ public partial class tools
                 try
                 {
                     DataRow dr = dr_urunler[j];
-                    sonUcret += Convert.ToDecimal(dr[sepetOnEki + "tutar"].ToString().Replace(",", ""));
+                    sonUcret += Convert.ToDecimal(dr[sepetOnEki + "tutar"]);
                     for (sifir_gonder_yoksay = 0; 
                         sifir_gonder_yoksay < dr.ItemArray.Length; 
                         sifir_gonder_yoksay += 6)
@@ -699,7 +699,7 @@ public partial class tools
                 satir_icerigi = new StringBuilder();
                 satir_icerigi.Append(yaprak_icerigi.Items[toplamUzunluk].ToString());
                 satir_icerigi.Replace(satir_icerigi.ToString().Substring(inca_sol - 12, inca_genislik + 12), "Nakli Yekün:" +
-                    setString(sonUcret.ToString().Replace(",", ""), inca_genislik + 12, true, true, ".00"), inca_sol - 12, inca_genislik + 12);
+                    setString(sonUcret.ToString(), inca_genislik + 12, true, true, ".00"), inca_sol - 12, inca_genislik + 12);
                 yaprak_icerigi.Items[toplamUzunluk] += satir_icerigi.ToString();
                 _printListBox(yaprak_icerigi, satir_yuksekligi, belgeTipi, _termalYazdir);
                 int liste_boyu = yaprak_icerigi.Items.Count;

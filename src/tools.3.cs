@@ -658,15 +658,13 @@ public partial class tools
                 xmlData += "<kalem>";
                 xmlData += "<ur_kod>" + drw2["ur_kod"].ToString() + "</ur_kod>";
                 xmlData += "<sp_kdv>" + drw2["sp_kdv"].ToString() + "</sp_kdv>";
-                // Removes every comma from the numeric text of the price, quantity and discounts
-                // before sending.
-                xmlData += "<sp_fiyat>" + drw2["sp_fiyat"].ToString().Replace(",", "") + "</sp_fiyat>";
-                xmlData += "<sp_adet>" + drw2["sp_adet"].ToString().Replace(",", "") + "</sp_adet>";
+                xmlData += "<sp_fiyat>" + drw2["sp_fiyat"].ToString() + "</sp_fiyat>";
+                xmlData += "<sp_adet>" + drw2["sp_adet"].ToString() + "</sp_adet>";
                 xmlData += "<sp_birim>" + drw2["sp_birim"].ToString() + "</sp_birim>";
-                xmlData += "<sp_iskonto>" + drw2["sp_iskonto"].ToString().Replace(",", "") + "</sp_iskonto>";
-                xmlData += "<sp_iskonto2>" + drw2["sp_iskonto2"].ToString().Replace(",", "") + "</sp_iskonto2>";
-                xmlData += "<sp_iskonto3>" + drw2["sp_iskonto3"].ToString().Replace(",", "") + "</sp_iskonto3>";
-                xmlData += "<sp_iskonto4>" + drw2["sp_iskonto4"].ToString().Replace(",", "") + "</sp_iskonto4>";
+                xmlData += "<sp_iskonto>" + drw2["sp_iskonto"].ToString() + "</sp_iskonto>";
+                xmlData += "<sp_iskonto2>" + drw2["sp_iskonto2"].ToString() + "</sp_iskonto2>";
+                xmlData += "<sp_iskonto3>" + drw2["sp_iskonto3"].ToString() + "</sp_iskonto3>";
+                xmlData += "<sp_iskonto4>" + drw2["sp_iskonto4"].ToString() + "</sp_iskonto4>";
                 // The depot comes from Personel.Depo, not from the sp_depo column that is
                 // selected.
                 xmlData += "<sp_depo>" + Personel.Depo.ToString() + "</sp_depo>";
@@ -792,13 +790,13 @@ public partial class tools
                 xmlData += "<kalem>";
                 xmlData += "<sipsatsp_urunno>" + drw2["sipsatsp_urunno"].ToString() + "</sipsatsp_urunno>";
                 xmlData += "<sipsatsp_kdv>" + drw2["sipsatsp_kdv"].ToString() + "</sipsatsp_kdv>";
-                xmlData += "<sipsatsp_fiyat>" + drw2["sipsatsp_fiyat"].ToString().Replace(",", "") + "</sipsatsp_fiyat>";
-                xmlData += "<sipsatsp_adet>" + drw2["sipsatsp_adet"].ToString().Replace(",", "") + "</sipsatsp_adet>";
+                xmlData += "<sipsatsp_fiyat>" + drw2["sipsatsp_fiyat"].ToString() + "</sipsatsp_fiyat>";
+                xmlData += "<sipsatsp_adet>" + drw2["sipsatsp_adet"].ToString() + "</sipsatsp_adet>";
                 xmlData += "<sipsatsp_birim>" + drw2["sipsatsp_birim"].ToString() + "</sipsatsp_birim>";
-                xmlData += "<sipsatsp_iskonto>" + drw2["sipsatsp_iskonto"].ToString().Replace(",", "") + "</sipsatsp_iskonto>";
-                xmlData += "<sipsatsp_iskonto2>" + drw2["sipsatsp_iskonto2"].ToString().Replace(",", "") + "</sipsatsp_iskonto2>";
-                xmlData += "<sipsatsp_iskonto3>" + drw2["sipsatsp_iskonto3"].ToString().Replace(",", "") + "</sipsatsp_iskonto3>";
-                xmlData += "<sipsatsp_iskonto4>" + drw2["sipsatsp_iskonto4"].ToString().Replace(",", "") + "</sipsatsp_iskonto4>";
+                xmlData += "<sipsatsp_iskonto>" + drw2["sipsatsp_iskonto"].ToString() + "</sipsatsp_iskonto>";
+                xmlData += "<sipsatsp_iskonto2>" + drw2["sipsatsp_iskonto2"].ToString() + "</sipsatsp_iskonto2>";
+                xmlData += "<sipsatsp_iskonto3>" + drw2["sipsatsp_iskonto3"].ToString() + "</sipsatsp_iskonto3>";
+                xmlData += "<sipsatsp_iskonto4>" + drw2["sipsatsp_iskonto4"].ToString() + "</sipsatsp_iskonto4>";
                 xmlData += "<sipsatsp_depo>" + Personel.Depo.ToString() + "</sipsatsp_depo>";
                 xmlData += "<sipsatsp_aciklama></sipsatsp_aciklama>";
                 xmlData += "</kalem>";

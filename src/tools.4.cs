@@ -35,8 +35,8 @@ public partial class tools
                 XmlString += "<kalem>";
                 XmlString += "<so_adet>" + _drD["so_adet"].ToString() + "</so_adet>";
                 XmlString += "<so_birim>" + _drD["so_birim"].ToString() + "</so_birim>";
-                XmlString += "<so_fiyatsatis>" + _drD["so_fiyatsatis"].ToString().Replace(",", "") + "</so_fiyatsatis>";
-                XmlString += "<so_kdv>" + _drD["so_kdv"].ToString().Replace(",", "") + "</so_kdv>";
+                XmlString += "<so_fiyatsatis>" + _drD["so_fiyatsatis"].ToString() + "</so_fiyatsatis>";
+                XmlString += "<so_kdv>" + _drD["so_kdv"].ToString() + "</so_kdv>";
                 XmlString += "<so_urno>" + _drD["so_urno"].ToString() + "</so_urno>";
                 XmlString += "<so_depo>" + _drD["so_depo"].ToString() + "</so_depo>";
                 XmlString += "</kalem>";

@@ -1754,9 +1754,9 @@ namespace ZaldeVel
                                 tools.setString(Convert.ToString(drRow["st_seribelgeno"]) + Convert.ToString(drRow["st_belgeno"]), 9, false, false, "") + " " +
                                 tools.setString(Convert.ToString(drRow["st_tutar"]), 10, true, true, ".00") + "\r\n");
                 if (Convert.ToString(drRow["st_belgeturu"]) == "PDA SATIŞ FATURASI")
-                    satislartoplam += Convert.ToDecimal(Convert.ToString(drRow["st_tutar"]).Replace(",", ""));
+                    satislartoplam += Convert.ToDecimal(drRow["st_tutar"]);
                 else
-                    alislartoplam += Convert.ToDecimal(Convert.ToString(drRow["st_tutar"]).Replace(",", ""));
+                    alislartoplam += Convert.ToDecimal(drRow["st_tutar"]);
             }
             sbYazdir.Append("\r\n").Append(' ', 50).Append("Satış Toplamı: " + tools.setString(Convert.ToString(satislartoplam), 10, true, true, ".00") + "\r\n");
             sbYazdir.Append(' ', 50).Append("Alış Toplamı : " + tools.setString(Convert.ToString(alislartoplam), 10, true, true, ".00") + "\r\n");
@@ -1875,9 +1875,9 @@ namespace ZaldeVel
                 // An entry whose status starts with "G" counts as collected, and every other
                 // status as paid out. An empty ka_durum throws on Substring.
                 if (Convert.ToString(drRow["ka_durum"]).Substring(0, 1) == "G")
-                    tahsilat += Convert.ToDecimal(Convert.ToString(drRow["ka_miktar"]).Replace(",", ""));
+                    tahsilat += Convert.ToDecimal(drRow["ka_miktar"]);
                 else
-                    tediye += Convert.ToDecimal(Convert.ToString(drRow["ka_miktar"]).Replace(",", ""));
+                    tediye += Convert.ToDecimal(drRow["ka_miktar"]);
             }
             sbYazdir.Append("\r\n").Append(' ', 50).Append("Tahsilat: " + tools.setString(Convert.ToString(tahsilat), 10, true, true, ".00") + "\r\n");
             sbYazdir.Append(' ', 50).Append("Tediye : " + tools.setString(Convert.ToString(tediye), 10, true, true, ".00") + "\r\n");
@@ -1995,7 +1995,6 @@ namespace ZaldeVel
         private void DocumentClicked(DataGrid _dg)
         {
             int nameNumber = 3;
-            if (_dg.Name == "dgSiparis") nameNumber = 4;
             int total = 0;
             try
             {
