@@ -114,6 +114,7 @@ namespace ZaldeVel
             dataGridTextBoxColumn4.Width = 35;
             DataGridTableStyle dataGridTableStyle5 = dataGridTableStyle;
             dataGridTableStyle5.GridColumnStyles.Add(dataGridTextBoxColumn4);
+            this.dataGrid1.TableStyles.Clear();
             this.dataGrid1.TableStyles.Add(dataGridTableStyle);
             // When nothing matches, the grid keeps showing the previous result and only the
             // message appears.
