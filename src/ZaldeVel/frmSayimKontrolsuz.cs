@@ -1,9 +1,18 @@
 namespace ZaldeVel
 {
-    using System.Windows.Forms;
-
-    public class frmSayimKontrolsuz : Form
+    /// <summary>
+    /// Uncontrolled (blind) count: the online count screen as it is. Scans are taken without the
+    /// stock check of the controlled count; the product number the upload needs still comes from
+    /// the loaded products.
+    /// </summary>
+    public class frmSayimKontrolsuz : frmSayimOnline
     {
         public static frmSayimKontrolsuz frmKntszSym;
+
+        public frmSayimKontrolsuz()
+        {
+            frmKntszSym = this;
+            this.Text = "Kontrolsüz Sayım";
+        }
     }
 }

@@ -485,7 +485,7 @@ namespace ZaldeVel
         void btnTamam_Click(object sender, System.EventArgs e)
         {      
             //## Miktar bilgi öğren
-            txtMiktar.Text = txtMiktar.Text.Replace(",", ".").Replace("\r", "").Replace("\n", "");
+            txtMiktar.Text = txtMiktar.Text.Replace(",", System.Globalization.NumberFormatInfo.CurrentInfo.NumberDecimalSeparator).Replace("\r", "").Replace("\n", "");
             try
             {
                 // This parse only checks the input. WriteAtBasket parses the text again, so the
@@ -526,7 +526,7 @@ namespace ZaldeVel
                     // for example 2.000 + 1 = 3.000.
                     qty += Convert.ToDecimal(dtrSelectedProducts["Sayilan"].ToString());
                     // The format "#,#.000" can add thousands separators, such as 1,234.000. That
-                    // is why the SQL writers strip commas before inserting the value.
+                    // is why the SQL writers write the value back as an invariant number.
                     dtrSelectedProducts["Sayilan"] = qty.ToString("#,#.000");
                 }
                 else
@@ -578,7 +578,7 @@ namespace ZaldeVel
                     {
                         // The INSERT takes its values from the last row because the line has just
                         // been appended to the table.
-                        tools.EgzekutNanKueriCE("INSERT INTO tbstoksayimsp (sysp_stoksayimno,sysp_urno,sysp_saymiktar,sysp_mevmiktar,sysp_urfiyat,sysp_birim,sysp_doviz) VALUES (" + _aktifSayimNo + "," + _tblSelectedProducts.Rows[_tblSelectedProducts.Rows.Count - 1]["Urun_No"] + "," + _tblSelectedProducts.Rows[_tblSelectedProducts.Rows.Count - 1]["Sayilan"].ToString().Replace(",", "") + ",0,0,'" + _tblSelectedProducts.Rows[_tblSelectedProducts.Rows.Count - 1]["Birim"] + "','" + _tblSelectedProducts.Rows[_tblSelectedProducts.Rows.Count - 1]["Doviz"] + "')");
+                        tools.EgzekutNanKueriCE("INSERT INTO tbstoksayimsp (sysp_stoksayimno,sysp_urno,sysp_saymiktar,sysp_mevmiktar,sysp_urfiyat,sysp_birim,sysp_doviz) VALUES (" + _aktifSayimNo + "," + _tblSelectedProducts.Rows[_tblSelectedProducts.Rows.Count - 1]["Urun_No"] + "," + Convert.ToDecimal(_tblSelectedProducts.Rows[_tblSelectedProducts.Rows.Count - 1]["Sayilan"]).ToString(System.Globalization.CultureInfo.InvariantCulture) + ",0,0,'" + _tblSelectedProducts.Rows[_tblSelectedProducts.Rows.Count - 1]["Birim"] + "','" + _tblSelectedProducts.Rows[_tblSelectedProducts.Rows.Count - 1]["Doviz"] + "')");
                     }
                 }
                 catch (Exception ex)
@@ -707,9 +707,9 @@ namespace ZaldeVel
                 //## Sayım satırlarını yaz
                 for (int i = 0; i < _tblSelectedProducts.Rows.Count; i++)
                 {
-                    // Text fields are passed as parameters. The quantity has its thousands commas
-                    // removed so it forms a valid numeric literal.
-                    csCommand.CommandText = "INSERT INTO tbstoksayimsp (sysp_stoksayimno,sysp_urno,sysp_saymiktar,sysp_mevmiktar,sysp_urfiyat,sysp_birim,sysp_doviz,sysp_ur_adi,sysp_bi_barkod,sysp_ur_kod) VALUES (" + _aktifSayimNo + "," + _tblSelectedProducts.Rows[i]["Urun_No"] + "," + _tblSelectedProducts.Rows[i]["Sayilan"].ToString().Replace(",", "") + ",0,0,@birim,@doviz,@urunAdi,@barkod,@stokKodu)";
+                    // Text fields are passed as parameters. The quantity is written as an invariant
+                    // number so it forms a valid numeric literal.
+                    csCommand.CommandText = "INSERT INTO tbstoksayimsp (sysp_stoksayimno,sysp_urno,sysp_saymiktar,sysp_mevmiktar,sysp_urfiyat,sysp_birim,sysp_doviz,sysp_ur_adi,sysp_bi_barkod,sysp_ur_kod) VALUES (" + _aktifSayimNo + "," + _tblSelectedProducts.Rows[i]["Urun_No"] + "," + Convert.ToDecimal(_tblSelectedProducts.Rows[i]["Sayilan"]).ToString(System.Globalization.CultureInfo.InvariantCulture) + ",0,0,@birim,@doviz,@urunAdi,@barkod,@stokKodu)";
                     csCommand.Parameters.Clear();
                     csCommand.Parameters.AddWithValue("@birim", _tblSelectedProducts.Rows[i]["Birim"].ToString());
                     csCommand.Parameters.AddWithValue("@doviz", _tblSelectedProducts.Rows[i]["Doviz"].ToString());

@@ -124,14 +124,17 @@ public static class Sunucu
 /// <summary>Reaches a form's controls and handlers as the designer wired them.</summary>
 public static class Formlar
 {
+    const BindingFlags Uyeler = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly;
+
     public static T Alan<T>(object form, string name)
     {
-        return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(form);
+        for (Type t = form.GetType(); ; t = t.BaseType) if (t.GetField(name, Uyeler) != null) return (T)t.GetField(name, Uyeler).GetValue(form);
     }
 
     public static void Cagir(object form, string handler, object sender = null)
     {
-        form.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Invoke(form, new object[] { sender, EventArgs.Empty });
+        for (Type t = form.GetType(); ; t = t.BaseType)
+            if (t.GetMethod(handler, Uyeler) != null) { t.GetMethod(handler, Uyeler).Invoke(form, new object[] { sender, EventArgs.Empty }); return; }
     }
 
     /// <summary>Raises Activated as the window system does when the form comes to the front.</summary>
