@@ -135,10 +135,8 @@ namespace ZaldeVel
                 return;
             }
             DataRow _urun = _urunler[0];
-            bool _alis = DataAccessLayer.Belge.BelgeTipNo == 3;
-            string _fiyatNo = tools.RightStr(_urun["bi_kullfiyat"].ToString(), 1);
-            decimal _fiyat = Convert.ToDecimal(_alis ? _urun["bi_alisfiyat"] : _urun["bi_satisfiyat" + (_fiyatNo == "0" ? "10" : _fiyatNo)]);
-            DataRowCollection _kdv = tools.EgzekutCE("SELECT kd_oran FROM tbkdv WHERE kd_no='" + (_alis ? _urun["ur_kdv"] : _urun["ur_satiskdv"]) + "'");
+            decimal _fiyat = Convert.ToDecimal(_urun[FiyatKolonu(_urun)]);
+            DataRowCollection _kdv = tools.EgzekutCE("SELECT kd_oran FROM tbkdv WHERE kd_no='" + (Alis ? _urun["ur_kdv"] : _urun["ur_satiskdv"]) + "'");
             decimal _iskonto = Convert.ToDecimal("0" + DataAccessLayer.Cari.GerekliBilgiler["cr_iskonto"]);
 
             DataRow _satir = sepet.NewRow();
@@ -162,7 +160,19 @@ namespace ZaldeVel
             txtMiktar.Text = "1";
         }
 
-        private void SepetiYaz()
+        /// <summary>A purchase invoice takes purchase prices and purchase VAT.</summary>
+        protected virtual bool Alis
+        {
+            get { return DataAccessLayer.Belge.BelgeTipNo == 3; }
+        }
+
+        protected virtual string FiyatKolonu(DataRow _urun)
+        {
+            string _fiyatNo = tools.RightStr(_urun["bi_kullfiyat"].ToString(), 1);
+            return Alis ? "bi_alisfiyat" : "bi_satisfiyat" + (_fiyatNo == "0" ? "10" : _fiyatNo);
+        }
+
+        protected void SepetiYaz()
         {
             SepetYaz.Clear();
             listBox1.Items.Clear();
@@ -188,6 +198,12 @@ namespace ZaldeVel
                 MessageBox.Show("Sepette ürün bulunmamaktadır.", "Dikkat!", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
                 return;
             }
+            Devam();
+        }
+
+        /// <summary>The basket goes on to the totals and save screen.</summary>
+        protected virtual void Devam()
+        {
             try
             {
                 frmHareketKaydet.frmSiparisKaydt.TopMost = true;

@@ -1,0 +1,80 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Windows.Forms;
+using ZaldeVel;
+using Xunit;
+
+/// <summary>Depot movements (frmDepoHareket): transfer, vehicle loading and unloading.</summary>
+public class DepoTests : IDisposable
+{
+    public DepoTests()
+    {
+        Sunucu.Hazirla();
+        Sunucu.Sql("INSERT INTO tbdepo (dp_no, dp_adi, dp_sube) VALUES (3, 'ŞUBE', 1)");
+    }
+
+    public void Dispose() { Formlar.HepsiniKapat(); }
+
+    /// <summary>Opens the depot form from a tile, picks the free depot side, adds products and saves.</summary>
+    static List<string> Kaydet(frmMenu menu, string tile, int? cikis, int? giris, params string[] urunler)
+    {
+        Mesajlar.Cevapla(() => Formlar.Cagir(menu, "pcbDepoHareketi_Click", Formlar.Alan<PictureBox>(menu, tile)));
+        frmDepoHareket depo = Formlar.Acik<frmDepoHareket>();
+        Formlar.Etkin(depo);
+        if (cikis.HasValue) Formlar.Alan<ComboBox>(depo, "cmbCikisDepo").SelectedValue = cikis.Value;
+        if (giris.HasValue) Formlar.Alan<ComboBox>(depo, "cmbGirisDepo").SelectedValue = giris.Value;
+        for (int i = 0; i < urunler.Length; i += 2)
+        {
+            Formlar.Alan<TextBox>(depo, "txtMiktar").Text = urunler[i + 1];
+            Formlar.Alan<TextBox>(depo, "txtAra").Text = urunler[i];
+            Formlar.Cagir(depo, "btnAra_Click");
+        }
+        return Mesajlar.Cevapla(() => Formlar.Cagir(depo, "mniDevam_Click"));
+    }
+
+    static decimal Stok(int urno) { return Convert.ToDecimal(tools.EgzekutSkalarCE("SELECT stok_miktar FROM tbstokmiktar WHERE stok_urunno=" + urno)); }
+
+    [Fact]
+    public void LoadingAndUnloadingMoveTheVehicleStock()
+    {
+        frmMenu menu = StartTests.AyarlarAlinmis("J7");
+        Assert.Equal(new[] { "Depo hareketi kaydedildi." }, Kaydet(menu, "pcbAracYukleme", 2, null, "8690000000001", "2", "U2", "3"));
+        DataRow hareket = tools.EgzekutCE("SELECT dh_no, dh_cikisdepo, dh_girisdepo, dh_tutar, dh_belgeturu FROM tbdepohareket")[0];
+        Assert.Equal("ARAÇ YÜKLEME", hareket["dh_belgeturu"]);
+        Assert.Equal((short)2, hareket["dh_cikisdepo"]);
+        Assert.Equal((short)1, hareket["dh_girisdepo"]);
+        Assert.Equal(80m, hareket["dh_tutar"]);
+        Assert.Equal("2", tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbdeposepet WHERE so_hareketno=" + hareket["dh_no"]));
+        Assert.Equal("4", tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbstok2008 WHERE so_izahat='Depo Hareket Fişi'"));
+        Assert.Equal(7m, Stok(1));
+        Assert.Equal(10m, Stok(2));
+
+        Kaydet(menu, "pcbAracBosaltma", null, 3, "8690000000001", "1");
+        Assert.Equal(6m, Stok(1));
+        Assert.Equal("ARAÇ BOŞALTMA", tools.EgzekutSkalarCE("SELECT dh_belgeturu FROM tbdepohareket WHERE dh_girisdepo=3"));
+
+        Mesajlar.Cevapla(() => Formlar.Cagir(menu, "pcbAracStok_Click", Formlar.Alan<PictureBox>(menu, "pcbAracStok")));
+        DataView arac = (DataView)Formlar.Alan<DataGrid>(Formlar.Acik<frmAracStok>(), "dataGrid1").DataSource;
+        Assert.Equal(2, arac.Count);
+    }
+
+    [Fact]
+    public void ATransferLeavesTheVehicleAloneAndTheSameDepotOrAnEmptyBasketIsRefused()
+    {
+        frmMenu menu = StartTests.AyarlarAlinmis("J6");
+        Assert.Equal(new[] { "Sepette ürün bulunmamaktadır." }, Kaydet(menu, "pcbDepoHareketi", 2, 3));
+        Assert.Equal(new[] { "Çıkış ve giriş deposu aynı olamaz." }, Kaydet(menu, "pcbDepoHareketi", 2, 2, "U1", "1"));
+        Formlar.Acik<frmDepoHareket>().Close();
+        Kaydet(menu, "pcbDepoHareketi", 2, 3, "U1", "1");
+        Assert.Equal("DEPO TRANSFERİ", tools.EgzekutSkalarCE("SELECT dh_belgeturu FROM tbdepohareket"));
+        Assert.Equal(5m, Stok(1));
+
+        Formlar.HepsiniKapat();
+        Mesajlar.Cevapla(() => (menu = new frmMenu()).Show());
+        Mesajlar.Cevapla(() => Formlar.Cagir(menu, "pcbVeriGonder_Click", Formlar.Alan<PictureBox>(menu, "pcbVeriGonder")), DialogResult.Yes);
+        Assert.Equal("DEPO TRANSFERİ", Sunucu.Skalar("SELECT dh_belgeturu FROM imp_depohareket"));
+        Assert.Equal("1", Sunucu.Skalar("SELECT COUNT(*) FROM imp_depohareket_kalem"));
+        Assert.Equal("0", tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbdepohareket"));
+    }
+}
