@@ -153,6 +153,23 @@ public class StartTests : IDisposable
     }
 
     [Fact]
+    public void OnlineLabelBlinksWhenWorkingOnline()
+    {
+        Sunucu.Kayit.SetValue("OnLineCalisiliyor", true);
+        try
+        {
+            frmMenu menu = AyarlarAlinmis("J23");
+            Label etiket = Formlar.Alan<Label>(menu, "lblOnlineCalisiliyor");
+            Assert.True(etiket.Visible);
+            Assert.True(Formlar.Alan<Timer>(menu, "timer1").Enabled);
+            bool once = etiket.Enabled;
+            Formlar.Cagir(menu, "timer1_Tick");
+            Assert.NotEqual(once, etiket.Enabled);
+        }
+        finally { Sunucu.Kayit.SetValue("OnLineCalisiliyor", false); }
+    }
+
+    [Fact]
     public void ExitAsksFirst()
     {
         frmMenu menu = AyarlarAlinmis("J24");
