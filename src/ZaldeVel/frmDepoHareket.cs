@@ -21,6 +21,8 @@ namespace ZaldeVel
         public frmDepoHareket()
         {
             frmDH = this;
+            // A closed form is not shown again: the next caller makes a new one.
+            this.Disposed += delegate { frmDH = null; };
             DataAccessLayer.Belge.Guncelle = false;
             tools.CariBilgileriSifirla();
             sepet.Clear();

@@ -35,6 +35,8 @@ namespace ZaldeVel
         {
             InitializeComponent();
             frmHarektBaslangic = this;
+            // A closed form is not shown again: the next caller makes a new one.
+            this.Disposed += delegate { frmHarektBaslangic = null; };
         }
 
         private static DataTable YeniSepet()

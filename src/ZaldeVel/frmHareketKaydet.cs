@@ -47,6 +47,8 @@ namespace ZaldeVel
         {
             InitializeComponent();
             frmSiparisKaydt = this;
+            // A closed form is not shown again: the next caller makes a new one.
+            this.Disposed += delegate { frmSiparisKaydt = null; };
         }
 
         private void frmHareketKaydet_Load(object sender, EventArgs e)

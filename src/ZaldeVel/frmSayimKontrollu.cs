@@ -17,6 +17,8 @@ namespace ZaldeVel
         public frmSayimKontrollu()
         {
             frmSayim = this;
+            // A closed form is not shown again: the next caller makes a new one.
+            this.Disposed += delegate { frmSayim = null; };
             this.Text = "Kontrollü Sayım";
             foreach (MenuItem _menu in this.Menu.MenuItems[0].MenuItems)
             {

@@ -12,6 +12,8 @@ namespace ZaldeVel
         public frmSayimKontrolsuz()
         {
             frmKntszSym = this;
+            // A closed form is not shown again: the next caller makes a new one.
+            this.Disposed += delegate { frmKntszSym = null; };
             this.Text = "Kontrolsüz Sayım";
         }
     }

@@ -162,6 +162,7 @@ public class StartTests : IDisposable
             Label etiket = Formlar.Alan<Label>(menu, "lblOnlineCalisiliyor");
             Assert.True(etiket.Visible);
             Assert.True(Formlar.Alan<Timer>(menu, "timer1").Enabled);
+            Formlar.Alan<Timer>(menu, "timer1").Enabled = false;
             bool once = etiket.Enabled;
             Formlar.Cagir(menu, "timer1_Tick");
             Assert.NotEqual(once, etiket.Enabled);
