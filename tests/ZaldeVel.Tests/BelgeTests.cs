@@ -150,4 +150,44 @@ public class BelgeTests : IDisposable
         Assert.Equal("0", tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbsatis2008"));
         Assert.Equal("0", tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbsipsat"));
     }
+
+    [Fact]
+    public void AnInvoiceIsPrintedWithTheBranchDesign()
+    {
+        Sunucu.Sql("INSERT INTO tbsubeayar (sa_sube, sa_fatsat_ayar3) VALUES (1, 'A5|400|300|10')");
+        Sunucu.Sql("INSERT INTO tbodemesekli (os_id, os_kodu, os_adi, os_gun) VALUES (1, 'P', 'PEŞİN', '0')");
+        Sunucu.Sql("INSERT INTO tbsirket (si_id, si_unvan) VALUES (1, 'FİRMA')");
+        Sunucu.Sql("INSERT INTO tbduzen (dz_alan, dz_tablo, dz_aciklama, dz_sol, dz_ust, dz_genislik, dz_subeno, dz_dizaynismi, dz_dizaynno) VALUES "
+            + "('cr_adi', 'cari', '', 10, 32, 200, 1, 'Satış Faturası', 3), ('sp_urunadi', 'sepet', '', 10, 160, 150, 1, 'Satış Faturası', 3), "
+            + "('sp_tutar', 'sepet', '', 300, 160, 60, 1, 'Satış Faturası', 3), ('tutar', 'toplam', '', 300, 400, 60, 1, 'Satış Faturası', 3)");
+        frmMenu menu = StartTests.AyarlarAlinmis("J1P");
+        Sunucu.Kayit.SetValue("KaydettiktenSonraTahsilat", false);
+        Sunucu.Kayit.SetValue("Termal", true);
+        Sunucu.Kayit.SetValue("TermalCihaz", "0");
+        try
+        {
+            Mesajlar.Cevapla(() => Formlar.Cagir(menu, "pcbFaturalar_Click", Formlar.Alan<PictureBox>(menu, "pcbSatisFaturasi")));
+            frmCariListesi liste = Formlar.Acik<frmCariListesi>();
+            Formlar.Etkin(liste);
+            Formlar.Alan<DataGrid>(liste, "dataCari").CurrentCell = new DataGridCell(0, 0);
+            Formlar.Cagir(liste, "dataCari_Click");
+            Mesajlar.Cevapla(() => Formlar.Cagir(liste, "mniDevam_Click"));
+            frmHareketBaslangic sepet = Formlar.Acik<frmHareketBaslangic>();
+            Formlar.Alan<TextBox>(sepet, "txtAra").Text = "U1";
+            Formlar.Cagir(sepet, "btnAra_Click");
+            Formlar.Cagir(sepet, "mniDevam_Click");
+            frmHareketKaydet kaydet = Formlar.Acik<frmHareketKaydet>();
+            Mesajlar.Cevapla(() => Formlar.Cagir(kaydet, "mniKaydet_Click"));
+            System.IO.File.Delete(Environment.GetEnvironmentVariable("ZALDEVEL_PRINTER"));
+            Assert.Equal(new[] { "Veriler Yazıcıya Gönderildi." }, Mesajlar.Cevapla(() => Formlar.Cagir(kaydet, "mniYazdir_Click")));
+            string fis = System.IO.File.ReadAllText(Environment.GetEnvironmentVariable("ZALDEVEL_PRINTER"));
+            Assert.Contains("TEST MUSTERI", fis);
+            Assert.Contains("TEST URUN", fis);
+        }
+        finally
+        {
+            Sunucu.Kayit.SetValue("Termal", false);
+            Sunucu.Kayit.SetValue("KaydettiktenSonraTahsilat", true);
+        }
+    }
 }
