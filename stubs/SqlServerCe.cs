@@ -240,7 +240,8 @@ namespace System.Data.SqlServerCe
     {
         public override object Invoke(object[] args)
         {
-            return args[0] is DBNull ? args[0] : Math.Ceiling(Convert.ToDouble(args[0], CultureInfo.InvariantCulture));
+            // As in SQL CE the result keeps the argument's type: an integer stays an integer.
+            return args[0] is DBNull || args[0] is long ? args[0] : Math.Ceiling(Convert.ToDouble(args[0], CultureInfo.InvariantCulture));
         }
     }
 
@@ -287,7 +288,9 @@ namespace System.Data.SqlServerCe
             if (t.Success) code = top.Replace(code, "$1").TrimEnd().TrimEnd(';') + " LIMIT " + t.Groups[2].Value;
             if (code.IndexOf('+') >= 0) code = Concatenation(code, path, strings);
 
-            return Regex.Replace(code, "\x01(\\d+)\x01", m => strings[int.Parse(m.Groups[1].Value)]);
+            code = Regex.Replace(code, "\x01(\\d+)\x01", m => strings[int.Parse(m.Groups[1].Value)]);
+            // A computed number compared with a quoted integer is converted, as SQL CE converts it.
+            return Regex.Replace(code, @"\)\s*=\s*'(-?\d+)'", ")=$1");
         }
 
         /// <summary>'+' with a string literal or a text column on either side joins strings, as in SQL CE.</summary>
