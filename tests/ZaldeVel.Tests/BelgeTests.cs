@@ -15,12 +15,7 @@ public class BelgeTests : IDisposable
     /// <summary>Starts a document from a menu tile with U1 by barcode (1 piece) and U2 from the group tree (2 pieces), and saves it.</summary>
     public static List<string> Kaydet(frmMenu menu, string tile)
     {
-        Mesajlar.Cevapla(() => Formlar.Cagir(menu, "pcbFaturalar_Click", Formlar.Alan<PictureBox>(menu, tile)));
-        frmCariListesi liste = Formlar.Acik<frmCariListesi>();
-        Formlar.Etkin(liste);
-        Formlar.Alan<DataGrid>(liste, "dataCari").CurrentCell = new DataGridCell(0, 0);
-        Formlar.Cagir(liste, "dataCari_Click");
-        Mesajlar.Cevapla(() => Formlar.Cagir(liste, "mniDevam_Click"));
+        Formlar.CariSecDevam(menu, "pcbFaturalar_Click", tile);
 
         frmHareketBaslangic sepet = Formlar.Acik<frmHareketBaslangic>();
         Formlar.Alan<TextBox>(sepet, "txtAra").Text = "8690000000001";
@@ -166,12 +161,7 @@ public class BelgeTests : IDisposable
         Sunucu.Kayit.SetValue("TermalCihaz", "0");
         try
         {
-            Mesajlar.Cevapla(() => Formlar.Cagir(menu, "pcbFaturalar_Click", Formlar.Alan<PictureBox>(menu, "pcbSatisFaturasi")));
-            frmCariListesi liste = Formlar.Acik<frmCariListesi>();
-            Formlar.Etkin(liste);
-            Formlar.Alan<DataGrid>(liste, "dataCari").CurrentCell = new DataGridCell(0, 0);
-            Formlar.Cagir(liste, "dataCari_Click");
-            Mesajlar.Cevapla(() => Formlar.Cagir(liste, "mniDevam_Click"));
+            Formlar.CariSecDevam(menu, "pcbFaturalar_Click", "pcbSatisFaturasi");
             frmHareketBaslangic sepet = Formlar.Acik<frmHareketBaslangic>();
             Formlar.Alan<TextBox>(sepet, "txtAra").Text = "U1";
             Formlar.Cagir(sepet, "btnAra_Click");

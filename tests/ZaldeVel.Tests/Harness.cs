@@ -143,6 +143,17 @@ public static class Formlar
         typeof(Form).GetMethod("OnActivated", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { EventArgs.Empty });
     }
 
+    /// <summary>From a main-menu tile to the customer list, where the first customer is tapped and Devam pressed.</summary>
+    public static void CariSecDevam(ZaldeVel.frmMenu menu, string handler, string tile)
+    {
+        Mesajlar.Cevapla(() => Cagir(menu, handler, Alan<PictureBox>(menu, tile)));
+        ZaldeVel.frmCariListesi liste = Acik<ZaldeVel.frmCariListesi>();
+        Etkin(liste);
+        Alan<DataGrid>(liste, "dataCari").CurrentCell = new DataGridCell(0, 0);
+        Cagir(liste, "dataCari_Click");
+        Mesajlar.Cevapla(() => Cagir(liste, "mniDevam_Click"));
+    }
+
     public static T Acik<T>() where T : Form
     {
         foreach (Form f in Application.OpenForms) if (f is T && f.Visible) return (T)f;

@@ -15,13 +15,7 @@ public class TahsilatTests : IDisposable
     /// <summary>Opens the collection screen for the sample customer from the main menu.</summary>
     public static frmTahsilat Ac(frmMenu menu)
     {
-        Mesajlar.Cevapla(() => Formlar.Cagir(menu, "pcbTahsilat_Click", Formlar.Alan<PictureBox>(menu, "pcbTahsilat")));
-        frmCariListesi liste = Formlar.Acik<frmCariListesi>();
-        Formlar.Etkin(liste);
-        DataGrid grid = Formlar.Alan<DataGrid>(liste, "dataCari");
-        grid.CurrentCell = new DataGridCell(0, 0);
-        Formlar.Cagir(liste, "dataCari_Click");
-        Mesajlar.Cevapla(() => Formlar.Cagir(liste, "mniDevam_Click"));
+        Formlar.CariSecDevam(menu, "pcbTahsilat_Click", "pcbTahsilat");
         return Formlar.Acik<frmTahsilat>();
     }
 
