@@ -485,7 +485,9 @@ namespace ZaldeVel
 		{
 			if (e.KeyChar == '\r')
 			{
-				pcbAyarlariAl_Click(null, null);
+				pnlGuncelSifre.Hide();
+				DataAccessLayer.Personel.Sifre = txtPassword.Text;
+				pcbAyarlariAl_Click(pcbAyarlariAl, null);
 			}
 		}
 
