@@ -95,6 +95,13 @@ public class StartTests : IDisposable
         Mesajlar.Cevapla(() => Formlar.Cagir(menu, "btnOnay_Click"), DialogResult.Yes);
         Assert.Equal("1234", DataAccessLayer.Personel.Sifre);
         Assert.Equal("True", Sunucu.Kayit.GetValue("VeriAlYapildi").ToString());
+
+        DataAccessLayer.Personel.Sifre = "yanlis";
+        Mesajlar.Cevapla(() => Formlar.Cagir(menu, "pcbAyarlariAl_Click", Formlar.Alan<PictureBox>(menu, "pcbAyarlariAl")));
+        Formlar.Alan<TextBox>(menu, "txtPassword").Text = "1234";
+        Sunucu.Kayit.SetValue("VeriAlYapildi", false);
+        Mesajlar.Cevapla(() => typeof(frmMenu).GetMethod("txtPassword_KeyPress", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(menu, new object[] { null, new KeyPressEventArgs('\r') }), DialogResult.Yes);
+        Assert.Equal("True", Sunucu.Kayit.GetValue("VeriAlYapildi").ToString());
     }
 
     [Fact]
