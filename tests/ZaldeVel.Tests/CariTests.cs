@@ -45,6 +45,12 @@ public class CariTests : IDisposable
         Formlar.Cagir(liste, "dataCari_Click");
         Assert.Equal("2", DataAccessLayer.Cari.GerekliBilgiler["cr_no"].ToString());
         Assert.Equal("0", DataAccessLayer.Cari.GerekliBilgiler["carisube_id"].ToString());
+
+        Formlar.Cagir(liste, "mniCariBilgi_Click");
+        Assert.True(Formlar.Alan<Panel>(liste, "pnlCariBilgi").Visible);
+        Assert.Equal("BAŞKA CARİ", Formlar.Alan<Label>(liste, "lblCari").Text);
+        Formlar.Cagir(liste, "mniDevam_Click");
+        Assert.False(Formlar.Alan<Panel>(liste, "pnlCariBilgi").Visible);
     }
 
     [Fact]
