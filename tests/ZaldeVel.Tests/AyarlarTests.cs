@@ -102,9 +102,8 @@ public class AyarlarTests : IDisposable
         Assert.Equal(new[] { "Seçtiğiniz ürün zaten listede var" }, Mesajlar.Cevapla(() => Formlar.Cagir(etiket, "menuItem1_Click")));
         Assert.Equal("1", tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbtopluduzenleme"));
 
-        Formlar.HepsiniKapat();
-        Mesajlar.Cevapla(() => (menu = new frmMenu()).Show());
-        Mesajlar.Cevapla(() => Formlar.Cagir(menu, "pcbVeriGonder_Click", Formlar.Alan<PictureBox>(menu, "pcbVeriGonder")), DialogResult.Yes);
+        menu = StartTests.YeniMenu();
+        StartTests.VeriGonder(menu);
         Assert.Equal("U1", Sunucu.Skalar("SELECT td_ur_kod FROM tbtopluduzenleme"));
         Assert.Equal("0", tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbtopluduzenleme"));
     }

@@ -95,9 +95,7 @@ public class BelgeTests : IDisposable
     {
         frmMenu menu = StartTests.AyarlarAlinmis("J36B");
         Kaydet(menu, "pcbSatisFaturasi");
-        Formlar.HepsiniKapat();
-        menu = new frmMenu();
-        Mesajlar.Cevapla(() => menu.Show());
+        menu = StartTests.YeniMenu();
 
         frmBelgeler belgeler = Belgeler(menu);
         Mesajlar.Cevapla(() => Formlar.Cagir(belgeler, "mniBelgedeDegisiklik_Click"));
@@ -113,8 +111,7 @@ public class BelgeTests : IDisposable
         Assert.Equal(4m, Ondalik("SELECT stok_miktar FROM tbstokmiktar WHERE stok_urunno=2"));
         Assert.Equal(-82.6m, Ondalik("SELECT bk_bakiye FROM tbbakiye WHERE bk_carino=1"));
 
-        Formlar.HepsiniKapat();
-        belgeler = Belgeler(menu = new frmMenu());
+        belgeler = Belgeler(StartTests.YeniMenu());
         Mesajlar.Cevapla(() => Formlar.Cagir(belgeler, "mniBelgeyiGoruntule_Click"));
         frmHareketKaydet goruntu = Formlar.Acik<frmHareketKaydet>();
         Assert.False(Formlar.Alan<MenuItem>(goruntu, "mniKaydet").Enabled);
@@ -137,7 +134,7 @@ public class BelgeTests : IDisposable
     {
         frmMenu menu = StartTests.AyarlarAlinmis("J11B");
         foreach (string tile in new[] { "pcbSatisFaturasi", "pcbSatisSiparisi", "pcbIadeFaturasi", "pcbAlisFaturasi" }) Kaydet(menu, tile);
-        Mesajlar.Cevapla(() => Formlar.Cagir(menu, "pcbVeriGonder_Click", Formlar.Alan<PictureBox>(menu, "pcbVeriGonder")), DialogResult.Yes);
+        StartTests.VeriGonder(menu);
         Assert.Equal("PDA SATIŞ FATURASI", Sunucu.Skalar("SELECT st_belgeturu FROM imp_satis"));
         Assert.Equal("2", Sunucu.Skalar("SELECT COUNT(*) FROM imp_alis"));
         Assert.Equal("1", Sunucu.Skalar("SELECT COUNT(*) FROM imp_siparis"));

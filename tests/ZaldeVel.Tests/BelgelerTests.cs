@@ -50,12 +50,10 @@ public class BelgelerTests : IDisposable
         frmMenu menu = StartTests.AyarlarAlinmis("J37B");
         BelgeTests.Kaydet(menu, "pcbSatisSiparisi");
         BelgeTests.Kaydet(menu, "pcbAlisFaturasi");
-        Formlar.HepsiniKapat();
-        Mesajlar.Cevapla(() => (menu = new frmMenu()).Show());
+        menu = StartTests.YeniMenu();
         Mesajlar.Cevapla(() => Formlar.Cagir(Liste(menu, 0, "dgSiparis"), "mniBelgeyiIptalEt_Click"), DialogResult.Yes, DialogResult.OK);
         Assert.Equal("Sipariş İptal", tools.EgzekutSkalarCE("SELECT sipsat_aciklama FROM tbsipsat"));
-        Formlar.HepsiniKapat();
-        Mesajlar.Cevapla(() => (menu = new frmMenu()).Show());
+        menu = StartTests.YeniMenu();
         Mesajlar.Cevapla(() => Formlar.Cagir(Liste(menu, 2, "dgSatis"), "mniBelgeyiIptalEt_Click"), DialogResult.Yes, DialogResult.OK);
         Assert.Equal("Fatura İptal", tools.EgzekutSkalarCE("SELECT st_aciklama FROM tbalis2008"));
         Assert.Equal(5m, Ondalik("SELECT stok_miktar FROM tbstokmiktar WHERE stok_urunno=1"));
@@ -67,8 +65,7 @@ public class BelgelerTests : IDisposable
     {
         frmMenu menu = StartTests.AyarlarAlinmis("J38");
         BelgeTests.Kaydet(menu, "pcbSatisFaturasi");
-        Formlar.HepsiniKapat();
-        Mesajlar.Cevapla(() => (menu = new frmMenu()).Show());
+        menu = StartTests.YeniMenu();
         Mesajlar.Cevapla(() => Formlar.Cagir(Liste(menu, 1, "dgSatis"), "mniBelgeyiSil_Click"), DialogResult.Yes, DialogResult.OK);
         Assert.Equal("0", tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbsatis2008"));
         Assert.Equal("0", tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbsepet2008"));
@@ -77,8 +74,7 @@ public class BelgelerTests : IDisposable
         frmTahsilat tahsilat = TahsilatTests.Ac(menu);
         tahsilat.txtOdenen.Text = "100";
         Mesajlar.Cevapla(() => Formlar.Cagir(tahsilat, "mniKaydet_Click"));
-        Formlar.HepsiniKapat();
-        Mesajlar.Cevapla(() => (menu = new frmMenu()).Show());
+        menu = StartTests.YeniMenu();
         Mesajlar.Cevapla(() => Formlar.Cagir(Liste(menu, 4, "dgNakit"), "mniBelgeyiSil_Click"), DialogResult.Yes, DialogResult.OK);
         Assert.Equal("0", tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbnakit2008"));
         Assert.Equal("0", tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbkasa2008"));
@@ -86,8 +82,7 @@ public class BelgelerTests : IDisposable
 
         tools.EgzekutNanKueriCE("INSERT INTO tbnakit2008 (nk_no, nk_satisno, nk_belgeno, nk_tutar, nk_tutarbirim, nk_tutarson, nk_tutarsonbirim, nk_tutarsonkur, nk_islemtarih, nk_vadetarih, nk_odeyen, nk_carino, nk_carisube, nk_izahat) VALUES (1, 1, '', 10, 'TL', 10, 'TL', 1, '2025-01-10 10:00:00', '2025-01-10 10:00:00', '', 1, 0, 'Satış Nakit Tahsilat')");
         tools.EgzekutNanKueriCE("INSERT INTO tbodeme2008 (od_no, od_carino, od_satisno, od_istarih, od_tutarcari, od_tutarodeme, od_tutarodemekur, od_izahat, od_sube) VALUES (1, 1, 1, '2025-01-10 10:00:00', 10, 10, 1, 'Satış Nakit Tahsilat', 1)");
-        Formlar.HepsiniKapat();
-        Mesajlar.Cevapla(() => (menu = new frmMenu()).Show());
+        menu = StartTests.YeniMenu();
         List<string> mesajlar = Mesajlar.Cevapla(() => Formlar.Cagir(Liste(menu, 4, "dgNakit"), "mniBelgeyiSil_Click"), DialogResult.Yes, DialogResult.OK);
         Assert.Contains("Bu nakit ödeme bir satış tahsilatıdır, silemezsiniz.", mesajlar);
         Assert.Equal("1", tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbnakit2008"));
@@ -98,8 +93,7 @@ public class BelgelerTests : IDisposable
     {
         frmMenu menu = StartTests.AyarlarAlinmis("J39");
         BelgeTests.Kaydet(menu, "pcbSatisFaturasi");
-        Formlar.HepsiniKapat();
-        Mesajlar.Cevapla(() => (menu = new frmMenu()).Show());
+        menu = StartTests.YeniMenu();
         frmBelgeler belgeler = Liste(menu, 1, "dgSatis");
         Mesajlar.Cevapla(() => Formlar.Cagir(belgeler, "mniFaturaListesiYazdir_Click"));
         string liste = Formlar.Alan<TextBox>(belgeler, "txtListeler").Text;
@@ -124,8 +118,7 @@ public class BelgelerTests : IDisposable
         frmTahsilat tahsilat = TahsilatTests.Ac(menu);
         tahsilat.txtOdenen.Text = "100";
         Mesajlar.Cevapla(() => Formlar.Cagir(tahsilat, "mniKaydet_Click"));
-        Formlar.HepsiniKapat();
-        Mesajlar.Cevapla(() => (menu = new frmMenu()).Show());
+        menu = StartTests.YeniMenu();
         frmBelgeler belgeler = Liste(menu, 1, "dgSatis");
         Formlar.Cagir(belgeler, "mniOzetSatisRaporu_Click");
         Assert.Equal("59,00", Formlar.Alan<Label>(belgeler, "lblSatislar").Text);

@@ -116,10 +116,8 @@ public class CariTests : IDisposable
         Assert.Equal("1", tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbcariaciklama"));
         Assert.Equal("Z", tools.EgzekutSkalarCE("SELECT ci_islem FROM tbcariislem"));
 
-        Formlar.HepsiniKapat();
-        menu = new frmMenu();
-        Mesajlar.Cevapla(() => menu.Show());
-        Mesajlar.Cevapla(() => Formlar.Cagir(menu, "pcbVeriGonder_Click", Formlar.Alan<PictureBox>(menu, "pcbVeriGonder")), DialogResult.Yes);
+        menu = StartTests.YeniMenu();
+        StartTests.VeriGonder(menu);
         Assert.Equal("kapalıydı", Sunucu.Skalar("SELECT ca_aciklama FROM tbcariaciklama"));
         Assert.Equal("0", tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbcariaciklama"));
         Assert.Equal("0", tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbcariislem"));

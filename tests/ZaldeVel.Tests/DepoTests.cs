@@ -70,9 +70,8 @@ public class DepoTests : IDisposable
         Assert.Equal("DEPO TRANSFERİ", tools.EgzekutSkalarCE("SELECT dh_belgeturu FROM tbdepohareket"));
         Assert.Equal(5m, Stok(1));
 
-        Formlar.HepsiniKapat();
-        Mesajlar.Cevapla(() => (menu = new frmMenu()).Show());
-        Mesajlar.Cevapla(() => Formlar.Cagir(menu, "pcbVeriGonder_Click", Formlar.Alan<PictureBox>(menu, "pcbVeriGonder")), DialogResult.Yes);
+        menu = StartTests.YeniMenu();
+        StartTests.VeriGonder(menu);
         Assert.Equal("DEPO TRANSFERİ", Sunucu.Skalar("SELECT dh_belgeturu FROM imp_depohareket"));
         Assert.Equal("1", Sunucu.Skalar("SELECT COUNT(*) FROM imp_depohareket_kalem"));
         Assert.Equal("0", tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbdepohareket"));

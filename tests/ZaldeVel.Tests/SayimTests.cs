@@ -49,9 +49,7 @@ public class SayimTests : IDisposable
         Formlar.Cagir(sayim, "mniYeniSayim_Click");
         Formlar.Alan<TextBox>(sayim, "txtAra").Text = "0000000";
         Assert.Equal(new[] { "Ürün bulunamadı." }, Mesajlar.Cevapla(() => Formlar.Cagir(sayim, "btnAra_Click")));
-        Formlar.HepsiniKapat();
-        menu = new frmMenu();
-        Mesajlar.Cevapla(() => menu.Show());
+        menu = StartTests.YeniMenu();
         sayim = Ac<frmSayimOnline>(menu, "pcbSayimOnline", "pcbSayimOnline_Click");
 
         Assert.Equal("Sayım başarıyla kaydedildi.", Say(sayim)[0]);
@@ -74,9 +72,8 @@ public class SayimTests : IDisposable
         Assert.Equal("1", tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbstoksayimsp"));
         Assert.Equal(5m, Miktar("1"));
 
-        Formlar.HepsiniKapat();
-        Mesajlar.Cevapla(() => (menu = new frmMenu()).Show());
-        Mesajlar.Cevapla(() => Formlar.Cagir(menu, "pcbVeriGonder_Click", Formlar.Alan<PictureBox>(menu, "pcbVeriGonder")), DialogResult.Yes);
+        menu = StartTests.YeniMenu();
+        StartTests.VeriGonder(menu);
         Assert.Equal("5", Sunucu.Skalar("SELECT sysp_saymiktar FROM imp_stoksayimi_kalem").Substring(0, 1));
         Assert.Equal("0", tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbstoksayim"));
     }

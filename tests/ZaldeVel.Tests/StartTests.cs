@@ -52,6 +52,21 @@ public class StartTests : IDisposable
         return menu;
     }
 
+    /// <summary>Closes every window and opens the menu anew, as on coming back to it.</summary>
+    public static frmMenu YeniMenu()
+    {
+        Formlar.HepsiniKapat();
+        frmMenu menu = new frmMenu();
+        Mesajlar.Cevapla(() => menu.Show());
+        return menu;
+    }
+
+    /// <summary>Veri Gönder from the menu, answering its prompt with Yes.</summary>
+    public static void VeriGonder(frmMenu menu)
+    {
+        Mesajlar.Cevapla(() => Formlar.Cagir(menu, "pcbVeriGonder_Click", Formlar.Alan<PictureBox>(menu, "pcbVeriGonder")), DialogResult.Yes);
+    }
+
     [Fact]
     public void LoginRefusesAWrongPasswordAndAnEmptyField()
     {
@@ -112,7 +127,7 @@ public class StartTests : IDisposable
         tools.EgzekutNanKueriCE("INSERT INTO tbkilometre (km_perno, km_deger, km_islemtarihi, km_durum, km_aciklama) VALUES (1, '1500', '" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "', 'Araç Açılış KM', '')");
         File.Delete("\\VeriGonderRaporu.txt");
 
-        Mesajlar.Cevapla(() => Formlar.Cagir(menu, "pcbVeriGonder_Click", Formlar.Alan<PictureBox>(menu, "pcbVeriGonder")), DialogResult.Yes);
+        StartTests.VeriGonder(menu);
 
         Assert.Equal("YENİ MÜŞTERİ", Sunucu.Skalar("SELECT cr_adi FROM tbcari WHERE cr_kod='YENI'"));
         Assert.Equal("", tools.EgzekutSkalarCE("SELECT cr_semt FROM tbcari WHERE cr_kod='YENI'"));
