@@ -162,6 +162,14 @@ namespace System.Data.SqlServerCe
             {
                 int n = r.FieldCount;
                 Type[] types = new Type[n];
+                // As through ADO.NET, every column keeps its place and a repeated name gets a number.
+                string[] names = new string[n];
+                HashSet<string> used = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
+                for (int i = 0; i < n; i++)
+                {
+                    names[i] = r.GetName(i);
+                    for (int k = 1; !used.Add(names[i]); k++) names[i] = r.GetName(i) + k;
+                }
                 List<object[]> rows = new List<object[]>();
                 for (int i = 0; i < n; i++) types[i] = Dialect.TypeOf(r.GetDataTypeName(i));
                 for (int skipped = 0; Run(() => r.Read());)
@@ -176,14 +184,13 @@ namespace System.Data.SqlServerCe
                 {
                     string decl = r.GetDataTypeName(i);
                     if (types[i] == null) types[i] = Dialect.TypeOfValues(rows, i);
-                    string name = r.GetName(i);
-                    if (!table.Columns.Contains(name)) table.Columns.Add(name, types[i]);
+                    if (!table.Columns.Contains(names[i])) table.Columns.Add(names[i], types[i]);
                     foreach (object[] values in rows) values[i] = Dialect.ToClr(values[i], types[i], decl);
                 }
                 foreach (object[] values in rows)
                 {
                     DataRow row = table.NewRow();
-                    for (int i = 0; i < n; i++) row[r.GetName(i)] = values[i];
+                    for (int i = 0; i < n; i++) row[names[i]] = values[i];
                     table.Rows.Add(row);
                 }
                 return rows.Count;
@@ -250,6 +257,7 @@ namespace System.Data.SqlServerCe
         private const string DateFormat = "yyyy-MM-dd HH:mm:ss";
         private static readonly Dictionary<string, Dictionary<string, string>> columns = new Dictionary<string, Dictionary<string, string>>();
         private static readonly Regex literals = new Regex("'(?:[^']|'')*'");
+        private static readonly Regex alias = new Regex(@"\G\s+AS\b", RegexOptions.IgnoreCase | RegexOptions.CultureInvariant);
         private static readonly Regex identity = new Regex(@"(\w+)\s+int\s+NOT\s+NULL\s+(?:IDENTITY\s*\(\s*(\d+)\s*,\s*\d+\s*\)\s*CONSTRAINT\s+\w+\s+PRIMARY\s+KEY|CONSTRAINT\s+\w+\s+PRIMARY\s+KEY\s+IDENTITY\s*\(\s*(\d+)\s*,\s*\d+\s*\))", RegexOptions.IgnoreCase | RegexOptions.CultureInvariant);
         private static readonly Regex createTable = new Regex(@"^\s*CREATE\s+TABLE\s+(\w+)", RegexOptions.IgnoreCase | RegexOptions.CultureInvariant);
         private static readonly Regex top = new Regex(@"^(\s*SELECT\s+(?:DISTINCT\s+)?)TOP\s*\(?\s*(\d+)\s*\)?", RegexOptions.IgnoreCase | RegexOptions.CultureInvariant);
@@ -267,7 +275,8 @@ namespace System.Data.SqlServerCe
             createdTable = null;
             seed = 1;
             List<string> strings = new List<string>();
-            string code = literals.Replace(sql, m => { strings.Add(NormalizeLiteral(m.Value)); return "\x01" + (strings.Count - 1) + "\x01"; });
+            // A literal selected as a value (followed by AS) comes back exactly as written.
+            string code = literals.Replace(sql, m => { strings.Add(alias.IsMatch(sql, m.Index + m.Length) ? m.Value : NormalizeLiteral(m.Value)); return "\x01" + (strings.Count - 1) + "\x01"; });
 
             Match create = createTable.Match(code);
             if (create.Success)

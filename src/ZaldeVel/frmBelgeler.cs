@@ -380,6 +380,8 @@ namespace ZaldeVel
             dtSipSat.Columns.Add("Maliyet");
             dtSipSat.Columns.Add("ParaBirimi");
             datesip = "";
+            // The first grid holds the focus when the form opens; unbound, it fails when it loses it.
+            dgSiparis.DataSource = new System.Data.DataTable();
             // Both totals multiply amount by rate, so they are in the base currency. COALESCE
             // gives 0 on an empty table instead of a NULL that Convert would reject.
             lblCiro.Text = Convert.ToDecimal(tools.EgzekutSkalarCE("SELECT COALESCE(SUM(ka_miktar*ka_kur),0) FROM tbkasa2008")).ToString("0.00");
@@ -1437,7 +1439,7 @@ namespace ZaldeVel
 
             SerialPort sp = new SerialPort();
             // In thermal mode the serial path is never used. Device "0" prints nothing, and only
-            // device "1" sends the text, split on newline.
+            // device "1" sends the text, split into its "#"-ended lines.
             if (Convert.ToBoolean(Microsoft.Win32.Registry.CurrentUser.OpenSubKey("Mobile Beldelix").GetValue("Termal", false)))
             {
                 string _termalCihaz = Microsoft.Win32.Registry.CurrentUser.OpenSubKey("Mobile Beldelix").GetValue("TermalCihaz", "0").ToString();
@@ -1447,7 +1449,7 @@ namespace ZaldeVel
                         break;
                     case "1":
                         tools.Form_Main form_main = new tools.Form_Main();
-                        DataAccessLayer.Belge.Yazdir = form_main.PrintToM3(tb.Text.Split('\n'));
+                        DataAccessLayer.Belge.Yazdir = form_main.PrintToM3(tb.Text.Split('#'));
                         break;
                 }
                 return;

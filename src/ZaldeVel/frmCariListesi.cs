@@ -1965,6 +1965,7 @@ namespace ZaldeVel
 			{
 				mniRut.Text=_rutGunundekiler;
 			}
+			tools.CariBilgileriSifirla();
 			CariListe();		
 		}
 

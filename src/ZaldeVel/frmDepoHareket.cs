@@ -17,6 +17,7 @@ namespace ZaldeVel
         private ComboBox cmbCikisDepo;
         private ComboBox cmbGirisDepo;
         private string _dhNo = "";
+        private bool _gonderilecek;
 
         public frmDepoHareket()
         {
@@ -46,6 +47,7 @@ namespace ZaldeVel
             this.Menu.MenuItems.Add(1, _mniYazdir);
             this.Load += new EventHandler(this.frmDepoHareket_Activated);
             this.Activated += new EventHandler(this.frmDepoHareket_Activated);
+            this.Closed += new EventHandler(this.frmDepoHareket_Closed);
         }
 
         /// <summary>The mode is read each time the form comes up; the vehicle side is fixed for loading and unloading.</summary>
@@ -144,17 +146,8 @@ namespace ZaldeVel
                     tools.EgzekutNanKueriCE(_cmd);
                 }
             }
-            if (DataAccessLayer.Diger.IsWorkingOnLine)
-            {
-                try
-                {
-                    tools.onLineUpload(4);
-                }
-                catch (Exception ex)
-                {
-                    MessageBox.Show("Belge sunucuya gönderilirken bir hata meydan geldi." + ex.Message, "Hata!", MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
-                }
-            }
+            // Working online, the movements go to the server when this form closes, so that they can still be printed.
+            _gonderilecek |= DataAccessLayer.Diger.IsWorkingOnLine;
             sepet.Clear();
             SepetiYaz();
             MessageBox.Show("Depo hareketi kaydedildi.", "Bilgi", MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
@@ -169,6 +162,19 @@ namespace ZaldeVel
             catch (Exception ex)
             {
                 MessageBox.Show("Fiş yazdırılamadı.\n\n" + ex.Message, "Hata!", MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
+            }
+        }
+
+        private void frmDepoHareket_Closed(object sender, EventArgs e)
+        {
+            if (!_gonderilecek) return;
+            try
+            {
+                tools.onLineUpload(4);
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show("Belge sunucuya gönderilirken bir hata meydan geldi." + ex.Message, "Hata!", MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
             }
         }
     }

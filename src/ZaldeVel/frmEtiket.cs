@@ -90,7 +90,7 @@ namespace ZaldeVel
 
                         // The stored bi_kullfiyat value, lower-cased, names the sales price
                         // column, which is appended to "bi_satis".
-                        sorgu = "SELECT bi_satis" + tools.EgzekutSkalarCE("SELECT bi_kullfiyat FROM tburunbirim WHERE bi_urno=" + dr["ur_no"]).ToString().ToLower().Replace("ý", "i") +
+                        sorgu = "SELECT bi_satis" + tools.EgzekutSkalarCE("SELECT bi_kullfiyat FROM tburunbirim WHERE bi_urno=" + dr["ur_no"]).ToString().ToLower().Replace("ı", "i") +
                                 " FROM tburunbirim WHERE bi_urno=" + dr["ur_no"];
 
                         decimal fiyat_sayi = Convert.ToDecimal(tools.EgzekutSkalarCE(sorgu));

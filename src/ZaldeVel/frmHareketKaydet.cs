@@ -21,6 +21,7 @@ namespace ZaldeVel
         private DataTable _satirlar;
         private decimal _onToplam, _iskonto, _kdv, _toplam;
         private string _belgeID = "";
+        private int _gonderimKodu;
         private Label lblCari;
         private Label lblAraToplamBaslik;
         private Label lblAraToplam;
@@ -179,17 +180,8 @@ namespace ZaldeVel
             }
 
             tools.CariIslemi(_tip == 1 ? "F" : _tip == 2 ? "S" : _tip == 3 ? "A" : "I");
-            if (DataAccessLayer.Diger.IsWorkingOnLine)
-            {
-                try
-                {
-                    tools.onLineUpload(_tip == 4 ? 3 : _tip);
-                }
-                catch (Exception ex)
-                {
-                    MessageBox.Show("Belge sunucuya gönderilirken bir hata meydan geldi." + ex.Message, "Hata!", MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
-                }
-            }
+            // Working online, the document goes to the server when this form closes, so that it can still be printed.
+            _gonderimKodu = DataAccessLayer.Diger.IsWorkingOnLine ? (_tip == 4 ? 3 : _tip) : 0;
             MessageBox.Show("Belge kaydedildi.", "Bilgi", MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
             mniKaydet.Enabled = false;
             DataAccessLayer.Belge.EskiBelgeID = _belgeID;
@@ -197,7 +189,9 @@ namespace ZaldeVel
             if (_tip == 1 && Convert.ToBoolean(Registry.CurrentUser.CreateSubKey("Mobile " + DataAccessLayer.Diger.Provider).GetValue("KaydettiktenSonraTahsilat", true)))
             {
                 DataAccessLayer.Belge.Guncelle = false;
-                new frmTahsilat().Show();
+                frmTahsilat _tahsilat = new frmTahsilat();
+                _tahsilat.TopMost = true;
+                _tahsilat.Show();
             }
         }
 
@@ -261,6 +255,19 @@ namespace ZaldeVel
         private void mniGeri_Click(object sender, EventArgs e)
         {
             this.Close();
+        }
+
+        private void frmHareketKaydet_Closed(object sender, EventArgs e)
+        {
+            if (_gonderimKodu == 0) return;
+            try
+            {
+                tools.onLineUpload(_gonderimKodu);
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show("Belge sunucuya gönderilirken bir hata meydan geldi." + ex.Message, "Hata!", MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
+            }
         }
 
         protected override void Dispose(bool disposing)
@@ -399,6 +406,7 @@ namespace ZaldeVel
             this.Text = "Belge Kaydet";
             base.WindowState = FormWindowState.Maximized;
             base.Load += new EventHandler(this.frmHareketKaydet_Load);
+            base.Closed += new EventHandler(this.frmHareketKaydet_Closed);
             base.ResumeLayout(false);
         }
     }

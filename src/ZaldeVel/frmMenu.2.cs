@@ -510,6 +510,8 @@ namespace ZaldeVel
             DataAccessLayer.Personel.Sifre = txtPassword.Text;
 
             VeriAl();
+            _isGetSettings = false;
+            tools._isTruncateTable = false;
         }
 
         private void pcbAyarlar_Click(object sender, EventArgs e)

@@ -655,7 +655,7 @@ namespace ZaldeVel
             try
             {
                 //## Kaydetmeden önce kontrol
-                _tblSelectedProducts.Select("Sayilan='0' OR Sayilan='' OR Sayilan=' ' OR Sayilan='0.000' OR Sayilan='.000'")[0]["Urun_Adi"].ToString();
+                _tblSelectedProducts.Select("Sayilan='0' OR Sayilan='' OR Sayilan=' ' OR Sayilan='0.000' OR Sayilan='.000' OR Sayilan='" + 0m.ToString("#,#.000") + "'")[0]["Urun_Adi"].ToString();
                 MessageBox.Show("Listenizde miktar girilmemiş olan ürün(ler) var. Lütfen kontrol edin.", "Dikkat!", MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
                 return;
             }

@@ -265,9 +265,9 @@ namespace ZaldeVel
             }
             else
             {
-                // Commas added by the display formatting are removed before the value is copied to
-                // the target textbox.
-                _txt.Text = lblTutarVisibled.Text.Replace(",","");
+                // Group separators added by the display formatting are removed before the value is
+                // copied to the target textbox.
+                _txt.Text = lblTutarVisibled.Text.Replace(System.Globalization.NumberFormatInfo.CurrentInfo.NumberGroupSeparator,"");
                 lblTutarVisibled.Text = "";
                 pnlKeypad.Visible = false;
             }

@@ -658,7 +658,7 @@ namespace ZaldeVel
             this.btnDot.Location = new Point(57, 117);
             this.btnDot.Name = "btnDot";
             this.btnDot.Size = new Size(50, 26);
-            this.btnDot.Text = ".";
+            this.btnDot.Text = System.Globalization.NumberFormatInfo.CurrentInfo.NumberDecimalSeparator;
             this.btnDot.Click += new EventHandler(this.btn1_Click);
             this.btnBack.Location = new Point(163, 30);
             this.btnBack.Name = "btnBack";

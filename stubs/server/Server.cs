@@ -240,10 +240,13 @@ static class Server
                 }
                 using (MySqlTransaction tx = c.BeginTransaction())
                 {
-                    MySqlCommand seen = new MySqlCommand("INSERT IGNORE INTO imp_alinan (kullanici, tur, client_id) VALUES (@u, @t, @c)", c, tx);
+                    // The client numbers its records anew once an upload has emptied a table, so only the
+                    // same client_id with the same content is a re-send.
+                    MySqlCommand seen = new MySqlCommand("INSERT IGNORE INTO imp_alinan (kullanici, tur, client_id, ozet) VALUES (@u, @t, @c, @o)", c, tx);
                     seen.Parameters.AddWithValue("@u", user);
                     seen.Parameters.AddWithValue("@t", record);
                     seen.Parameters.AddWithValue("@c", id);
+                    seen.Parameters.AddWithValue("@o", BitConverter.ToString(new SHA1Managed().ComputeHash(Encoding.UTF8.GetBytes(m.Groups[1].Value))).Replace("-", ""));
                     if (seen.ExecuteNonQuery() == 0)
                     {
                         duplicates.Append("<client_id>" + id + "</client_id>");

@@ -86,7 +86,10 @@ public class AyarlarTests : IDisposable
         frmMenu menu = StartTests.AyarlarAlinmis("J48");
         frmEtiket etiket = Etiket(menu);
         TreeView agac = Formlar.Alan<TreeView>(etiket, "twUrun");
-        agac.Nodes[0].Expand();
+        Sunucu.Kayit.SetValue("US-IlgiliFiyat", true);
+        try { agac.Nodes[0].Expand(); }
+        finally { Sunucu.Kayit.SetValue("US-IlgiliFiyat", false); }
+        Assert.Equal(2, agac.Nodes[0].Nodes.Count);
         foreach (TreeNode urun in agac.Nodes[0].Nodes) if (urun.Text.Contains("İKİNCİ")) agac.SelectedNode = urun;
         Assert.Equal("İKİNCİ ÜRÜN", Formlar.Alan<Label>(etiket, "lblUrun").Text);
         Assert.StartsWith("23,60", Formlar.Alan<Label>(etiket, "lblFiyat").Text);

@@ -151,7 +151,9 @@ public class BelgeTests : IDisposable
         Sunucu.Sql("INSERT INTO tbsirket (si_id, si_unvan) VALUES (1, 'FİRMA')");
         Sunucu.Sql("INSERT INTO tbduzen (dz_alan, dz_tablo, dz_aciklama, dz_sol, dz_ust, dz_genislik, dz_subeno, dz_dizaynismi, dz_dizaynno) VALUES "
             + "('cr_adi', 'cari', '', 10, 32, 200, 1, 'Satış Faturası', 3), ('sp_urunadi', 'sepet', '', 10, 160, 150, 1, 'Satış Faturası', 3), "
-            + "('sp_tutar', 'sepet', '', 300, 160, 60, 1, 'Satış Faturası', 3), ('tutar', 'toplam', '', 300, 400, 60, 1, 'Satış Faturası', 3)");
+            + "('sp_adet', 'sepet', '', 160, 160, 40, 1, 'Satış Faturası', 3), ('sp_fiyat', 'sepet', '', 210, 160, 60, 1, 'Satış Faturası', 3), "
+            + "('sp_tutar', 'sepet', '', 300, 160, 60, 1, 'Satış Faturası', 3), ('ft_ontoplam', 'toplam', '', 300, 368, 60, 1, 'Satış Faturası', 3), "
+            + "('topkdv', 'toplam', '', 300, 384, 60, 1, 'Satış Faturası', 3), ('tutar', 'toplam', '', 300, 400, 60, 1, 'Satış Faturası', 3)");
         frmMenu menu = StartTests.AyarlarAlinmis("J1P");
         Sunucu.Kayit.SetValue("KaydettiktenSonraTahsilat", false);
         Sunucu.Kayit.SetValue("Termal", true);
@@ -162,6 +164,9 @@ public class BelgeTests : IDisposable
             frmHareketBaslangic sepet = Formlar.Acik<frmHareketBaslangic>();
             Formlar.Alan<TextBox>(sepet, "txtAra").Text = "U1";
             Formlar.Cagir(sepet, "btnAra_Click");
+            Formlar.Alan<TextBox>(sepet, "txtMiktar").Text = "3";
+            Formlar.Alan<TextBox>(sepet, "txtAra").Text = "U2";
+            Formlar.Cagir(sepet, "btnAra_Click");
             Formlar.Cagir(sepet, "mniDevam_Click");
             frmHareketKaydet kaydet = Formlar.Acik<frmHareketKaydet>();
             Mesajlar.Cevapla(() => Formlar.Cagir(kaydet, "mniKaydet_Click"));
@@ -169,7 +174,9 @@ public class BelgeTests : IDisposable
             Assert.Equal(new[] { "Veriler Yazıcıya Gönderildi." }, Mesajlar.Cevapla(() => Formlar.Cagir(kaydet, "mniYazdir_Click")));
             string fis = System.IO.File.ReadAllText(Environment.GetEnvironmentVariable("ZALDEVEL_PRINTER"));
             Assert.Contains("TEST MUSTERI", fis);
-            Assert.Contains("TEST URUN", fis);
+            Assert.Matches("TEST URUN +1,00 +10,00 +10,00", fis);
+            Assert.Matches("IKINCI URUN +3,00 +20,00 +60,00", fis);
+            Assert.Matches(" 70,00\\s+12,60\\s+82,60", fis);
         }
         finally
         {

@@ -26,6 +26,17 @@ public class BelgelerTests : IDisposable
     static decimal Ondalik(string sql) { return Convert.ToDecimal(tools.EgzekutSkalarCE(sql)); }
 
     [Fact]
+    public void TheFocusLeavesTheFirstGridAndTheListStaysOpen()
+    {
+        frmMenu menu = StartTests.AyarlarAlinmis("J37F");
+        Mesajlar.Cevapla(() => Formlar.Cagir(menu, "pcbBelgeler_Click", Formlar.Alan<PictureBox>(menu, "pcbBelgeler")));
+        frmBelgeler belgeler = Formlar.Acik<frmBelgeler>();
+        Assert.True(Formlar.Alan<DataGrid>(belgeler, "dgSiparis").Focus());
+        Assert.True(Formlar.Alan<ComboBox>(belgeler, "cbBelgeTuru").Focus());
+        Assert.True(belgeler.Visible);
+    }
+
+    [Fact]
     public void CancellingASaleReversesItOnceAndListsItNegative()
     {
         frmMenu menu = StartTests.AyarlarAlinmis("J37");
@@ -130,7 +141,10 @@ public class BelgelerTests : IDisposable
         {
             System.IO.File.Delete(Environment.GetEnvironmentVariable("ZALDEVEL_PRINTER"));
             Mesajlar.Cevapla(() => Formlar.Cagir(belgeler, "btnYazdir_Click"));
-            Assert.Contains("SATIS RAPORU", System.IO.File.ReadAllText(Environment.GetEnvironmentVariable("ZALDEVEL_PRINTER")));
+            List<string> satirlar = new List<string>(System.IO.File.ReadAllLines(Environment.GetEnvironmentVariable("ZALDEVEL_PRINTER")));
+            Assert.Contains("          SATIS RAPORU", satirlar);
+            Assert.Contains("     Satis Fatura : 59,00", satirlar);
+            Assert.Contains("     Nakit     : 100,00", satirlar);
         }
         finally { Sunucu.Kayit.SetValue("Termal", false); }
     }

@@ -63,6 +63,10 @@ public class CariTests : IDisposable
             frmCariListesi liste = Liste(menu);
             Assert.Equal("TEST MÜŞTERİ", Tablo(liste).Rows[0]["cari_adi"]);
             Assert.Single(Tablo(liste).Rows);
+            Formlar.Cagir(liste, "mniRut_Click");
+            Assert.Equal(2, Tablo(liste).Rows.Count);
+            Formlar.Cagir(liste, "mniRut_Click");
+            Assert.Single(Tablo(liste).Rows);
             liste.Close();
 
             tools.EgzekutNanKueriCE("UPDATE tbcari SET cr_rutgunu=''");

@@ -49,6 +49,12 @@ public class SayimTests : IDisposable
         Formlar.Cagir(sayim, "mniYeniSayim_Click");
         Formlar.Alan<TextBox>(sayim, "txtAra").Text = "0000000";
         Assert.Equal(new[] { "Ürün bulunamadı." }, Mesajlar.Cevapla(() => Formlar.Cagir(sayim, "btnAra_Click")));
+        Formlar.Alan<TextBox>(sayim, "txtAra").Text = "8690000000001";
+        Formlar.Cagir(sayim, "btnAra_Click");
+        Formlar.Alan<TextBox>(sayim, "txtMiktar").Text = "0";
+        Formlar.Cagir(sayim, "btnTamam_Click");
+        Assert.Equal(new[] { "Listenizde miktar girilmemiş olan ürün(ler) var. Lütfen kontrol edin." }, Mesajlar.Cevapla(() => Formlar.Cagir(sayim, "mniKaydet_Click")));
+        Assert.Equal("0", tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbstoksayim"));
         menu = StartTests.YeniMenu();
         sayim = Ac<frmSayimOnline>(menu, "pcbSayimOnline", "pcbSayimOnline_Click");
 

@@ -101,6 +101,7 @@ public class StartTests : IDisposable
     [Fact]
     public void AWrongPasswordOpensThePasswordPanelAndItRetries()
     {
+        Sunucu.Sql("UPDATE tbcari SET cr_kayittar='2020-01-01'");
         frmMenu menu = AyarlarAlinmis("J21");
         DataAccessLayer.Personel.Sifre = "yanlis";
         Mesajlar.Cevapla(() => Formlar.Cagir(menu, "pcbAyarlariAl_Click", Formlar.Alan<PictureBox>(menu, "pcbAyarlariAl")));
@@ -110,6 +111,9 @@ public class StartTests : IDisposable
         Mesajlar.Cevapla(() => Formlar.Cagir(menu, "btnOnay_Click"), DialogResult.Yes);
         Assert.Equal("1234", DataAccessLayer.Personel.Sifre);
         Assert.Equal("True", Sunucu.Kayit.GetValue("VeriAlYapildi").ToString());
+        Sunucu.Sql("INSERT INTO tbcari (cr_no, cr_kod, cr_adi, cr_kayittar) VALUES (7, 'C7', 'YEDİ', NOW())");
+        Mesajlar.Cevapla(() => Formlar.Cagir(menu, "pcbVeriAl_Click", Formlar.Alan<PictureBox>(menu, "pcbVeriAl")), DialogResult.Yes);
+        Assert.Equal("2", tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbcari"));
 
         DataAccessLayer.Personel.Sifre = "yanlis";
         Mesajlar.Cevapla(() => Formlar.Cagir(menu, "pcbAyarlariAl_Click", Formlar.Alan<PictureBox>(menu, "pcbAyarlariAl")));

@@ -24,12 +24,13 @@ public class TahsilatTests : IDisposable
     {
         frmTahsilat tahsilat = Ac(StartTests.AyarlarAlinmis("J32"));
         Assert.NotNull(tahsilat);
-        tahsilat.txtOdenen.Text = "100";
+        Formlar.Cagir(tahsilat, "txtOdenen_GotFocus");
+        foreach (string tus in new[] { "btn1", "btn2", "btn5", "btnDot", "btn5", "btn0", "btnOK" }) Formlar.Alan<Button>(tahsilat, tus).PerformClick();
         Mesajlar.Cevapla(() => Formlar.Cagir(tahsilat, "mniKaydet_Click"));
         DataRow nakit = tools.EgzekutCE("SELECT nk_tutar, nk_izahat, nk_carino FROM tbnakit2008")[0];
-        Assert.Equal(100m, Convert.ToDecimal(nakit["nk_tutar"]));
+        Assert.Equal(125.5m, Convert.ToDecimal(nakit["nk_tutar"]));
         Assert.Equal("Nakit Tahsilat", nakit["nk_izahat"]);
-        Assert.Equal(100m, Convert.ToDecimal(tools.EgzekutSkalarCE("SELECT bk_bakiye FROM tbbakiye WHERE bk_carino=1")));
+        Assert.Equal(125.5m, Convert.ToDecimal(tools.EgzekutSkalarCE("SELECT bk_bakiye FROM tbbakiye WHERE bk_carino=1")));
     }
 
     [Fact]
@@ -80,12 +81,19 @@ public class TahsilatTests : IDisposable
         Sunucu.Kayit.SetValue("OnLineCalisiliyor", true);
         try
         {
-            frmTahsilat tahsilat = Ac(StartTests.AyarlarAlinmis("J32D"));
+            frmMenu menu = StartTests.AyarlarAlinmis("J32D");
+            frmTahsilat tahsilat = Ac(menu);
             Assert.True(DataAccessLayer.Diger.IsWorkingOnLine);
             tahsilat.txtOdenen.Text = "75";
             Mesajlar.Cevapla(() => Formlar.Cagir(tahsilat, "mniKaydet_Click"));
             Assert.Equal("75,0000", Sunucu.Skalar("SELECT nk_tutarson FROM imp_nakit"));
             Assert.Equal("0", tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbnakit2008"));
+
+            // The next collection gets number 1 again; it still reaches the server.
+            tahsilat = Ac(menu);
+            tahsilat.txtOdenen.Text = "70";
+            Mesajlar.Cevapla(() => Formlar.Cagir(tahsilat, "mniKaydet_Click"));
+            Assert.Equal("75,0000|70,0000", Sunucu.Skalar("SELECT GROUP_CONCAT(nk_tutarson ORDER BY id SEPARATOR '|') FROM imp_nakit"));
         }
         finally { Sunucu.Kayit.SetValue("OnLineCalisiliyor", false); }
     }
