@@ -202,6 +202,9 @@ namespace ZaldeVel
                     // A new grid is created and added on every call for these three types.
                     // dgSiparis is sent back and used only as the size and position template.
                     dgSatis = new DataGrid();
+                    // Bound from the start, like dgSiparis in Load: an unbound grid fails when it
+                    // loses the focus, and with no rows nothing below binds it.
+                    dgSatis.DataSource = new System.Data.DataTable();
                     decimal toplam = 0;
                     this.Controls.Add(dgSatis);
                     dgSatis.BackgroundColor = System.Drawing.Color.FromArgb(128, 128, 128);
@@ -233,8 +236,8 @@ namespace ZaldeVel
                         dtSiparisler = tools.EgzekutTableCE("SELECT (CASE WHEN st_aciklama='Fatura İptal' THEN -st_id ELSE st_id END) AS st_id,st_tarih,st_caritutar, COALESCE(cr_adi+' ['+cs_sube+']',cr_adi) AS cari_adi,(st_seribelgeno+st_belgeno) AS belgeno FROM tbcari INNER JOIN tbalis2008 ON (cr_no=st_carino AND st_belgeturu='PDA SATIŞTAN İADE') LEFT JOIN tbcarisube ON (st_carino=cs_crno) AND st_carisube=cs_id AND st_caritutar<>0 ORDER BY st_tarih DESC");
 
                     System.Windows.Forms.Application.DoEvents();
-                    // With no rows the grid gets no table style or data source, so it keeps its
-                    // blank default look.
+                    // With no rows the grid gets no table style or rows of its own, so it keeps
+                    // its blank default look.
                     if (dtSiparisler.Rows.Count > 0)
                     {
                         System.Windows.Forms.DataGridTableStyle ts = new System.Windows.Forms.DataGridTableStyle();
@@ -313,8 +316,9 @@ namespace ZaldeVel
                     break;
                 case "Tahsilatlar":
                     islem = islemtipi;
-                    // Collections use the tabbed panel instead of a document grid. Its data is
-                    // loaded by tabControl1_SelectedIndexChanged, not here.
+                    // Collections use the tabbed panel instead of a document grid. The Nakit
+                    // list is loaded here, because selecting an already selected tab raises no
+                    // SelectedIndexChanged; the other tabs load when they are selected.
                     panel1.Visible = true;
                     panel1.BringToFront();
                     // Viewing has no collection form behind it, so the view item is turned off for
@@ -322,6 +326,7 @@ namespace ZaldeVel
                     menuItem2.Enabled = false;
 
                     tabControl1.SelectedIndex = 0;
+                    RaporNakit();
                     panel1.Top = dgSiparis.Top;
                     panel1.Height = dgSiparis.Height;
                     tabControl1.Width = dgSiparis.Width;
@@ -915,8 +920,7 @@ namespace ZaldeVel
                     tools.LogaYaz(DateTime.Now.ToString(), "Senet Silme", Convert.ToDateTime(datesip).ToString("dd.MM.yy HH:mm:ss") + " tarihli, cari kodu " + tools.EgzekutSkalarCE("SELECT cr_kod FROM tbcari WHERE cr_no = " + dr3["od_carino"]) + " olan müşterinin " + dr3["odeme"] + " tutarında senet tahsilatı silindi.");
                     break;
             }
-            // Reloading through Islemler only resets the panel. The grids are refilled only when
-            // the tab selection changes.
+            // Reloading through Islemler resets the panel to the Nakit tab and refills its list.
             Islemler("Tahsilatlar");
         }
 

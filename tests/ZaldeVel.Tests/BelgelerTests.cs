@@ -18,7 +18,6 @@ public class BelgelerTests : IDisposable
         frmBelgeler belgeler = Formlar.Acik<frmBelgeler>();
         Formlar.Alan<ComboBox>(belgeler, "cbBelgeTuru").SelectedIndex = tur;
         Formlar.Cagir(belgeler, "cbBelgeTuru_SelectedValueChanged");
-        if (tur == 4) Formlar.Cagir(belgeler, "tabControl1_SelectedIndexChanged");
         Formlar.Cagir(belgeler, grid + "_CurrentCellChanged");
         return belgeler;
     }
@@ -31,8 +30,17 @@ public class BelgelerTests : IDisposable
         frmMenu menu = StartTests.AyarlarAlinmis("J37F");
         Mesajlar.Cevapla(() => Formlar.Cagir(menu, "pcbBelgeler_Click", Formlar.Alan<PictureBox>(menu, "pcbBelgeler")));
         frmBelgeler belgeler = Formlar.Acik<frmBelgeler>();
-        Assert.True(Formlar.Alan<DataGrid>(belgeler, "dgSiparis").Focus());
-        Assert.True(Formlar.Alan<ComboBox>(belgeler, "cbBelgeTuru").Focus());
+        ComboBox tur = Formlar.Alan<ComboBox>(belgeler, "cbBelgeTuru");
+        foreach (string grid in new[] { "dgSiparis", "dgSatis" })
+        {
+            if (grid == "dgSatis")
+            {
+                tur.SelectedIndex = 1;
+                Formlar.Cagir(belgeler, "cbBelgeTuru_SelectedValueChanged");
+            }
+            Assert.True(Formlar.Alan<DataGrid>(belgeler, grid).Focus(), grid);
+            Assert.True(tur.Focus());
+        }
         Assert.True(belgeler.Visible);
     }
 
@@ -97,6 +105,29 @@ public class BelgelerTests : IDisposable
         List<string> mesajlar = Mesajlar.Cevapla(() => Formlar.Cagir(Liste(menu, 4, "dgNakit"), "mniBelgeyiSil_Click"), DialogResult.Yes, DialogResult.OK);
         Assert.Contains("Bu nakit ödeme bir satış tahsilatıdır, silemezsiniz.", mesajlar);
         Assert.Equal("1", tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbnakit2008"));
+    }
+
+    [Fact]
+    public void ChoosingCollectionsListsTheCashAndADeleteRefreshesIt()
+    {
+        frmMenu menu = StartTests.AyarlarAlinmis("J38C");
+        foreach (string tutar in new[] { "200", "150" })
+        {
+            frmTahsilat tahsilat = TahsilatTests.Ac(menu);
+            tahsilat.txtOdenen.Text = tutar;
+            Mesajlar.Cevapla(() => Formlar.Cagir(tahsilat, "mniKaydet_Click"));
+            System.Threading.Thread.Sleep(1100);
+        }
+        menu = StartTests.YeniMenu();
+        frmBelgeler belgeler = Liste(menu, 4, "dgNakit");
+        DataGrid nakit = Formlar.Alan<DataGrid>(belgeler, "dgNakit");
+        Assert.Equal(2, ((DataTable)nakit.DataSource).Rows.Count);
+        Assert.Equal("350,00", Formlar.Alan<Label>(belgeler, "lblTop").Text);
+
+        Mesajlar.Cevapla(() => Formlar.Cagir(belgeler, "mniBelgeyiSil_Click"), DialogResult.Yes, DialogResult.OK);
+        Assert.Equal("1", tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbnakit2008"));
+        Assert.Single(((DataTable)nakit.DataSource).Rows);
+        Assert.Equal(Ondalik("SELECT nk_tutar FROM tbnakit2008"), Convert.ToDecimal(((DataTable)nakit.DataSource).Rows[0]["od_tutarcari"]));
     }
 
     [Fact]

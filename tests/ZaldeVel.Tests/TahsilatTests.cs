@@ -132,7 +132,6 @@ public class TahsilatTests : IDisposable
         frmBelgeler belgeler = Formlar.Acik<frmBelgeler>();
         Formlar.Alan<ComboBox>(belgeler, "cbBelgeTuru").SelectedIndex = 4;
         Formlar.Cagir(belgeler, "cbBelgeTuru_SelectedValueChanged");
-        Formlar.Cagir(belgeler, "tabControl1_SelectedIndexChanged");
         Formlar.Cagir(belgeler, "dgNakit_CurrentCellChanged");
         Mesajlar.Cevapla(() => Formlar.Cagir(belgeler, "mniBelgedeDegisiklik_Click"));
         tahsilat = Formlar.Acik<frmTahsilat>();
