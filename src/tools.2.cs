@@ -396,8 +396,8 @@ public partial class tools
                 case "st_tutaryazi":
                     // tutarı yazıyla yaz
                     bilgi = Math.Round(Convert.ToDecimal(bilgi), 2).ToString();
-                    scriptYaz += "'Yalnız " + oku(bilgi.Substring(0, bilgi.IndexOf("."))) + "TL. ";
-                    scriptYaz +=  oku(bilgi.Substring(bilgi.IndexOf(".") + 1)) + "Kr.' AS [" + alan + "],";
+                    scriptYaz += "'Yalnız " + oku(bilgi.Substring(0, bilgi.IndexOf(System.Globalization.NumberFormatInfo.CurrentInfo.NumberDecimalSeparator))) + "TL. ";
+                    scriptYaz +=  oku(bilgi.Substring(bilgi.IndexOf(System.Globalization.NumberFormatInfo.CurrentInfo.NumberDecimalSeparator) + 1)) + "Kr.' AS [" + alan + "],";
                     break;
                 case "Tutar Yazi ile" :
                     goto case "st_tutaryazi";

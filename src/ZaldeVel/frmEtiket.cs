@@ -107,10 +107,10 @@ namespace ZaldeVel
                             fiyat = (Convert.ToDecimal(fiyat) * (decimal)(100 + Convert.ToInt16(kdvorani)) / 100).ToString();
                         }
                         
-                        // Keeps exactly four digits after the '.'. For example "12.5" becomes
-                        // "12.50000", is cut to length 2 + 5 = 7, giving "12.5000", and the
-                        // currency is appended.
-                        fiyat = (fiyat + "0000").Substring(0, fiyat.IndexOf('.') + 5) + " " + dr["ur_doviz"].ToString();
+                        // Keeps exactly four digits after the decimal mark. For example "12,5"
+                        // becomes "12,50000", is cut to length 2 + 5 = 7, giving "12,5000", and
+                        // the currency is appended.
+                        fiyat = (fiyat + "0000").Substring(0, fiyat.IndexOf(System.Globalization.NumberFormatInfo.CurrentInfo.NumberDecimalSeparator) + 5) + " " + dr["ur_doviz"].ToString();
                     }
 
 
@@ -118,9 +118,9 @@ namespace ZaldeVel
                     if (Convert.ToBoolean(Registry.CurrentUser.CreateSubKey("Mobile Beldelix").GetValue("US-StokMiktari", true)))
                     {
                         int basamakdegerisira;
-                        basamakdegerisira = (dr["stok_miktar"].ToString().IndexOf("."));
+                        basamakdegerisira = (dr["stok_miktar"].ToString().IndexOf(System.Globalization.NumberFormatInfo.CurrentInfo.NumberDecimalSeparator));
                         // Stock with a fractional part of "0000" is shown as a whole number:
-                        // "12.0000" becomes "12". Any other value is shown as a decimal.
+                        // "12,0000" becomes "12". Any other value is shown as a decimal.
                         if (dr["stok_miktar"].ToString().Substring(basamakdegerisira+1, dr["stok_miktar"].ToString().Length - (basamakdegerisira + 1)) == "0000")
                         {
                             stokmiktari = Convert.ToInt64(dr["stok_miktar"]).ToString();

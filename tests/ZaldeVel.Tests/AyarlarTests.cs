@@ -86,10 +86,13 @@ public class AyarlarTests : IDisposable
         frmMenu menu = StartTests.AyarlarAlinmis("J48");
         frmEtiket etiket = Etiket(menu);
         TreeView agac = Formlar.Alan<TreeView>(etiket, "twUrun");
+        tools.EgzekutNanKueriCE("UPDATE tbstokmiktar SET stok_miktar=4.5 WHERE stok_urunno=1");
         Sunucu.Kayit.SetValue("US-IlgiliFiyat", true);
         try { agac.Nodes[0].Expand(); }
         finally { Sunucu.Kayit.SetValue("US-IlgiliFiyat", false); }
         Assert.Equal(2, agac.Nodes[0].Nodes.Count);
+        Assert.Contains("[4,5", agac.Nodes[0].Nodes[0].Text + agac.Nodes[0].Nodes[1].Text);
+        Assert.Contains("[7]  20,0000 TL", agac.Nodes[0].Nodes[0].Text + agac.Nodes[0].Nodes[1].Text);
         foreach (TreeNode urun in agac.Nodes[0].Nodes) if (urun.Text.Contains("İKİNCİ")) agac.SelectedNode = urun;
         Assert.Equal("İKİNCİ ÜRÜN", Formlar.Alan<Label>(etiket, "lblUrun").Text);
         Assert.StartsWith("23,60", Formlar.Alan<Label>(etiket, "lblFiyat").Text);

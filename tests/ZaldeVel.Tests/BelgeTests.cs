@@ -153,7 +153,7 @@ public class BelgeTests : IDisposable
             + "('cr_adi', 'cari', '', 10, 32, 200, 1, 'Satış Faturası', 3), ('sp_urunadi', 'sepet', '', 10, 160, 150, 1, 'Satış Faturası', 3), "
             + "('sp_adet', 'sepet', '', 160, 160, 40, 1, 'Satış Faturası', 3), ('sp_fiyat', 'sepet', '', 210, 160, 60, 1, 'Satış Faturası', 3), "
             + "('sp_tutar', 'sepet', '', 300, 160, 60, 1, 'Satış Faturası', 3), ('ft_ontoplam', 'toplam', '', 300, 368, 60, 1, 'Satış Faturası', 3), "
-            + "('topkdv', 'toplam', '', 300, 384, 60, 1, 'Satış Faturası', 3), ('tutar', 'toplam', '', 300, 400, 60, 1, 'Satış Faturası', 3)");
+            + "('topkdv', 'toplam', '', 300, 384, 60, 1, 'Satış Faturası', 3), ('tutar', 'toplam', '', 300, 400, 60, 1, 'Satış Faturası', 3), ('st_tutaryazi', 'toplam', '', 10, 416, 380, 1, 'Satış Faturası', 3)");
         frmMenu menu = StartTests.AyarlarAlinmis("J1P");
         Sunucu.Kayit.SetValue("KaydettiktenSonraTahsilat", false);
         Sunucu.Kayit.SetValue("Termal", true);
@@ -177,6 +177,7 @@ public class BelgeTests : IDisposable
             Assert.Matches("TEST URUN +1,00 +10,00 +10,00", fis);
             Assert.Matches("IKINCI URUN +3,00 +20,00 +60,00", fis);
             Assert.Matches(" 70,00\\s+12,60\\s+82,60", fis);
+            Assert.Contains("Yalniz seksen iki TL. altmis Kr.", fis);
         }
         finally
         {
