@@ -236,8 +236,8 @@ namespace ZaldeVel
                         dtSiparisler = tools.EgzekutTableCE("SELECT (CASE WHEN st_aciklama='Fatura İptal' THEN -st_id ELSE st_id END) AS st_id,st_tarih,st_caritutar, COALESCE(cr_adi+' ['+cs_sube+']',cr_adi) AS cari_adi,(st_seribelgeno+st_belgeno) AS belgeno FROM tbcari INNER JOIN tbalis2008 ON (cr_no=st_carino AND st_belgeturu='PDA SATIŞTAN İADE') LEFT JOIN tbcarisube ON (st_carino=cs_crno) AND st_carisube=cs_id AND st_caritutar<>0 ORDER BY st_tarih DESC");
 
                     System.Windows.Forms.Application.DoEvents();
-                    // With no rows the grid gets no table style or rows of its own, so it keeps
-                    // its blank default look.
+                    // With no rows the grid keeps the empty table and gets no table style, so it
+                    // keeps its blank default look.
                     if (dtSiparisler.Rows.Count > 0)
                     {
                         System.Windows.Forms.DataGridTableStyle ts = new System.Windows.Forms.DataGridTableStyle();
