@@ -12,12 +12,23 @@ public class BelgelerTests : IDisposable
 
     public void Dispose() { Formlar.HepsiniKapat(); }
 
-    static frmBelgeler Liste(frmMenu menu, int tur, string grid)
+    static frmBelgeler Ac(frmMenu menu)
     {
         Mesajlar.Cevapla(() => Formlar.Cagir(menu, "pcbBelgeler_Click", Formlar.Alan<PictureBox>(menu, "pcbBelgeler")));
-        frmBelgeler belgeler = Formlar.Acik<frmBelgeler>();
+        return Formlar.Acik<frmBelgeler>();
+    }
+
+    static void TurSec(frmBelgeler belgeler, int tur)
+    {
         Formlar.Alan<ComboBox>(belgeler, "cbBelgeTuru").SelectedIndex = tur;
         Formlar.Cagir(belgeler, "cbBelgeTuru_SelectedValueChanged");
+    }
+
+    /// <summary>Opens the list, chooses a document type through its box and runs the grid's current-cell handler.</summary>
+    public static frmBelgeler Liste(frmMenu menu, int tur, string grid)
+    {
+        frmBelgeler belgeler = Ac(menu);
+        TurSec(belgeler, tur);
         Formlar.Cagir(belgeler, grid + "_CurrentCellChanged");
         return belgeler;
     }
@@ -27,20 +38,14 @@ public class BelgelerTests : IDisposable
     [Fact]
     public void TheFocusLeavesTheFirstGridAndTheListStaysOpen()
     {
-        frmMenu menu = StartTests.AyarlarAlinmis("J37F");
-        Mesajlar.Cevapla(() => Formlar.Cagir(menu, "pcbBelgeler_Click", Formlar.Alan<PictureBox>(menu, "pcbBelgeler")));
-        frmBelgeler belgeler = Formlar.Acik<frmBelgeler>();
+        frmBelgeler belgeler = Ac(StartTests.AyarlarAlinmis("J37F"));
         ComboBox tur = Formlar.Alan<ComboBox>(belgeler, "cbBelgeTuru");
-        foreach (string grid in new[] { "dgSiparis", "dgSatis" })
-        {
-            if (grid == "dgSatis")
-            {
-                tur.SelectedIndex = 1;
-                Formlar.Cagir(belgeler, "cbBelgeTuru_SelectedValueChanged");
-            }
-            Assert.True(Formlar.Alan<DataGrid>(belgeler, grid).Focus(), grid);
-            Assert.True(tur.Focus());
-        }
+        Assert.True(Formlar.Alan<DataGrid>(belgeler, "dgSiparis").Focus());
+        Assert.True(tur.Focus());
+        // With no invoices the Satışlar grid has no rows of its own.
+        TurSec(belgeler, 1);
+        Assert.True(Formlar.Alan<DataGrid>(belgeler, "dgSatis").Focus());
+        Assert.True(tur.Focus());
         Assert.True(belgeler.Visible);
     }
 

@@ -128,11 +128,7 @@ public class TahsilatTests : IDisposable
         tahsilat.txtOdenen.Text = "100";
         Mesajlar.Cevapla(() => Formlar.Cagir(tahsilat, "mniKaydet_Click"));
 
-        Mesajlar.Cevapla(() => Formlar.Cagir(menu, "pcbBelgeler_Click", Formlar.Alan<PictureBox>(menu, "pcbBelgeler")));
-        frmBelgeler belgeler = Formlar.Acik<frmBelgeler>();
-        Formlar.Alan<ComboBox>(belgeler, "cbBelgeTuru").SelectedIndex = 4;
-        Formlar.Cagir(belgeler, "cbBelgeTuru_SelectedValueChanged");
-        Formlar.Cagir(belgeler, "dgNakit_CurrentCellChanged");
+        frmBelgeler belgeler = BelgelerTests.Liste(menu, 4, "dgNakit");
         Mesajlar.Cevapla(() => Formlar.Cagir(belgeler, "mniBelgedeDegisiklik_Click"));
         tahsilat = Formlar.Acik<frmTahsilat>();
         Assert.True(DataAccessLayer.Belge.Guncelle);
