@@ -250,7 +250,7 @@ public partial class tools
                 case "sipsat_saat":
                     scriptYaz += "'" + Convert.ToDateTime(
                         EgzekutSkalarCE("SELECT " + belgeOnEki + "tarih FROM " + belgeTablosu + " WHERE " + belgeIdAlani + "='" + sqlMetni(_belgeID) + "'"))
-                        .ToShortTimeString() + "' AS st_saat,";
+                        .ToShortTimeString() + "' AS " + alan + ",";
                     break;
                 case "st_saat":
                     goto case "sipsat_saat";
@@ -600,7 +600,7 @@ public partial class tools
                     scriptYaz += "(" + belgeOnEki + "tarih+" + belgeOnEki + "opsiyon) AS [" + alan + "],";
                     break;
                 case "st_satici":
-                    scriptYaz += "(" + belgeOnEki + "tarih+" + belgeOnEki + "opsiyon) AS [" + alan + "],";
+                    scriptYaz += "'" + sqlMetni(DataAccessLayer.Personel.Adi) + "' AS [" + alan + "],";
                     break;
                 case "st_odemegunu" :
                     goto case "sipsat_odemegunu";
@@ -700,7 +700,7 @@ public partial class tools
                 satir_icerigi.Append(yaprak_icerigi.Items[toplamUzunluk].ToString());
                 satir_icerigi.Replace(satir_icerigi.ToString().Substring(inca_sol - 12, inca_genislik + 12), "Nakli Yekün:" +
                     setString(sonUcret.ToString(), inca_genislik + 12, true, true, ".00"), inca_sol - 12, inca_genislik + 12);
-                yaprak_icerigi.Items[toplamUzunluk] += satir_icerigi.ToString();
+                yaprak_icerigi.Items[toplamUzunluk] = satir_icerigi.ToString();
                 _printListBox(yaprak_icerigi, satir_yuksekligi, belgeTipi, _termalYazdir);
                 int liste_boyu = yaprak_icerigi.Items.Count;
                 for (sifir_gonder_yoksay = 0; sifir_gonder_yoksay < liste_boyu; sifir_gonder_yoksay++)

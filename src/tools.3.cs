@@ -6,6 +6,7 @@ using System.Drawing.Printing;
 using Microsoft.Win32;
 using System.IO.Ports;
 using System.Threading;
+using System.Security;
 using static ZaldeVel.DataAccessLayer;
 using ZaldeVel.wsImportExport;
 
@@ -29,9 +30,7 @@ public partial class tools
             // default. The key "Mobile Beldelix" must exist under HKCU, or OpenSubKey returns
             // null and this line throws before the try block.
             port.PortName = Registry.CurrentUser.OpenSubKey("Mobile Beldelix").GetValue("COM" + _FisFat, "COM1").ToString();
-            // BaudRate goes through Int16 first, so a stored value above 32767 throws here,
-            // outside any try block.
-            port.BaudRate = Convert.ToInt32(Convert.ToInt16(Registry.CurrentUser.OpenSubKey("Mobile Beldelix").GetValue("BaudRate", "9600")));
+            port.BaudRate = Convert.ToInt32(Registry.CurrentUser.OpenSubKey("Mobile Beldelix").GetValue("BaudRate", "9600"));
             port.Parity = Parity.None;
             port.DataBits = 8;
             port.StopBits = StopBits.One;
@@ -203,8 +202,8 @@ public partial class tools
 
     #region Web Service Fonksiyonlari
     /// <summary>
-    /// Builds one &lt;nakit&gt; element per row and sends them all in a single call. Field values
-    /// are concatenated as they are, so the text of each column goes into the XML unchanged.
+    /// Builds one &lt;nakit&gt; element per row and sends them all in a single call. Text columns
+    /// are escaped for XML, as in every sender below, so a typed '&amp;' or '&lt;' stays text.
     /// </summary>
     public static bool wsSendCash(DataRowCollection _drcNakitOdemeler)
     {
@@ -217,10 +216,10 @@ public partial class tools
             xmlData += drw["nk_no"].ToString();
             xmlData += "</client_id>";
             xmlData += "<cr_kod>";
-            xmlData += drw["cr_kod"].ToString();
+            xmlData += SecurityElement.Escape(drw["cr_kod"].ToString());
             xmlData += "</cr_kod>";
             xmlData += "<nk_aciklama>";
-            xmlData += drw["nk_aciklama"].ToString();
+            xmlData += SecurityElement.Escape(drw["nk_aciklama"].ToString());
             xmlData += "</nk_aciklama>";
             xmlData += "<nk_tutarsonbirim>";
             xmlData += drw["nk_tutarsonbirim"].ToString();
@@ -229,7 +228,7 @@ public partial class tools
             xmlData += drw["nk_tutarsonkur"].ToString();
             xmlData += "</nk_tutarsonkur>";
             xmlData += "<nk_belgeno>";
-            xmlData += drw["nk_belgeno"].ToString();
+            xmlData += SecurityElement.Escape(drw["nk_belgeno"].ToString());
             xmlData += "</nk_belgeno>";
             xmlData += "<nk_islemtarih>";
             // Dates are sent as yyyy-MM-dd HH:mm:ss. A DBNull date makes Convert.ToDateTime throw,
@@ -301,7 +300,7 @@ public partial class tools
             xmlData += Convert.ToDateTime(drw["kk_odemetarih"]).ToString("yyyy-MM-dd HH:mm:ss");
             xmlData += "</kk_odemetarih>";
             xmlData += "<cr_kod>";
-            xmlData += drw["cr_kod"].ToString();
+            xmlData += SecurityElement.Escape(drw["cr_kod"].ToString());
             xmlData += "</cr_kod>";
             xmlData += "<kk_musno>";
             xmlData += drw["kk_musno"].ToString();
@@ -310,16 +309,16 @@ public partial class tools
             xmlData += drw["kk_mussube"].ToString();
             xmlData += "</kk_mussube>";
             xmlData += "<kk_kartsahibi>";
-            xmlData += drw["kk_kartsahibi"].ToString();
+            xmlData += SecurityElement.Escape(drw["kk_kartsahibi"].ToString());
             xmlData += "</kk_kartsahibi>";
             xmlData += "<kk_tutarson>";
             xmlData += drw["kk_tutar"].ToString();
             xmlData += "</kk_tutarson>";
             xmlData += "<kk_belgeno>";
-            xmlData += drw["kk_belgeno"].ToString();
+            xmlData += SecurityElement.Escape(drw["kk_belgeno"].ToString());
             xmlData += "</kk_belgeno>";
             xmlData += "<kk_aciklama>";
-            xmlData += drw["kk_aciklama"].ToString();
+            xmlData += SecurityElement.Escape(drw["kk_aciklama"].ToString());
             xmlData += "</kk_aciklama>";
             xmlData += "</kredi>";
         }
@@ -368,7 +367,7 @@ public partial class tools
             xmlData += drw["sh_carisube"].ToString();
             xmlData += "</sh_carisube>";
             xmlData += "<cr_kod>";
-            xmlData += drw["cr_kod"].ToString();
+            xmlData += SecurityElement.Escape(drw["cr_kod"].ToString());
             xmlData += "</cr_kod>";
             xmlData += "<sn_vadetarih>";
             xmlData += Convert.ToDateTime(drw["sn_vadetarih"]).ToString("yyyy-MM-dd HH:mm:ss");
@@ -377,19 +376,19 @@ public partial class tools
             xmlData += Convert.ToDateTime(drw["sh_islemtarihi"]).ToString("yyyy-MM-dd HH:mm:ss");
             xmlData += "</sh_islemtarihi>";
             xmlData += "<sn_sahibi>";
-            xmlData += drw["sn_sahibi"].ToString();
+            xmlData += SecurityElement.Escape(drw["sn_sahibi"].ToString());
             xmlData += "</sn_sahibi>";
             xmlData += "<sn_tutarson>";
             xmlData += drw["sn_tutarson"].ToString();
             xmlData += "</sn_tutarson>";
             xmlData += "<sn_snno>";
-            xmlData += drw["sn_snno"].ToString();
+            xmlData += SecurityElement.Escape(drw["sn_snno"].ToString());
             xmlData += "</sn_snno>";
             xmlData += "<sn_aciklama>";
-            xmlData += drw["sn_aciklama"].ToString();
+            xmlData += SecurityElement.Escape(drw["sn_aciklama"].ToString());
             xmlData += "</sn_aciklama>";
             xmlData += "<sn_cirosahibi>";
-            xmlData += drw["sn_cirosahibi"].ToString();
+            xmlData += SecurityElement.Escape(drw["sn_cirosahibi"].ToString());
             xmlData += "</sn_cirosahibi>";
             xmlData += "</senet>";
         }
@@ -435,25 +434,25 @@ public partial class tools
             xmlData += drw["cr_no"].ToString();
             xmlData += "</cr_no>";
             xmlData += "<cr_kod>";
-            xmlData += drw["cr_kod"].ToString();
+            xmlData += SecurityElement.Escape(drw["cr_kod"].ToString());
             xmlData += "</cr_kod>";
             xmlData += "<cr_adi>";
-            xmlData += drw["cr_adi"].ToString();
+            xmlData += SecurityElement.Escape(drw["cr_adi"].ToString());
             xmlData += "</cr_adi>";
             xmlData += "<cr_adres>";
-            xmlData += drw["cr_adres"].ToString();
+            xmlData += SecurityElement.Escape(drw["cr_adres"].ToString());
             xmlData += "</cr_adres>";
             xmlData += "<cr_il>";
-            xmlData += drw["cr_il"].ToString();
+            xmlData += SecurityElement.Escape(drw["cr_il"].ToString());
             xmlData += "</cr_il>";
             xmlData += "<cr_ilce>";
-            xmlData += drw["cr_ilce"].ToString();
+            xmlData += SecurityElement.Escape(drw["cr_ilce"].ToString());
             xmlData += "</cr_ilce>";            
             xmlData += "<cr_vergidairesi>";
-            xmlData += drw["cr_vergidairesi"].ToString();
+            xmlData += SecurityElement.Escape(drw["cr_vergidairesi"].ToString());
             xmlData += "</cr_vergidairesi>";
             xmlData += "<cr_vergino>";
-            xmlData += drw["cr_vergino"].ToString();
+            xmlData += SecurityElement.Escape(drw["cr_vergino"].ToString());
             xmlData += "</cr_vergino>";
             xmlData += "<cr_sube>";
             xmlData += drw["cr_sube"].ToString();
@@ -461,7 +460,7 @@ public partial class tools
             xmlData += "<cr_semt>";
             // The DataRow indexer returns DBNull rather than null for an empty column.
             // DBNull.ToString() is empty, so either way an empty element is written.
-            xmlData += drw["cr_semt"]==null?"":drw["cr_semt"].ToString();
+            xmlData += drw["cr_semt"]==null?"":SecurityElement.Escape(drw["cr_semt"].ToString());
             xmlData += "</cr_semt>";
             xmlData += "<cr_kayittar>";
             xmlData += Convert.ToDateTime(drw["cr_kayittar"]).ToString("yyyy-MM-dd HH:mm:ss");
@@ -507,7 +506,7 @@ public partial class tools
             xmlData += drw["ck_no"].ToString();
             xmlData += "</client_id>";
             xmlData += "<cr_kod>";
-            xmlData += drw["cr_kod"].ToString();
+            xmlData += SecurityElement.Escape(drw["cr_kod"].ToString());
             xmlData += "</cr_kod>";
             xmlData += "<ck_carino>";
             xmlData += drw["ck_carino"].ToString();
@@ -519,7 +518,7 @@ public partial class tools
             xmlData += Convert.ToDateTime(drw["ck_vadetarih"]).ToString("yyyy-MM-dd HH:mm:ss");
             xmlData += "</ck_vadetarih>";
             xmlData += "<ck_sahibi>";
-            xmlData += drw["ck_sahibi"].ToString();
+            xmlData += SecurityElement.Escape(drw["ck_sahibi"].ToString());
             xmlData += "</ck_sahibi>";
             xmlData += "<ck_tutarson>";
             xmlData += drw["ck_tutarson"].ToString();
@@ -528,19 +527,19 @@ public partial class tools
             xmlData += drw["ck_bankaid"].ToString();
             xmlData += "</ck_bankaid>";
             xmlData += "<ck_cekno>";
-            xmlData += drw["ck_cekno"].ToString();
+            xmlData += SecurityElement.Escape(drw["ck_cekno"].ToString());
             xmlData += "</ck_cekno>";
             xmlData += "<ck_aciklama>";
-            xmlData += drw["ck_aciklama"].ToString();
+            xmlData += SecurityElement.Escape(drw["ck_aciklama"].ToString());
             xmlData += "</ck_aciklama>";
             xmlData += "<ck_cirosahibi>";
-            xmlData += drw["ck_cirosahibi"].ToString();
+            xmlData += SecurityElement.Escape(drw["ck_cirosahibi"].ToString());
             xmlData += "</ck_cirosahibi>";
             xmlData += "<ck_hesapno>";
-            xmlData += drw["ck_hesapno"].ToString();
+            xmlData += SecurityElement.Escape(drw["ck_hesapno"].ToString());
             xmlData += "</ck_hesapno>";
             xmlData += "<ck_bankasube>";
-            xmlData += drw["ck_bankasube"].ToString();
+            xmlData += SecurityElement.Escape(drw["ck_bankasube"].ToString());
             xmlData += "</ck_bankasube>";
             xmlData += "<ck_tarih>";
             xmlData += Convert.ToDateTime(drw["ck_islemtarihi"]).ToString("yyyy-MM-dd HH:mm:ss");
@@ -596,16 +595,16 @@ public partial class tools
             xmlData += drw["st_id"].ToString();
             xmlData += "</client_id>";
             xmlData += "<cr_kod>";
-            xmlData += drw["cr_kod"].ToString();
+            xmlData += SecurityElement.Escape(drw["cr_kod"].ToString());
             xmlData += "</cr_kod>";
             xmlData += "<st_aciklama>";
-            xmlData += drw["st_aciklama"].ToString();
+            xmlData += SecurityElement.Escape(drw["st_aciklama"].ToString());
             xmlData += "</st_aciklama>";
             xmlData += "<st_odeme>";
             xmlData += drw["st_odeme"].ToString();
             xmlData += "</st_odeme>";
             xmlData += "<st_belgeno>";
-            xmlData += drw["st_belgeno"].ToString();
+            xmlData += SecurityElement.Escape(drw["st_belgeno"].ToString());
             xmlData += "</st_belgeno>";
             xmlData += "<st_carino>";
             xmlData += drw["st_carino"].ToString();
@@ -626,25 +625,25 @@ public partial class tools
             xmlData += drw["st_opsiyon"].ToString();
             xmlData += "</st_opsiyon>";
             xmlData += "<st_seribelgeno>";
-            xmlData += drw["st_seribelgeno"].ToString();
+            xmlData += SecurityElement.Escape(drw["st_seribelgeno"].ToString());
             xmlData += "</st_seribelgeno>";
             xmlData += "<st_tarih>";
             xmlData += Convert.ToDateTime(drw["st_tarih"]).ToString("yyyy-MM-dd HH:mm:ss");
             xmlData += "</st_tarih>";
             xmlData += "<st_belgeturu>";
-            xmlData += drw["st_belgeturu"].ToString();
+            xmlData += SecurityElement.Escape(drw["st_belgeturu"].ToString());
             xmlData += "</st_belgeturu>";
             // The three st_var fields exist only in sales invoices.
             if (_satisMi)
             {
                 xmlData += "<st_var>";
-                xmlData += drw["st_var"].ToString();
+                xmlData += SecurityElement.Escape(drw["st_var"].ToString());
                 xmlData += "</st_var>";
                 xmlData += "<st_var1>";
-                xmlData += drw["st_var1"].ToString();
+                xmlData += SecurityElement.Escape(drw["st_var1"].ToString());
                 xmlData += "</st_var1>";
                 xmlData += "<st_var2>";
-                xmlData += drw["st_var2"].ToString();
+                xmlData += SecurityElement.Escape(drw["st_var2"].ToString());
                 xmlData += "</st_var2>";
             }
             xmlData += "<sepet>";
@@ -656,11 +655,11 @@ public partial class tools
             foreach (DataRow drw2 in drc)
             {
                 xmlData += "<kalem>";
-                xmlData += "<ur_kod>" + drw2["ur_kod"].ToString() + "</ur_kod>";
+                xmlData += "<ur_kod>" + SecurityElement.Escape(drw2["ur_kod"].ToString()) + "</ur_kod>";
                 xmlData += "<sp_kdv>" + drw2["sp_kdv"].ToString() + "</sp_kdv>";
                 xmlData += "<sp_fiyat>" + drw2["sp_fiyat"].ToString() + "</sp_fiyat>";
                 xmlData += "<sp_adet>" + drw2["sp_adet"].ToString() + "</sp_adet>";
-                xmlData += "<sp_birim>" + drw2["sp_birim"].ToString() + "</sp_birim>";
+                xmlData += "<sp_birim>" + SecurityElement.Escape(drw2["sp_birim"].ToString()) + "</sp_birim>";
                 xmlData += "<sp_iskonto>" + drw2["sp_iskonto"].ToString() + "</sp_iskonto>";
                 xmlData += "<sp_iskonto2>" + drw2["sp_iskonto2"].ToString() + "</sp_iskonto2>";
                 xmlData += "<sp_iskonto3>" + drw2["sp_iskonto3"].ToString() + "</sp_iskonto3>";
@@ -745,20 +744,20 @@ public partial class tools
             xmlData += drw["sipsat_id"].ToString();
             xmlData += "</client_id>";
             xmlData += "<cr_kod>";
-            xmlData += drw["cr_kod"].ToString();
+            xmlData += SecurityElement.Escape(drw["cr_kod"].ToString());
             xmlData += "</cr_kod>";
             xmlData += "<sipsat_carisube>";
             xmlData += drw["sipsat_carisube"].ToString();
             xmlData += "</sipsat_carisube>";
             xmlData += "<sipsat_aciklama>";
-            xmlData += drw["sipsat_aciklama"].ToString();
+            xmlData += SecurityElement.Escape(drw["sipsat_aciklama"].ToString());
             xmlData += "</sipsat_aciklama>";
             xmlData += "<sipsat_iskonto>";
             // The order-level discount is always sent as 0.
             xmlData += "0";
             xmlData += "</sipsat_iskonto>";
             xmlData += "<sipsat_belgeno>";
-            xmlData += drw["sipsat_belgeno"].ToString();
+            xmlData += SecurityElement.Escape(drw["sipsat_belgeno"].ToString());
             xmlData += "</sipsat_belgeno>";
             xmlData += "<sipsat_carino>";
             xmlData += drw["sipsat_carino"].ToString();
@@ -776,7 +775,7 @@ public partial class tools
             xmlData += drw["sipsat_muhonay"].ToString();
             xmlData += "</sipsat_muhonay>";
             xmlData += "<sipsat_seribelgeno>";
-            xmlData += drw["sipsat_seribelgeno"].ToString();
+            xmlData += SecurityElement.Escape(drw["sipsat_seribelgeno"].ToString());
             xmlData += "</sipsat_seribelgeno>";
             xmlData += "<sipsat_tarih>";
             xmlData += Convert.ToDateTime(drw["sipsat_tarih"]).ToString("yyyy-MM-dd HH:mm:ss");
@@ -792,7 +791,7 @@ public partial class tools
                 xmlData += "<sipsatsp_kdv>" + drw2["sipsatsp_kdv"].ToString() + "</sipsatsp_kdv>";
                 xmlData += "<sipsatsp_fiyat>" + drw2["sipsatsp_fiyat"].ToString() + "</sipsatsp_fiyat>";
                 xmlData += "<sipsatsp_adet>" + drw2["sipsatsp_adet"].ToString() + "</sipsatsp_adet>";
-                xmlData += "<sipsatsp_birim>" + drw2["sipsatsp_birim"].ToString() + "</sipsatsp_birim>";
+                xmlData += "<sipsatsp_birim>" + SecurityElement.Escape(drw2["sipsatsp_birim"].ToString()) + "</sipsatsp_birim>";
                 xmlData += "<sipsatsp_iskonto>" + drw2["sipsatsp_iskonto"].ToString() + "</sipsatsp_iskonto>";
                 xmlData += "<sipsatsp_iskonto2>" + drw2["sipsatsp_iskonto2"].ToString() + "</sipsatsp_iskonto2>";
                 xmlData += "<sipsatsp_iskonto3>" + drw2["sipsatsp_iskonto3"].ToString() + "</sipsatsp_iskonto3>";

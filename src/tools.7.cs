@@ -367,7 +367,7 @@ public partial class tools
 
         for (int i = 0; i < 5; i++)
         {
-            rstr = rstr + yuzler[Convert.ToInt16(rakam[i][0].ToString())] + birsorunu(onlar[Convert.ToInt16(rakam[i][1].ToString())] + birler[Convert.ToInt16(rakam[i][2].ToString())] + hane[i]);
+            rstr = rstr + birsorunu(yuzler[Convert.ToInt16(rakam[i][0].ToString())] + onlar[Convert.ToInt16(rakam[i][1].ToString())] + birler[Convert.ToInt16(rakam[i][2].ToString())] + hane[i]);
         }
         return rstr;
     }
@@ -440,6 +440,7 @@ public partial class tools
             else
             {
                 DataAccessLayer.Belge.Yazdir = false;
+                pidionPrinter.Close();
                 MessageBox.Show("Termal yazıcıya bağlanılamadı.", "Hata!", MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
                 return false;
             }
@@ -537,8 +538,11 @@ public partial class tools
                 ZaldeVel.frmHareketBaslangic.SepetYaz.Clear();
                 ZaldeVel.frmHareketBaslangic.frmHarektBaslangic.listBox1.Items.Clear();
             }
-            catch
+            catch (Exception hata)
             {
+                Cursor.Current = Cursors.Default;
+                MessageBox.Show(hata.Message, "Hata!", MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
+                return false;
             }
         }
         Cursor.Current = Cursors.Default;
@@ -697,7 +701,11 @@ public partial class tools
                 MessageBox.Show("Termal yazıcıya bağlanılamadı.", "Hata!", MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
                 return false;
             }
-            CheckStatus();
+            if (CheckStatus() == PRT_ERROR)
+            {
+                MessageBox.Show("Termal yazıcıya bağlanılamadı.", "Hata!", MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
+                return false;
+            }
 
             while (dllPrinter.IsReady() == false)
             {
@@ -733,7 +741,11 @@ public partial class tools
             while (true)    //check print status
             {
                 nRet = dllPrinter.Get_POSStatus_Printer();
-                if ((nRet & PRT_COVEROPEN) == PRT_COVEROPEN)
+                if (nRet == PRT_ERROR)
+                {
+                    break;
+                }
+                else if ((nRet & PRT_COVEROPEN) == PRT_COVEROPEN)
                 {
                     System.Threading.Thread.Sleep(100);
                 }

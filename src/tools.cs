@@ -319,7 +319,7 @@ public partial class tools
 
         }
 
-        _str = _str + "dh_no FROM tburun,tbdeposepet,tbdepohareket WHERE dh_no='" + _belgeID + "'";
+        _str = _str + "dh_no FROM tburun,tbdeposepet,tbdepohareket WHERE dh_no='" + _belgeID + "' AND so_hareketno=dh_no AND so_urno=ur_no";
 
         DataRowCollection _dtTableContent;
         try { _dtTableContent = tools.EgzekutCE(_str); }
@@ -353,9 +353,9 @@ public partial class tools
                     case "dh_cikisdepo": _str += "'" + _sqlMetin(tools.EgzekutSkalarCE("SELECT dp_adi FROM tbdepo WHERE dp_no=" + tools.EgzekutSkalarCE("SELECT dh_cikisdepo FROM tbdepohareket WHERE dh_no='" + _belgeID + "'"))) + "' AS dh_cikisdepo,"; break;
                     case "so_fiyattutar": _str += "(so_adet * so_fiyatsatis) AS so_fiyattutar,"; break;
                     case "dp_adi": _str += "'" + _sqlMetin(tools.EgzekutSkalarCE("SELECT dp_adi FROM tbdepo WHERE dp_no=" + tools.EgzekutSkalarCE("SELECT dh_cikisdepo FROM tbdepohareket WHERE dh_no='" + _belgeID + "'"))) + "' AS dp_adi,"; break;
-                    case "geneltoplam": _str += "'" + _geneltoplam.ToString("#,0.00") + "' AS geneltoplam,"; break;
+                    case "geneltoplam": _str += "'" + (Convert.ToDouble(tools.EgzekutSkalarCE("SELECT SUM(so_fiyatsatis * so_adet * so_kdv / 100) FROM tbdeposepet WHERE so_hareketno='" + _belgeID + "'")) + _geneltoplam).ToString("#,0.00") + "' AS geneltoplam,"; break;
                     case "genelkdv": _str += "'" + tools.EgzekutSkalarCE("SELECT SUM(so_fiyatsatis * so_adet * so_kdv / 100) FROM tbdeposepet WHERE so_hareketno='" + _belgeID + "'") + "' AS genelkdv,"; break;
-                    case "geneltutar": _str += "'" + (Convert.ToDouble(tools.EgzekutSkalarCE("SELECT SUM(so_fiyatsatis * so_adet * so_kdv / 100) FROM tbdeposepet WHERE so_hareketno='" + _belgeID + "'")) + _geneltoplam).ToString("#,0.00") + "' AS geneltutar,"; break;
+                    case "geneltutar": _str += "'" + _geneltoplam.ToString("#,0.00") + "' AS geneltutar,"; break;
                     case "date_format(dh_tarih,\"%d.%m.%y\")": _str += "dh_tarih,"; _dr["dz_alan"] = "dh_tarih"; break;
                     default: _str += _dr["dz_alan"].ToString() + ","; break;
                 }
@@ -363,7 +363,7 @@ public partial class tools
 
         }
 
-        _str = _str.TrimEnd(',').Replace("ur_adi", "so_uradi") + " FROM tbdeposepet,tbdepohareket WHERE dh_no='" + _belgeID + "'"; // JOIN ile uğraşmak yerine mecburiyetten poin dedik  yoksa bu ifadede problem var
+        _str = _str.TrimEnd(',').Replace("ur_adi", "so_uradi") + " FROM tbdeposepet,tbdepohareket WHERE dh_no='" + _belgeID + "' AND so_hareketno=dh_no"; // JOIN ile uğraşmak yerine mecburiyetten poin dedik  yoksa bu ifadede problem var
         DataRowCollection _dtContentFooter;
         try { _dtContentFooter = _drContentFooter.Count > 0 ? tools.EgzekutCE(_str) : null; }
         catch (Exception _ex)
@@ -448,10 +448,10 @@ public partial class tools
                 #region Header(üst) geçici -  girişi
                 _strBuilderSatir = new StringBuilder();
                 _strBuilderSatir.Append(_listBox.Items[_drSatirKacinci].ToString());
-                _listBox.Items[_drSatirKacinci] += _strBuilderSatir.ToString();
+                _listBox.Items[_drSatirKacinci] = _strBuilderSatir.ToString();
                 #endregion
 
-                _printListBox(_listBox, _maxSatir, "Fis", false);  // yazdirma bölümü geçici
+                _printListBox(_listBox, _maxSatir, "Fis", Convert.ToBoolean(Microsoft.Win32.Registry.CurrentUser.OpenSubKey("Mobile Beldelix").GetValue("Termal", false)));  // yazdirma bölümü geçici
 
 
 

@@ -219,6 +219,9 @@ static class Server
         string user;
         try { user = User(token); }
         catch (Exception e) { return "<errormessage>" + e.Message + "</errormessage>"; }
+        // As the real service parses the document, a payload that is not well-formed XML is refused.
+        try { new XmlDocument().LoadXml(payload); }
+        catch (XmlException e) { return "<errormessage>" + e.Message + "</errormessage>"; }
         StringBuilder transferred = new StringBuilder(), duplicates = new StringBuilder(), transposed = new StringBuilder();
         using (MySqlConnection c = Open())
         {
@@ -276,7 +279,7 @@ static class Server
     static Dictionary<string, string> Fields(string text)
     {
         Dictionary<string, string> fields = new Dictionary<string, string>();
-        foreach (Match f in Regex.Matches(text, "<(\\w+)>(.*?)</\\1>", RegexOptions.Singleline)) fields[f.Groups[1].Value] = f.Groups[2].Value;
+        foreach (Match f in Regex.Matches(text, "<(\\w+)>(.*?)</\\1>", RegexOptions.Singleline)) fields[f.Groups[1].Value] = f.Groups[2].Value.Replace("&lt;", "<").Replace("&gt;", ">").Replace("&apos;", "'").Replace("&quot;", "\"").Replace("&amp;", "&");
         return fields;
     }
 

@@ -146,14 +146,15 @@ public class BelgeTests : IDisposable
     [Fact]
     public void AnInvoiceIsPrintedWithTheBranchDesign()
     {
-        Sunucu.Sql("INSERT INTO tbsubeayar (sa_sube, sa_fatsat_ayar3) VALUES (1, 'A5|400|300|10')");
+        Sunucu.Sql("INSERT INTO tbsubeayar (sa_sube, sa_fatsat_ayar3) VALUES (1, 'A5|400|300|1')");
         Sunucu.Sql("INSERT INTO tbodemesekli (os_id, os_kodu, os_adi, os_gun) VALUES (1, 'P', 'PEŞİN', '0')");
         Sunucu.Sql("INSERT INTO tbsirket (si_id, si_unvan) VALUES (1, 'FİRMA')");
         Sunucu.Sql("INSERT INTO tbduzen (dz_alan, dz_tablo, dz_aciklama, dz_sol, dz_ust, dz_genislik, dz_subeno, dz_dizaynismi, dz_dizaynno) VALUES "
             + "('cr_adi', 'cari', '', 10, 32, 200, 1, 'Satış Faturası', 3), ('sp_urunadi', 'sepet', '', 10, 160, 150, 1, 'Satış Faturası', 3), "
             + "('sp_adet', 'sepet', '', 160, 160, 40, 1, 'Satış Faturası', 3), ('sp_fiyat', 'sepet', '', 210, 160, 60, 1, 'Satış Faturası', 3), "
             + "('sp_tutar', 'sepet', '', 300, 160, 60, 1, 'Satış Faturası', 3), ('ft_ontoplam', 'toplam', '', 300, 368, 60, 1, 'Satış Faturası', 3), "
-            + "('topkdv', 'toplam', '', 300, 384, 60, 1, 'Satış Faturası', 3), ('tutar', 'toplam', '', 300, 400, 60, 1, 'Satış Faturası', 3), ('st_tutaryazi', 'toplam', '', 10, 416, 380, 1, 'Satış Faturası', 3)");
+            + "('topkdv', 'toplam', '', 300, 384, 60, 1, 'Satış Faturası', 3), ('tutar', 'toplam', '', 300, 400, 60, 1, 'Satış Faturası', 3), ('st_tutaryazi', 'toplam', '', 10, 416, 380, 1, 'Satış Faturası', 3), "
+            + "('sipsat_saat', 'cari', '', 250, 32, 40, 1, 'Satış Faturası', 3), ('st_satici', 'toplam', '', 10, 432, 100, 1, 'Satış Faturası', 3)");
         frmMenu menu = StartTests.AyarlarAlinmis("J1P");
         Sunucu.Kayit.SetValue("KaydettiktenSonraTahsilat", false);
         Sunucu.Kayit.SetValue("Termal", true);
@@ -171,17 +172,28 @@ public class BelgeTests : IDisposable
             frmHareketKaydet kaydet = Formlar.Acik<frmHareketKaydet>();
             Mesajlar.Cevapla(() => Formlar.Cagir(kaydet, "mniKaydet_Click"));
             System.IO.File.Delete(Environment.GetEnvironmentVariable("ZALDEVEL_PRINTER"));
-            Assert.Equal(new[] { "Veriler Yazıcıya Gönderildi." }, Mesajlar.Cevapla(() => Formlar.Cagir(kaydet, "mniYazdir_Click")));
+            // One line a page: the first page ends with the carried total, the second holds the footer.
+            Assert.Equal(new[] { "Veriler Yazıcıya Gönderildi.", "Veriler Yazıcıya Gönderildi." }, Mesajlar.Cevapla(() => Formlar.Cagir(kaydet, "mniYazdir_Click")));
             string fis = System.IO.File.ReadAllText(Environment.GetEnvironmentVariable("ZALDEVEL_PRINTER"));
             Assert.Contains("TEST MUSTERI", fis);
             Assert.Matches("TEST URUN +1,00 +10,00 +10,00", fis);
             Assert.Matches("IKINCI URUN +3,00 +20,00 +60,00", fis);
+            Assert.Matches("\n {48}Nakli Yekun: +10,00", fis);
             Assert.Matches(" 70,00\\s+12,60\\s+82,60", fis);
             Assert.Contains("Yalniz seksen iki TL. altmis Kr.", fis);
+            Assert.Contains(Convert.ToDateTime(tools.EgzekutSkalarCE("SELECT st_tarih FROM tbsatis2008")).ToShortTimeString(), fis);
+            Assert.Contains("SATIS 1", fis);
+            Assert.Equal("yüz bir bin beş yüz ", tools.oku("101500"));
+
+            // A serial printer at 115200 baud: the port cannot open here, and says so.
+            Sunucu.Kayit.SetValue("Termal", false);
+            Sunucu.Kayit.SetValue("BaudRate", "115200");
+            Assert.StartsWith("BELGE KAYDEDİLDİ.", Mesajlar.Cevapla(() => Formlar.Cagir(kaydet, "mniYazdir_Click"))[0]);
         }
         finally
         {
             Sunucu.Kayit.SetValue("Termal", false);
+            Sunucu.Kayit.DeleteValue("BaudRate", false);
             Sunucu.Kayit.SetValue("KaydettiktenSonraTahsilat", true);
         }
     }

@@ -80,28 +80,35 @@ public class DepoTests : IDisposable
     [Fact]
     public void TheSlipIsPrintedWithTheBranchDesignAfterAnOnlineSaveAndSentOnClosing()
     {
-        Sunucu.Sql("INSERT INTO tbsubeayar (sa_sube, sa_dhf_ayar3) VALUES (1, 'A5|400|300|10')");
+        Sunucu.Sql("INSERT INTO tbsubeayar (sa_sube, sa_dhf_ayar3) VALUES (1, 'A5|400|300|1')");
         Sunucu.Sql("INSERT INTO tbduzen (dz_alan, dz_tablo, dz_aciklama, dz_sol, dz_ust, dz_genislik, dz_hizalama, dz_subeno, dz_dizaynismi, dz_dizaynno) VALUES "
             + "('dh_girisdepo', 'hareket', '', 10, 32, 200, '', 1, 'Depo Hareket Fişi', 3), ('ur_adi', 'sepet', '', 10, 160, 150, '', 1, 'Depo Hareket Fişi', 3), "
             + "('so_adet', 'sepet', '', 160, 160, 40, 'right', 1, 'Depo Hareket Fişi', 3), ('so_fiyatsatis', 'sepet', '', 210, 160, 60, 'right', 1, 'Depo Hareket Fişi', 3), "
-            + "('so_fiyattutar', 'sepet', '', 300, 160, 60, 'right', 1, 'Depo Hareket Fişi', 3), ('geneltoplam', 'toplam', '', 300, 400, 60, 'right', 1, 'Depo Hareket Fişi', 3)");
+            + "('so_fiyattutar', 'sepet', '', 300, 160, 60, 'right', 1, 'Depo Hareket Fişi', 3), ('geneltoplam', 'toplam', '', 300, 400, 60, 'right', 1, 'Depo Hareket Fişi', 3), "
+            + "('geneltutar', 'toplam', '', 300, 416, 60, 'right', 1, 'Depo Hareket Fişi', 3), ('so_uradi', 'hareket', '', 10, 8, 150, '', 1, 'Depo Hareket Fişi', 3), "
+            + "('so_uradi', 'toplam', '', 10, 432, 150, '', 1, 'Depo Hareket Fişi', 3)");
         Sunucu.Kayit.SetValue("OnLineCalisiliyor", true);
         Sunucu.Kayit.SetValue("Termal", true);
         Sunucu.Kayit.SetValue("TermalCihaz", "0");
         try
         {
             frmMenu menu = StartTests.AyarlarAlinmis("J7P");
+            // An earlier slip: its lines must not reach the one printed.
+            Kaydet(menu, "pcbAracYukleme", 2, null, "U2", "1");
             Kaydet(menu, "pcbAracYukleme", 2, null, "8690000000001", "2", "U2", "3");
             System.IO.File.Delete(Environment.GetEnvironmentVariable("ZALDEVEL_PRINTER"));
-            Assert.Equal(new[] { "Veriler Yazıcıya Gönderildi." }, Mesajlar.Cevapla(() => Formlar.Acik<frmDepoHareket>().Menu.MenuItems[1].PerformClick()));
+            // One line a page: both pages reach the thermal printer, no line wider than the slip.
+            Assert.Equal(new[] { "Veriler Yazıcıya Gönderildi.", "Veriler Yazıcıya Gönderildi." }, Mesajlar.Cevapla(() => Formlar.Acik<frmDepoHareket>().Menu.MenuItems[1].PerformClick()));
             string fis = System.IO.File.ReadAllText(Environment.GetEnvironmentVariable("ZALDEVEL_PRINTER"));
+            Assert.All(fis.Split('\n'), satir => Assert.True(satir.TrimEnd('\r').Length <= 301));
             Assert.Contains("ARAC", fis);
             Assert.Matches("TEST URUN +2,00 +10,00 +20,00", fis);
             Assert.Matches("IKINCI URUN +3,00 +20,00 +60,00", fis);
-            Assert.Matches(" 80,00", fis);
+            Assert.Equal(4, System.Text.RegularExpressions.Regex.Matches(fis, "TEST URUN").Count);
+            Assert.Matches(" 94,40\\s+80,00", fis);
 
             Mesajlar.Cevapla(() => Formlar.Acik<frmDepoHareket>().Close());
-            Assert.Equal("2", Sunucu.Skalar("SELECT COUNT(*) FROM imp_depohareket_kalem"));
+            Assert.Equal("3", Sunucu.Skalar("SELECT COUNT(*) FROM imp_depohareket_kalem"));
             Assert.Equal("0", tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbdepohareket"));
         }
         finally

@@ -85,8 +85,10 @@ public class TahsilatTests : IDisposable
             frmTahsilat tahsilat = Ac(menu);
             Assert.True(DataAccessLayer.Diger.IsWorkingOnLine);
             tahsilat.txtOdenen.Text = "75";
+            Formlar.Alan<TextBox>(tahsilat, "txtNAciklama").Text = "Ayran & Su <2 kasa>";
             Mesajlar.Cevapla(() => Formlar.Cagir(tahsilat, "mniKaydet_Click"));
             Assert.Equal("75,0000", Sunucu.Skalar("SELECT nk_tutarson FROM imp_nakit"));
+            Assert.Equal("Ayran & Su <2 kasa>", Sunucu.Skalar("SELECT nk_aciklama FROM imp_nakit"));
             Assert.Equal("0", tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbnakit2008"));
 
             // The next collection gets number 1 again; it still reaches the server.
