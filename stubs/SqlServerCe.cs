@@ -117,6 +117,8 @@ namespace System.Data.SqlServerCe
     {
         public string CommandText { get; set; }
         public SqlCeConnection Connection { get; set; }
+        /// <summary>One SQLite connection holds one transaction: every command on it runs in the open one.</summary>
+        public SqlCeTransaction Transaction { get; set; }
         public SqlCeParameterCollection Parameters { get; } = new SqlCeParameterCollection();
 
         public SqlCeCommand() : this("", null) { }
@@ -192,6 +194,8 @@ namespace System.Data.SqlServerCe
                     DataRow row = table.NewRow();
                     for (int i = 0; i < n; i++) row[names[i]] = values[i];
                     table.Rows.Add(row);
+                    // As a data adapter's Fill, the rows come in unchanged.
+                    row.AcceptChanges();
                 }
                 return rows.Count;
             }

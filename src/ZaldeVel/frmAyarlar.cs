@@ -118,7 +118,7 @@ namespace ZaldeVel
         {
             Cursor.Current = Cursors.WaitCursor;
             SerialPort port = new SerialPort();
-            port.BaudRate = Convert.ToInt32(Convert.ToInt16(Registry.CurrentUser.OpenSubKey("Mobile Beldelix").GetValue("BaudRate", "9600")));
+            port.BaudRate = Convert.ToInt32(Registry.CurrentUser.OpenSubKey("Mobile Beldelix").GetValue("BaudRate", "9600"));
             port.Parity = Parity.None;
             port.DataBits = 8;
             port.StopBits = StopBits.One;
@@ -175,7 +175,7 @@ namespace ZaldeVel
             if (this.rbInternet.Checked)
             {
                 Registry.CurrentUser.CreateSubKey("Mobile Beldelix").SetValue("Sunucu Tipi", "Internet");
-                Registry.CurrentUser.CreateSubKey("Mobile Beldelix").SetValue("IP", this.txtRemoteWsURL.Text);
+                Registry.CurrentUser.CreateSubKey("Mobile Beldelix").SetValue("UzakSunucuAdresi", this.txtRemoteWsURL.Text);
                 switch (this.cmbServer.SelectedIndex)
                 {
                     case 0:
@@ -291,6 +291,7 @@ namespace ZaldeVel
                 this.chkTermal.Checked = Convert.ToBoolean(Registry.CurrentUser.CreateSubKey("Mobile Beldelix").GetValue("Termal", false));
                 this.rbLocal.Checked = Registry.CurrentUser.OpenSubKey("Mobile Beldelix").GetValue("Sunucu Tipi", "Internet").ToString() == "Lokal";
                 this.txtip.Text = Registry.CurrentUser.OpenSubKey("Mobile Beldelix").GetValue("IP", "127.0.0.1").ToString();
+                this.txtRemoteWsURL.Text = Registry.CurrentUser.OpenSubKey("Mobile Beldelix").GetValue("UzakSunucuAdresi", this.txtRemoteWsURL.Text).ToString();
                 this.cmbPortMakbuz.SelectedIndex = Convert.ToInt16(Registry.CurrentUser.OpenSubKey("Mobile Beldelix").GetValue("COM Makbuz Port", 0));
                 this.cmbPortFatura.SelectedIndex = Convert.ToInt16(Registry.CurrentUser.OpenSubKey("Mobile Beldelix").GetValue("COM Fatura Port", 0));
                 this.cmbPortFis.SelectedIndex = Convert.ToInt16(Registry.CurrentUser.OpenSubKey("Mobile Beldelix").GetValue("COM Fiş Port", 0));
@@ -368,10 +369,10 @@ namespace ZaldeVel
                 }
                 else
                 {
-                    string path = "http://www.vendor.example/downloads/pda/" + Diger.Provider + "PDA.CAB";
+                    string path = "https://www.vendor.example/downloads/pda/" + Diger.Provider + "PDA.CAB";
                     if (Diger.UsingCE)
                     {
-                        path = "http://www.vendor.example/downloads/pda/" + Diger.Provider + "PDA.CAB";
+                        path = "https://www.vendor.example/downloads/pda/" + Diger.Provider + "PDA.CAB";
                     }
                     Process.Start(path, "");
                     Cursor.Current = Cursors.Default;

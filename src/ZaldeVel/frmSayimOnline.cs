@@ -516,10 +516,12 @@ namespace ZaldeVel
             DataRow dtrSelectedProducts;
             string newCode;
             DataRow dtrSelectedProductsNew;
+            bool bulundu = false;
             try
             {
                 //## Daha önce Sayım Kalemleri'ne eklendi mi?
                 dtrSelectedProducts = _tblSelectedProducts.Select("Urun_No='" + _rowFoundProduct["ur_no"] + "' AND Barkod='" + _rowFoundProduct["bi_barkod"] + "'")[0];
+                bulundu = true;
                 if (_isAdd)
                 {
                     // In add mode the scanned quantity is summed with the line's current total,
@@ -531,22 +533,29 @@ namespace ZaldeVel
                 }
                 else
                 {
-                    // The grid shows rows sorted by Sira in descending order, so the grid row is
-                    // mirrored to the table index. For example, with 5 rows, grid row 0 maps to
-                    // table row 4. This only holds while row order matches Sira order.
-                    intSelectedProductsRowIndex = _tblSelectedProducts.Rows.Count - dtgDataGrid.CurrentCell.RowNumber - 1;
+                    // The grid shows the table's default view, sorted by Sira in descending order
+                    // and without deleted rows, so the grid row is found through that view.
+                    intSelectedProductsRowIndex = _tblSelectedProducts.Rows.IndexOf(_tblSelectedProducts.DefaultView[dtgDataGrid.CurrentCell.RowNumber].Row);
                     _tblSelectedProducts.Rows[intSelectedProductsRowIndex]["Sayilan"] = qty.ToString("#,#.000");
                 }
                 //## Direk kaydetmesi seçiliyse kaydetsin
                 if (_herSatiriKaydet)
                 {
                     // This writes the quantity straight to the device database when every line is
-                    // saved at once. The WHERE clause filters by unit, not by barcode.
-                    tools.EgzekutNanKueriCE("UPDATE tbstoksayimsp SET sysp_saymiktar=" + qty.ToString() + " WHERE sysp_stoksayimno='" + _aktifSayimNo + "' AND sysp_urno='" + _rowFoundProduct["ur_no"] + "' AND sysp_birim='" + _rowFoundProduct["bi_birim"] + "'");
+                    // saved at once, to the line of this product's barcode and unit.
+                    SqlCeCommand _komut = new SqlCeCommand("UPDATE tbstoksayimsp SET sysp_saymiktar=" + qty.ToString(System.Globalization.CultureInfo.InvariantCulture) + " WHERE sysp_stoksayimno='" + _aktifSayimNo + "' AND sysp_urno='" + _rowFoundProduct["ur_no"] + "' AND sysp_birim='" + _rowFoundProduct["bi_birim"] + "' AND sysp_bi_barkod=@barkod");
+                    _komut.Parameters.AddWithValue("@barkod", _rowFoundProduct["bi_barkod"].ToString());
+                    tools.EgzekutNanKueriCE(_komut);
                 }
             }
-            catch
+            catch (Exception hata)
             {
+                // A line that was found but could not be changed is reported, not added again.
+                if (bulundu)
+                {
+                    MessageBox.Show("Bir hata meydana geldi.\n\n" + hata.Message, "Hata!", MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
+                    return false;
+                }
                 //## Yeni eklenecek ise
                 newCode = "0";
                 try
@@ -578,7 +587,9 @@ namespace ZaldeVel
                     {
                         // The INSERT takes its values from the last row because the line has just
                         // been appended to the table.
-                        tools.EgzekutNanKueriCE("INSERT INTO tbstoksayimsp (sysp_stoksayimno,sysp_urno,sysp_saymiktar,sysp_mevmiktar,sysp_urfiyat,sysp_birim,sysp_doviz) VALUES (" + _aktifSayimNo + "," + _tblSelectedProducts.Rows[_tblSelectedProducts.Rows.Count - 1]["Urun_No"] + "," + Convert.ToDecimal(_tblSelectedProducts.Rows[_tblSelectedProducts.Rows.Count - 1]["Sayilan"]).ToString(System.Globalization.CultureInfo.InvariantCulture) + ",0,0,'" + _tblSelectedProducts.Rows[_tblSelectedProducts.Rows.Count - 1]["Birim"] + "','" + _tblSelectedProducts.Rows[_tblSelectedProducts.Rows.Count - 1]["Doviz"] + "')");
+                        SqlCeCommand _komut = new SqlCeCommand("INSERT INTO tbstoksayimsp (sysp_stoksayimno,sysp_urno,sysp_saymiktar,sysp_mevmiktar,sysp_urfiyat,sysp_birim,sysp_doviz,sysp_bi_barkod) VALUES (" + _aktifSayimNo + "," + _tblSelectedProducts.Rows[_tblSelectedProducts.Rows.Count - 1]["Urun_No"] + "," + Convert.ToDecimal(_tblSelectedProducts.Rows[_tblSelectedProducts.Rows.Count - 1]["Sayilan"]).ToString(System.Globalization.CultureInfo.InvariantCulture) + ",0,0,'" + _tblSelectedProducts.Rows[_tblSelectedProducts.Rows.Count - 1]["Birim"] + "','" + _tblSelectedProducts.Rows[_tblSelectedProducts.Rows.Count - 1]["Doviz"] + "',@barkod)");
+                        _komut.Parameters.AddWithValue("@barkod", _tblSelectedProducts.Rows[_tblSelectedProducts.Rows.Count - 1]["Barkod"].ToString());
+                        tools.EgzekutNanKueriCE(_komut);
                     }
                 }
                 catch (Exception ex)
@@ -597,13 +608,15 @@ namespace ZaldeVel
                 {
                     if (_herSatiriKaydet)
                     {
-                        // The database row is deleted first, using the same reversed index as the
-                        // delete below it, so both point at the same line.
-                        tools.EgzekutNanKueriCE("DELETE FROM tbstoksayimsp WHERE sysp_stoksayimno='" + _aktifSayimNo + "' AND sysp_urno='" + _tblSelectedProducts.Rows[_tblSelectedProducts.Rows.Count - dtgDataGrid.CurrentCell.RowNumber - 1]["Urun_No"] + "'");
+                        // The database line is deleted first, found by the same grid row as the
+                        // delete below it, with its barcode, so both point at the same line.
+                        SqlCeCommand _komut = new SqlCeCommand("DELETE FROM tbstoksayimsp WHERE sysp_stoksayimno='" + _aktifSayimNo + "' AND sysp_urno='" + _tblSelectedProducts.DefaultView[dtgDataGrid.CurrentCell.RowNumber]["Urun_No"] + "' AND sysp_bi_barkod=@barkod");
+                        _komut.Parameters.AddWithValue("@barkod", _tblSelectedProducts.DefaultView[dtgDataGrid.CurrentCell.RowNumber]["Barkod"].ToString());
+                        tools.EgzekutNanKueriCE(_komut);
                     }
-                    // Delete() marks the row as deleted instead of removing it. Rows.Count and the
-                    // reversed index math then also include rows already marked this way.
-                    _tblSelectedProducts.Rows[_tblSelectedProducts.Rows.Count - dtgDataGrid.CurrentCell.RowNumber - 1].Delete();
+                    // Delete() may only mark the row as deleted; the grid's default view leaves
+                    // such rows out, so the grid row is found through it.
+                    _tblSelectedProducts.DefaultView[dtgDataGrid.CurrentCell.RowNumber].Row.Delete();
                 }
             }
             catch
@@ -666,6 +679,7 @@ namespace ZaldeVel
             // Deleting the old count, inserting the header and writing the lines all share one
             // transaction, so a failure rolls all of them back.
             SqlCeTransaction transaction = csCommand.Connection.BeginTransaction();
+            csCommand.Transaction = transaction;
             try
             {
                 //## Bunu düzenliyorum
@@ -707,6 +721,8 @@ namespace ZaldeVel
                 //## Sayım satırlarını yaz
                 for (int i = 0; i < _tblSelectedProducts.Rows.Count; i++)
                 {
+                    // Lines deleted from an old count stay in the table, marked deleted.
+                    if (_tblSelectedProducts.Rows[i].RowState == DataRowState.Deleted) continue;
                     // Text fields are passed as parameters. The quantity is written as an invariant
                     // number so it forms a valid numeric literal.
                     csCommand.CommandText = "INSERT INTO tbstoksayimsp (sysp_stoksayimno,sysp_urno,sysp_saymiktar,sysp_mevmiktar,sysp_urfiyat,sysp_birim,sysp_doviz,sysp_ur_adi,sysp_bi_barkod,sysp_ur_kod) VALUES (" + _aktifSayimNo + "," + _tblSelectedProducts.Rows[i]["Urun_No"] + "," + Convert.ToDecimal(_tblSelectedProducts.Rows[i]["Sayilan"]).ToString(System.Globalization.CultureInfo.InvariantCulture) + ",0,0,@birim,@doviz,@urunAdi,@barkod,@stokKodu)";
@@ -844,6 +860,8 @@ namespace ZaldeVel
                 txtAra.Focus();
                 // Column 0 of the old-count list is Sayim_No.
                 _oldCountNumber = dtgDataGrid[dtgDataGrid.CurrentCell.RowNumber, 0].ToString();
+                // Lines saved one by one go to the count being edited.
+                _aktifSayimNo = _oldCountNumber;
                 txtAciklama.Text = tools.EgzekutSkalarCE("SELECT stsy_aciklama FROM tbstoksayim WHERE stsy_no=" + dtgDataGrid[dtgDataGrid.CurrentCell.RowNumber, 0]);
             }
             else
@@ -881,11 +899,12 @@ namespace ZaldeVel
 
         void mniYeniSayim_Click(object sender, System.EventArgs e)
         {
+            _oldCountNumber = "0";
             //## Direk kaydetmesi seçiliyse kaydetsin
             if (_herSatiriKaydet)
             {
                 // In save-every-line mode, a header row is created at once, so per-line inserts
-                // have a count number to refer to.
+                // have a count number to refer to. Kaydet then replaces this count, not adds one.
                 tools.EgzekutNanKueriCE("INSERT INTO tbstoksayim (stsy_tarih,stsy_depo,stsy_personel,stsy_aciklama,stsy_uygula,stsy_sube) VALUES ('" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "','" + DataAccessLayer.Personel.Depo + "','" + DataAccessLayer.Personel.No+"','PDA STOK SAYIM','H','"+DataAccessLayer.Personel.Sube+"')");
                 _aktifSayimNo = tools.EgzekutSkalarCE("SELECT MAX(stsy_no) FROM tbstoksayim");
                 _oldCountNumber = _aktifSayimNo;
@@ -893,9 +912,6 @@ namespace ZaldeVel
             txtAciklama.Text = "";
             txtAra.Focus();
 
-            // This clears the value set just above. Saving through Kaydet therefore inserts a new
-            // header rather than deleting this one.
-            _oldCountNumber = "0";
             _tblSelectedProducts = new DataTable();
             _tblSelectedProducts.Columns.Add("Urun_Adi");
             _tblSelectedProducts.Columns.Add("Sayilan");

@@ -37,6 +37,15 @@ public class AyarlarTests : IDisposable
         Assert.True(tools.GetToken());
         Sunucu.Kayit.SetValue("OnLineCalisiliyor", false);
         Sunucu.Kayit.SetValue("Termal", false);
+
+        // Internet keeps the local server's address and its own one apart.
+        ayarlar = Ayarlar(StartTests.YeniMenu());
+        Formlar.Alan<RadioButton>(ayarlar, "rbInternet").Checked = true;
+        Formlar.Alan<TextBox>(ayarlar, "txtRemoteWsURL").Text = "http://uzak.example";
+        Mesajlar.Cevapla(() => Formlar.Cagir(ayarlar, "mniKaydet_Click"));
+        Assert.Equal("Internet", Sunucu.Kayit.GetValue("Sunucu Tipi"));
+        Assert.Equal("127.0.0.1:" + Sunucu.Port, Sunucu.Kayit.GetValue("IP"));
+        Assert.Equal("http://uzak.example", Formlar.Alan<TextBox>(Ayarlar(StartTests.YeniMenu()), "txtRemoteWsURL").Text);
     }
 
     [Fact]
@@ -53,6 +62,9 @@ public class AyarlarTests : IDisposable
         Sunucu.Kayit.SetValue("IP", "127.0.0.1:" + Sunucu.Port);
 
         Assert.Single(Mesajlar.Cevapla(() => Formlar.Cagir(ayarlar, "btnTestPort_Click", Formlar.Alan<Button>(ayarlar, "btnTestFaturaYazicisi"))));
+        Sunucu.Kayit.SetValue("BaudRate", "57600");
+        Assert.StartsWith("Port bağlantısı kurulamadı.", Mesajlar.Cevapla(() => Formlar.Cagir(ayarlar, "btnTestPort_Click", Formlar.Alan<Button>(ayarlar, "btnTestFisYazicisi")))[0]);
+        Sunucu.Kayit.DeleteValue("BaudRate");
         Assert.Equal(new[] { "Öncelikle giriş yapmalısınız." }, Mesajlar.Cevapla(() => Formlar.Cagir(ayarlar, "btnProgramiGuncelle_Click")));
         DataAccessLayer.Diger.Sirket = "J47";
         Assert.Equal(new[] { "Lütfen internet bağlantınızı kontrol edin." }, Mesajlar.Cevapla(() => Formlar.Cagir(ayarlar, "btnProgramiGuncelle_Click")));

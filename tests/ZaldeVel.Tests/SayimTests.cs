@@ -67,12 +67,12 @@ public class SayimTests : IDisposable
         Assert.Single(((DataTable)grid.DataSource).Rows);
         Formlar.Cagir(sayim, "mniDuzenle_Click");
         Assert.Equal(2, ((DataTable)grid.DataSource).Rows.Count);
-        grid.CurrentCell = new DataGridCell(1, 0);
+        grid.CurrentCell = new DataGridCell(0, 0);
+        Mesajlar.Cevapla(() => Formlar.Cagir(sayim, "mniSatirSil_Click"), DialogResult.Yes);
+        // The line left moves up to grid row 0 and is changed there.
         Formlar.Cagir(sayim, "mniMiktarDegistir_Click");
         Formlar.Alan<TextBox>(sayim, "txtMiktar").Text = "5";
         Formlar.Cagir(sayim, "btnTamam_Click");
-        grid.CurrentCell = new DataGridCell(0, 0);
-        Mesajlar.Cevapla(() => Formlar.Cagir(sayim, "mniSatirSil_Click"), DialogResult.Yes);
         Mesajlar.Cevapla(() => Formlar.Cagir(sayim, "mniKaydet_Click"));
         Assert.Equal("1", tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbstoksayim"));
         Assert.Equal("1", tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbstoksayimsp"));
@@ -82,6 +82,60 @@ public class SayimTests : IDisposable
         StartTests.VeriGonder(menu);
         Assert.Equal("5", Sunucu.Skalar("SELECT sysp_saymiktar FROM imp_stoksayimi_kalem").Substring(0, 1));
         Assert.Equal("0", tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbstoksayim"));
+    }
+
+    static void Oku(frmSayimOnline sayim, string barkod, string miktar)
+    {
+        Formlar.Alan<TextBox>(sayim, "txtAra").Text = barkod;
+        Formlar.Cagir(sayim, "btnAra_Click");
+        Formlar.Alan<TextBox>(sayim, "txtMiktar").Text = miktar;
+        Formlar.Cagir(sayim, "btnTamam_Click");
+    }
+
+    static string Satirlar(string sayimNo)
+    {
+        List<string> satirlar = new List<string>();
+        foreach (DataRow r in tools.EgzekutCE("SELECT sysp_bi_barkod, sysp_saymiktar FROM tbstoksayimsp WHERE sysp_stoksayimno=" + sayimNo + " ORDER BY sysp_bi_barkod"))
+            satirlar.Add(r[0] + "=" + Convert.ToDecimal(r[1]).ToString("0.###"));
+        return string.Join("|", satirlar);
+    }
+
+    [Fact]
+    public void SaveEveryLineModeKeepsEachCountAndLineApart()
+    {
+        Sunucu.Sql("INSERT INTO tburunbirim (bi_no, bi_urno, bi_birim, bi_barkod, bi_kullfiyat, bi_satisfiyat1, bi_alisfiyat, bi_sube) VALUES (4, 1, 'ADET', '8690000000009', 'FIYAT1', 10, 8, 1)");
+        Sunucu.Kayit.SetValue("Kaydet", true);
+        try
+        {
+            frmSayimOnline sayim = Ac<frmSayimOnline>(StartTests.AyarlarAlinmis("J16K"), "pcbSayimOnline", "pcbSayimOnline_Click");
+            Formlar.Cagir(sayim, "mniYeniSayim_Click");
+            string a = tools.EgzekutSkalarCE("SELECT MAX(stsy_no) FROM tbstoksayim");
+            Oku(sayim, "8690000000001", "3");
+            Oku(sayim, "8690000000009", "2");
+            Oku(sayim, "8690000000001", "1");
+            Assert.Equal("8690000000001=4|8690000000009=2", Satirlar(a));
+            Mesajlar.Cevapla(() => Formlar.Cagir(sayim, "mniKaydet_Click"));
+            Assert.Equal("1", tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbstoksayim"));
+            a = tools.EgzekutSkalarCE("SELECT MAX(stsy_no) FROM tbstoksayim");
+            Assert.Equal("8690000000001=4|8690000000009=2", Satirlar(a));
+            tools.EgzekutNanKueriCE("UPDATE tbstoksayim SET stsy_tarih='2020-01-01 00:00:00'");
+
+            Formlar.Cagir(sayim, "mniYeniSayim_Click");
+            Oku(sayim, "8690000000002", "1");
+            Mesajlar.Cevapla(() => Formlar.Cagir(sayim, "mniKaydet_Click"));
+            string b = tools.EgzekutSkalarCE("SELECT MAX(stsy_no) FROM tbstoksayim");
+
+            // The older count, second in the list, is edited: a new line and a deleted one touch only its lines.
+            DataGrid grid = Formlar.Alan<DataGrid>(sayim, "dtgDataGrid");
+            grid.CurrentCell = new DataGridCell(1, 0);
+            Formlar.Cagir(sayim, "mniDuzenle_Click");
+            Oku(sayim, "8690000000002", "7");
+            grid.CurrentCell = new DataGridCell(1, 0);
+            Mesajlar.Cevapla(() => Formlar.Cagir(sayim, "mniSatirSil_Click"), DialogResult.Yes);
+            Assert.Equal("8690000000001=4|8690000000002=7", Satirlar(a));
+            Assert.Equal("8690000000002=1", Satirlar(b));
+        }
+        finally { Sunucu.Kayit.SetValue("Kaydet", false); }
     }
 
     [Fact]
