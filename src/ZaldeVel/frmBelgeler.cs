@@ -521,7 +521,12 @@ namespace ZaldeVel
                 "AND " + tabloAdiBelgeler + "." + onEk + "carino='" + DataAccessLayer.Cari.GerekliBilgiler["cr_no"] + "' " +
                 "AND " + onEk + "belgeturu='" + belgeturu + "'");
             // Header values are read from the first joined row, since every row repeats them. A
-            // document with no lines yields no rows, and this indexing then throws.
+            // document with no lines yields no rows, and is refused.
+            if (drc.Count == 0)
+            {
+                MessageBox.Show("Belgenin ürün kalemleri bulunamadı.", "Uyarı!", MessageBoxButtons.OK, MessageBoxIcon.Stop, MessageBoxDefaultButton.Button1);
+                return;
+            }
             DataAccessLayer.Belge.EskiBelgeID = Convert.ToString(drc[0][onEk + "id"]);
             DataAccessLayer.Belge.OdemeSekli = Convert.ToInt16(drc[0][onEk + "odeme"]);
 
@@ -1375,7 +1380,7 @@ namespace ZaldeVel
                     DataAccessLayer.Belge.Guncelle = true;
                     break;
                 case 1:
-                    da = new SqlCeDataAdapter("SELECT kk_no, kk_satisno, kk_planid, kk_bankano, kk_belgeno, kk_musno, kk_kartsahibi, kk_taksitsay, kk_tutar, kk_odemetarih, kk_islem, kk_izahat, kk_aciklama, kk_personel FROM tbkredikart2008 WHERE kk_musno=" + DataAccessLayer.Cari.GerekliBilgiler["cr_no"] + " AND kk_odemetarih='" + datesip + "' AND kk_izahat='Kredi Kartı Tahsilat'", DataAccessLayer.Connection());
+                    da = new SqlCeDataAdapter("SELECT kk_no, kk_satisno, kk_posid, kk_planid, kk_bankano, kk_belgeno, kk_musno, kk_kartsahibi, kk_taksitsay, kk_tutar, kk_odemetarih, kk_islem, kk_izahat, kk_aciklama, kk_personel FROM tbkredikart2008 WHERE kk_musno=" + DataAccessLayer.Cari.GerekliBilgiler["cr_no"] + " AND kk_odemetarih='" + datesip + "' AND kk_izahat='Kredi Kartı Tahsilat'", DataAccessLayer.Connection());
 
                     DataAccessLayer.Belge.dtTahsilat = new System.Data.DataTable();
                     da.Fill(DataAccessLayer.Belge.dtTahsilat);
@@ -1460,8 +1465,7 @@ namespace ZaldeVel
             }
 
             sp.PortName = Microsoft.Win32.Registry.CurrentUser.OpenSubKey("Mobile Beldelix").GetValue("COMFis", "COM1").ToString();
-            // The baud rate passes through Int16, so a stored value above 32767 throws.
-            sp.BaudRate = Convert.ToInt32(Convert.ToInt16(Microsoft.Win32.Registry.CurrentUser.OpenSubKey("Mobile Beldelix").GetValue("BaudRate", "9600")));
+            sp.BaudRate = Convert.ToInt32(Microsoft.Win32.Registry.CurrentUser.OpenSubKey("Mobile Beldelix").GetValue("BaudRate", "9600"));
             sp.WriteTimeout = 1000;
             sp.ReadTimeout = 1000;
 
@@ -1495,6 +1499,7 @@ namespace ZaldeVel
             catch (Exception ex)
             {
                 DataAccessLayer.Belge.Yazdir = false;
+                sp.Close();
                 System.Windows.Forms.MessageBox.Show(sp.PortName + " portuna gönderilirken bir hatayla karşılaşıldı. Lütfen yazdırma ayarlarınızı ve bağlantılarınızı kontrol edin.\n\n" + ex.Message, "Yazdırma Hatası!", MessageBoxButtons.OK, MessageBoxIcon.Stop, MessageBoxDefaultButton.Button1);
             }
         }
@@ -1792,7 +1797,7 @@ namespace ZaldeVel
         {
             SerialPort sp = new SerialPort();
             sp.PortName = Microsoft.Win32.Registry.CurrentUser.OpenSubKey("Mobile Beldelix").GetValue("COMFis", "COM1").ToString();
-            sp.BaudRate = Convert.ToInt32(Convert.ToInt16(Microsoft.Win32.Registry.CurrentUser.OpenSubKey("Mobile Beldelix").GetValue("BaudRate", "9600")));
+            sp.BaudRate = Convert.ToInt32(Microsoft.Win32.Registry.CurrentUser.OpenSubKey("Mobile Beldelix").GetValue("BaudRate", "9600"));
             sp.Parity = Parity.None;
             sp.DataBits = 8;
             sp.StopBits = StopBits.One;
@@ -1996,7 +2001,7 @@ namespace ZaldeVel
 
         /// <summary>
         /// Copies the selected row's customer name, timestamp and document number into shared state
-        /// for the menu actions. The customer column index differs between the two grids.
+        /// for the menu actions. Both grids have the customer name in column 3.
         /// </summary>
         private void DocumentClicked(DataGrid _dg)
         {

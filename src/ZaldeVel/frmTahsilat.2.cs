@@ -96,7 +96,7 @@ namespace ZaldeVel
                 GNakitNo = "1";
                 try
                 {
-                     GNakitNo = (Convert.ToInt32(DataAccessLayer.Belge.dtTahsilat.Rows[0]["nk_no"])-1).ToString();
+                     GNakitNo = Convert.ToInt32(DataAccessLayer.Belge.dtTahsilat.Rows[0]["nk_no"]).ToString();
                 }
                 catch { }
 
@@ -118,7 +118,7 @@ namespace ZaldeVel
 
                     try
                     {
-                        daTahsilat = new SqlCeDataAdapter("DELETE FROM tbodeme2008 WHERE od_no=" + DataAccessLayer.Belge.dtTahsilat.Rows[0]["kk_no"] + " AND od_izahat='" + DataAccessLayer.Belge.dtTahsilat.Rows[0]["kk_izahat"].ToString().Replace("'", "''") + "'", DataAccessLayer.Connection());
+                        daTahsilat = new SqlCeDataAdapter("DELETE FROM tbodeme2008 WHERE od_satisno=" + DataAccessLayer.Belge.dtTahsilat.Rows[0]["kk_no"] + " AND od_izahat='" + DataAccessLayer.Belge.dtTahsilat.Rows[0]["kk_izahat"].ToString().Replace("'", "''") + "'", DataAccessLayer.Connection());
                         daTahsilat.SelectCommand.ExecuteNonQuery();
                     }
                     catch { }
@@ -242,11 +242,11 @@ namespace ZaldeVel
                     daTahsilat = new SqlCeDataAdapter("UPDATE tbbakiye SET bk_bakiye=bk_bakiye - " + Convert.ToDecimal(DataAccessLayer.Belge.dtTahsilat.Rows[0]["sn_odemetutar"]) + " WHERE bk_carino='" + DataAccessLayer.Belge.dtTahsilat.Rows[0]["sn_carino"].ToString().Replace("'", "''") + "'", DataAccessLayer.Connection());
                     daTahsilat.SelectCommand.ExecuteNonQuery();
                 }
-                daTahsilat = new SqlCeDataAdapter("INSERT INTO tbsenet (sn_no,sn_ozelkod,sn_takipno,sn_snno,sn_tutarson,sn_tutarsonbirim,sn_tutarsonkur,sn_durum,sn_vadetarih,sn_sahibi,sn_cirosahibi,sn_sonkisi,sn_kasideyeri,sn_aciklama,sn_sube,sn_islemtarihi,sn_carino,sn_odemetutar,sn_odemebirim,sn_odemekur) VALUES('" + SNO + "','','" + textBox13.Text.Replace("'", "''") + textBox8.Text.Replace("'", "''") + "','" + txtSenetNo.Text.Replace("'", "''") + "','" + Convert.ToDecimal(txtSOdenen.Text) + "','" + skuradi + "','" + kur + "','Senet Tahsilat','" + vade + "','" + txtSenetSahibi.Text.Replace("'", "''") + "','" + txtSCiroSahibi.Text.Replace("'", "''") + "','','','" + txtSAciklama.Text.Replace("'", "''") + "','" + DataAccessLayer.Personel.Sube + "','" + tarih + "','" + DataAccessLayer.Cari.GerekliBilgiler["cr_no"] + "','" + Convert.ToDecimal(txtSTutar.Text) + "','TL','1.0000')", DataAccessLayer.Connection());
+                daTahsilat = new SqlCeDataAdapter("INSERT INTO tbsenet (sn_no,sn_ozelkod,sn_takipno,sn_snno,sn_tutarson,sn_tutarsonbirim,sn_tutarsonkur,sn_durum,sn_vadetarih,sn_sahibi,sn_cirosahibi,sn_sonkisi,sn_kasideyeri,sn_aciklama,sn_sube,sn_islemtarihi,sn_carino,sn_odemetutar,sn_odemebirim,sn_odemekur) VALUES('" + SNO + "','','" + textBox13.Text.Replace("'", "''") + textBox8.Text.Replace("'", "''") + "','" + txtSenetNo.Text.Replace("'", "''") + "','" + Convert.ToDecimal(txtSOdenen.Text) + "','" + skuradi + "','" + skur + "','Senet Tahsilat','" + vade + "','" + txtSenetSahibi.Text.Replace("'", "''") + "','" + txtSCiroSahibi.Text.Replace("'", "''") + "','','','" + txtSAciklama.Text.Replace("'", "''") + "','" + DataAccessLayer.Personel.Sube + "','" + tarih + "','" + DataAccessLayer.Cari.GerekliBilgiler["cr_no"] + "','" + Convert.ToDecimal(txtSTutar.Text) + "','TL','1.0000')", DataAccessLayer.Connection());
                 daTahsilat.SelectCommand.ExecuteNonQuery();
                 daTahsilat = new SqlCeDataAdapter("SELECT COALESCE(MAX(sh_id)+1,1) FROM tbsenethareket", DataAccessLayer.Connection());
                 int IslemNo = Convert.ToInt32(daTahsilat.SelectCommand.ExecuteScalar());
-                daTahsilat = new SqlCeDataAdapter("INSERT INTO tbsenethareket (sh_id,sh_senetno,sh_tutar,sh_tutarbirim,sh_tutarkur,sh_islemtarihi,sh_carino,sh_carisube,sh_bankaid,sh_izahat,sh_personel) VALUES('" + IslemNo + "','" + SNO + "', '" + Convert.ToDecimal(txtSTutar.Text) + "', 'TL', '1.0000', '" + vade + "', '" + DataAccessLayer.Cari.GerekliBilgiler["cr_no"] + "','" + DataAccessLayer.Cari.GerekliBilgiler["carisube_id"] + "','1', 'Senet Tahsilat', '" + DataAccessLayer.Personel.No + "')", DataAccessLayer.Connection());
+                daTahsilat = new SqlCeDataAdapter("INSERT INTO tbsenethareket (sh_id,sh_senetno,sh_tutar,sh_tutarbirim,sh_tutarkur,sh_islemtarihi,sh_carino,sh_carisube,sh_bankaid,sh_izahat,sh_personel) VALUES('" + IslemNo + "','" + SNO + "', '" + Convert.ToDecimal(txtSTutar.Text) + "', 'TL', '1.0000', '" + tarih + "', '" + DataAccessLayer.Cari.GerekliBilgiler["cr_no"] + "','" + DataAccessLayer.Cari.GerekliBilgiler["carisube_id"] + "','1', 'Senet Tahsilat', '" + DataAccessLayer.Personel.No + "')", DataAccessLayer.Connection());
                 daTahsilat.SelectCommand.ExecuteNonQuery();
 
                 daTahsilat = new SqlCeDataAdapter("SELECT COALESCE(MAX(od_no)+1,1) FROM tbodeme2008", DataAccessLayer.Connection());

@@ -50,14 +50,16 @@ namespace ZaldeVel
         /// </summary>
         private void txtOdenen_TextChanged(object sender, EventArgs e)
         {
-            if ((this.txtKur.Text != "") && (this.parite > 0) && (this.txtOdenen.Text != ""))
+            // The amount parses with the current culture, so the accepted decimal separator
+            // depends on device settings; text that is no number yet, such as a lone separator,
+            // leaves the total as it is.
+            decimal odenen;
+            if ((this.txtKur.Text != "") && (this.parite > 0) && decimal.TryParse(this.txtOdenen.Text, out odenen))
             {
-                // Convert.ToDecimal parses with the current culture, so the accepted decimal
-                // separator depends on device settings.
-                decimal tutar = Convert.ToDecimal(this.txtKur.Text) / this.parite * Convert.ToDecimal(this.txtOdenen.Text);
-                // The "0,0.00" format groups thousands and keeps two decimals. Example: 1234.5
+                decimal tutar = Convert.ToDecimal(this.txtKur.Text) / this.parite * odenen;
+                // The "#,0.00" format groups thousands and keeps two decimals. Example: 1234.5
                 // becomes "1,234.50" with an invariant-style culture.
-                this.txtNakitTutar.Text = string.Format("{0:0,0.00}", tutar);
+                this.txtNakitTutar.Text = string.Format("{0:#,0.00}", tutar);
             }
         }
 
@@ -215,10 +217,11 @@ namespace ZaldeVel
         /// </summary>
         private void txtCOdenen_TextChanged(object sender, EventArgs e)
         {
-            if ((this.kur > 0) && (this.txtCOdenen.Text != "") && (this.parite > 0))
+            decimal odenen;
+            if ((this.kur > 0) && decimal.TryParse(this.txtCOdenen.Text, out odenen) && (this.parite > 0))
             {
-                decimal tutar = this.kur / this.parite * Convert.ToDecimal(this.txtCOdenen.Text);
-                this.txtCTutar.Text = string.Format("{0:0,0.00}", tutar);
+                decimal tutar = this.kur / this.parite * odenen;
+                this.txtCTutar.Text = string.Format("{0:#,0.00}", tutar);
             }
         }
 
@@ -227,10 +230,11 @@ namespace ZaldeVel
         /// </summary>
         private void txtSOdenen_TextChanged(object sender, EventArgs e)
         {
-            if ((this.skur > 0) && (this.txtSOdenen.Text != "") && (this.parite > 0))
+            decimal odenen;
+            if ((this.skur > 0) && decimal.TryParse(this.txtSOdenen.Text, out odenen) && (this.parite > 0))
             {
-                decimal tutar = this.skur / this.parite * Convert.ToDecimal(this.txtSOdenen.Text);
-                this.txtSTutar.Text = string.Format("{0:0,0.00}", tutar);
+                decimal tutar = this.skur / this.parite * odenen;
+                this.txtSTutar.Text = string.Format("{0:#,0.00}", tutar);
             }
         }
 
@@ -607,7 +611,7 @@ namespace ZaldeVel
             if (deger2.Length < boslukekle)
             {
                 num3 = 1;
-                while (num3 <= (boslukekle - deger2.Length))
+                while (deger2.Length < boslukekle)
                 {
                     deger2 = " " + deger2;
                     num3++;
@@ -616,7 +620,7 @@ namespace ZaldeVel
             if (deger3.Length < boslukekle)
             {
                 num3 = 1;
-                while (num3 <= (boslukekle - deger3.Length))
+                while (deger3.Length < boslukekle)
                 {
                     deger3 = " " + deger3;
                     num3++;

@@ -136,6 +136,7 @@ namespace ZaldeVel
                             }
                             else
                             {
+                                prn.Close();
                                 MessageBox.Show("Belge termal yazıcıya yazdırılamadı. Lütfen yazıcı ayarlarınızı kontrol edin. Termal yazıcı kullanmıyorsanız Servis->Ayarlar->Opsiyonel bölümünden \"Termal Yazıcı Kullan\"ın işaretini kaldırın.", "Hata!", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                                 return;
                             }
@@ -161,13 +162,12 @@ namespace ZaldeVel
 				}
 				else
 				{
+                    SerialPort _serialPort = new SerialPort();
 					try
 					{
-                        SerialPort _serialPort = new SerialPort();
                         _serialPort.PortName = Microsoft.Win32.Registry.CurrentUser.OpenSubKey("Mobile Beldelix").GetValue("COMMax").ToString();
-                        // BaudRate goes through Int16, so a stored value above 32767 overflows and
-                        // throws, landing in the catch below; the default is 9600.
-                        _serialPort.BaudRate = Convert.ToInt32(Convert.ToInt16(Microsoft.Win32.Registry.CurrentUser.OpenSubKey("Mobile Beldelix").GetValue("BaudRate","9600")));
+                        // The default baud rate is 9600.
+                        _serialPort.BaudRate = Convert.ToInt32(Microsoft.Win32.Registry.CurrentUser.OpenSubKey("Mobile Beldelix").GetValue("BaudRate","9600"));
                         _serialPort.Parity = Parity.None;
                         _serialPort.DataBits = 8;
                         _serialPort.StopBits = StopBits.One;
@@ -218,6 +218,7 @@ namespace ZaldeVel
 						// Any failure after the port opens lands here: Yazdir stays false, kontrol
 						// is set so a retry skips Kaydet, and menuItem1 stays disabled.
 						DataAccessLayer.Belge.Yazdir = false;
+						_serialPort.Close();
 						this.kontrol = true;
 						menuItem1.Enabled = false;
 						MessageBox.Show("Belge seri porta yazdırılamadı. Lütfen yazıcınızı ve port ayarlarını kontrol edin. Servis->Ayarlar->Bağlantılar bölümünden, sağlıklı çalıştığından emin olduğunuz port adresini belirtin.","Hata!", MessageBoxButtons.OK, MessageBoxIcon.Warning);

@@ -557,7 +557,7 @@ private bool kontrol=false;
 
         /// <summary>
         /// Uses the customer name as the default holder and endorser on every tab. Names longer
-        /// than 30 characters are cut to their first 29, e.g. a 35-character name becomes 29
+        /// than 30 characters are cut to their first 30, e.g. a 35-character name becomes 30
         /// characters.
         /// </summary>
         public void yukleSahipCiro()
@@ -566,7 +566,7 @@ private bool kontrol=false;
 
             if (cari.Length > 30)
             {
-                cari = cari.Substring(0, 29);
+                cari = cari.Substring(0, 30);
             }
 
             txtCekSahibi.Text = cari;

@@ -116,6 +116,12 @@ public class BelgeTests : IDisposable
         frmHareketKaydet goruntu = Formlar.Acik<frmHareketKaydet>();
         Assert.False(Formlar.Alan<MenuItem>(goruntu, "mniKaydet").Enabled);
         Assert.Equal("82,60", Formlar.Alan<Label>(goruntu, "lblToplam").Text);
+
+        // An invoice whose lines are gone is refused, and the list stays open.
+        tools.EgzekutNanKueriCE("DELETE FROM tbsepet2008");
+        belgeler = Belgeler(StartTests.YeniMenu());
+        Assert.Equal(new[] { "Belgenin ürün kalemleri bulunamadı." }, Mesajlar.Cevapla(() => Formlar.Cagir(belgeler, "mniBelgeyiGoruntule_Click")));
+        Assert.True(belgeler.Visible);
     }
 
     /// <summary>Opens Belgeler on its Satışlar list with the first invoice selected.</summary>

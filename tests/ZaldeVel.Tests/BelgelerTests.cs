@@ -146,7 +146,9 @@ public class BelgelerTests : IDisposable
         string liste = Formlar.Alan<TextBox>(belgeler, "txtListeler").Text;
         Assert.Contains("TEST", liste);
         Assert.Contains("Toplamı:      59,00", liste);
+        Sunucu.Kayit.SetValue("BaudRate", "115200");
         List<string> mesajlar = Mesajlar.Cevapla(() => Formlar.Cagir(belgeler, "btnPrint_Click"));
+        Sunucu.Kayit.DeleteValue("BaudRate");
         Assert.StartsWith("COM1 portu açılamıyor.", mesajlar[0]);
 
         Formlar.Cagir(belgeler, "btnCikis_Click");
@@ -181,7 +183,15 @@ public class BelgelerTests : IDisposable
             Assert.Contains("          SATIS RAPORU", satirlar);
             Assert.Contains("     Satis Fatura : 59,00", satirlar);
             Assert.Contains("     Nakit     : 100,00", satirlar);
+
+            Sunucu.Kayit.SetValue("Termal", false);
+            Sunucu.Kayit.SetValue("BaudRate", "115200");
+            Assert.StartsWith("COM1 portuna gönderilirken", Mesajlar.Cevapla(() => Formlar.Cagir(belgeler, "btnYazdir_Click"))[0]);
         }
-        finally { Sunucu.Kayit.SetValue("Termal", false); }
+        finally
+        {
+            Sunucu.Kayit.SetValue("Termal", false);
+            Sunucu.Kayit.DeleteValue("BaudRate", false);
+        }
     }
 }

@@ -36,6 +36,8 @@ public class TahsilatTests : IDisposable
     [Fact]
     public void CardChequeAndNoteEachSaveTheirRows()
     {
+        Sunucu.Sql("INSERT INTO tbkurlar (kr_no, kr_adi, kr_simge, kr_kaydet) VALUES (2, 'USD', '$', 'Y')");
+        Sunucu.Sql("INSERT INTO tbdoviz" + DateTime.Now.Year + " (dv_kurno, dv_satis, dv_alis, dv_tarih) VALUES (2, 30, 29, NOW())");
         frmMenu menu = StartTests.AyarlarAlinmis("J32B");
         frmTahsilat tahsilat = Ac(menu);
         Formlar.Cagir(tahsilat, "cbKK_SelectedIndexChanged");
@@ -61,6 +63,14 @@ public class TahsilatTests : IDisposable
         Assert.Equal("Senet Tahsilat", tools.EgzekutSkalarCE("SELECT sn_durum FROM tbsenet"));
         Assert.Equal("1", tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbsenethareket"));
         Assert.Equal(100m, Convert.ToDecimal(tools.EgzekutSkalarCE("SELECT bk_bakiye FROM tbbakiye WHERE bk_carino=1")));
+
+        // A dollar note keeps the dollar rate while the cheque stays in lira.
+        tahsilat = Ac(menu);
+        Formlar.Alan<ComboBox>(tahsilat, "cbSKur").SelectedIndex = 1;
+        tahsilat.txtSOdenen.Text = "2";
+        Mesajlar.Cevapla(() => Formlar.Cagir(tahsilat, "mniKaydet_Click"));
+        Assert.Equal(30m, Convert.ToDecimal(tools.EgzekutSkalarCE("SELECT sn_tutarsonkur FROM tbsenet WHERE sn_tutarsonbirim='USD'")));
+
     }
 
     [Fact]
@@ -71,6 +81,10 @@ public class TahsilatTests : IDisposable
         Assert.Equal(new[] { "Lütfen çek ödemesi için bir banka seçin." }, Mesajlar.Cevapla(() => Formlar.Cagir(tahsilat, "mniKaydet_Click")));
         Formlar.Cagir(tahsilat, "txtOdenen_GotFocus");
         Assert.Equal(new[] { "Lütfen girmiş olduğunuz miktarı onaylayın." }, Mesajlar.Cevapla(() => Formlar.Cagir(tahsilat, "mniKaydet_Click")));
+        // A separator typed first is no amount yet, and no total is worked out from it.
+        tahsilat.txtOdenen.Text = ",";
+        tahsilat.txtCOdenen.Text = ",,";
+        tahsilat.txtSOdenen.Text = ",";
         Assert.Equal("0", tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbcek"));
         Assert.True(tahsilat.Visible);
     }
@@ -118,8 +132,19 @@ public class TahsilatTests : IDisposable
                 Assert.Contains("TEST MUSTERI", fis);
                 Assert.Contains("Nakit         : 40,00", fis);
             }
+            // A serial receipt printer at 115200 baud: the port cannot open here, and says so.
+            Sunucu.Kayit.SetValue("Termal", false);
+            Sunucu.Kayit.SetValue("COMMax", "COM1");
+            Sunucu.Kayit.SetValue("BaudRate", "115200");
+            frmTahsilat makbuz = Ac(menu);
+            makbuz.txtOdenen.Text = "40";
+            Assert.StartsWith("COM1 portu açılamadı.", Mesajlar.Cevapla(() => Formlar.Cagir(makbuz, "mniYazdir_Click"))[0]);
         }
-        finally { Sunucu.Kayit.SetValue("Termal", false); }
+        finally
+        {
+            Sunucu.Kayit.SetValue("Termal", false);
+            Sunucu.Kayit.DeleteValue("BaudRate", false);
+        }
     }
 
     [Fact]
@@ -143,5 +168,40 @@ public class TahsilatTests : IDisposable
         Assert.Equal(150m, Convert.ToDecimal(nakit[0]["nk_tutar"]));
         Assert.Equal("1", tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbkasa2008"));
         Assert.Equal(150m, Convert.ToDecimal(tools.EgzekutSkalarCE("SELECT bk_bakiye FROM tbbakiye WHERE bk_carino=1")));
+    }
+
+    [Fact]
+    public void EditingTouchesOnlyTheEditedCollection()
+    {
+        frmMenu menu = StartTests.AyarlarAlinmis("J36C");
+        frmTahsilat tahsilat = Ac(menu);
+        tahsilat.txtOdenen.Text = "40";
+        Formlar.Alan<TextBox>(tahsilat, "txtNTarih").Text = DateTime.Now.AddDays(-1).ToString("dd.MM.yyyy HH:mm:ss");
+        Mesajlar.Cevapla(() => Formlar.Cagir(tahsilat, "mniKaydet_Click"));
+        tahsilat = Ac(menu);
+        tahsilat.txtOdenen.Text = "100";
+        Mesajlar.Cevapla(() => Formlar.Cagir(tahsilat, "mniKaydet_Click"));
+
+        // The second cash collection is edited and a card amount added to it.
+        frmBelgeler belgeler = BelgelerTests.Liste(menu, 4, "dgNakit");
+        Formlar.Alan<DataGrid>(belgeler, "dgNakit").CurrentCell = new DataGridCell(1, 0);
+        Formlar.Cagir(belgeler, "dgNakit_CurrentCellChanged");
+        Mesajlar.Cevapla(() => Formlar.Cagir(belgeler, "mniBelgedeDegisiklik_Click"));
+        tahsilat = Formlar.Acik<frmTahsilat>();
+        Formlar.Cagir(tahsilat, "cbKK_SelectedIndexChanged");
+        tahsilat.txtKTutar.Text = "50";
+        Mesajlar.Cevapla(() => Formlar.Cagir(tahsilat, "mniKaydet_Click"));
+        Assert.Equal("1", tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbnakit2008 WHERE nk_tutar=40"));
+
+        // The card collection is edited: its payment row is replaced.
+        belgeler = BelgelerTests.Liste(StartTests.YeniMenu(), 4, "dgNakit");
+        Formlar.Alan<TabControl>(belgeler, "tabControl1").SelectedIndex = 1;
+        Formlar.Cagir(belgeler, "dgKredi_CurrentCellChanged");
+        Mesajlar.Cevapla(() => Formlar.Cagir(belgeler, "mniBelgedeDegisiklik_Click"));
+        tahsilat = Formlar.Acik<frmTahsilat>();
+        Assert.NotNull(tahsilat);
+        tahsilat.txtKTutar.Text = "60";
+        Mesajlar.Cevapla(() => Formlar.Cagir(tahsilat, "mniKaydet_Click"));
+        Assert.Equal(60m, Convert.ToDecimal(tools.EgzekutSkalarCE("SELECT SUM(od_tutarcari) FROM tbodeme2008 WHERE od_izahat='Kredi Kartı Tahsilat'")));
     }
 }
