@@ -216,13 +216,13 @@ namespace ZaldeVel
                 DataRowCollection _gramajAyarlari = tools.EgzekutCE("SELECT ay_degerint FROM tbayarlar WHERE ay_alan LIKE 'pos_gramaj_ayar_%'");
                 if (_gramajAyarlari.Count > 0)
                 {
-                    // Reads exactly three rows whenever there is at least one. With one or two
-                    // rows, the index past the end throws and the method returns false.
+                    // Fills all three slots whenever there is at least one row; a slot with no
+                    // row of its own is blanked.
                     for (int a = 0; a < 3; a++)
                     {
                         // Zero, empty and null all count as "no code". A NULL column gives DBNull,
                         // and its ToString() is empty, so the empty-string test catches it.
-                        if (_gramajAyarlari[a]["ay_degerint"] != null && _gramajAyarlari[a]["ay_degerint"].ToString() != "0" && _gramajAyarlari[a]["ay_degerint"].ToString() != "")
+                        if (a < _gramajAyarlari.Count && _gramajAyarlari[a]["ay_degerint"] != null && _gramajAyarlari[a]["ay_degerint"].ToString() != "0" && _gramajAyarlari[a]["ay_degerint"].ToString() != "")
                         {
                             DataAccessLayer.Urun.WeightCodes[a] = _gramajAyarlari[a]["ay_degerint"].ToString();
                         }

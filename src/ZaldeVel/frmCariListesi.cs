@@ -1118,8 +1118,12 @@ namespace ZaldeVel
 			{
 				// Any SqlCeException here is reported as a missing cr_rutgunu column, because that
 				// column is the usual cause when the route filter is on. The method returns with
-				// tblCariListe empty and leaves the grid bound to its previous data.
+				// tblCariListe empty and leaves the grid bound to its previous data. The filter is
+				// switched off, as when it finds nothing, so the next Activated lists all customers
+				// instead of failing and showing the message again.
 				MessageBox.Show("Ayarlardan \"Rut Günündekileri Göster\" seçeneği işaretli fakat veri tabanınızda cr_rutgunu alanı bulunamadı. Lütfen programdan çıkarak cihazınızdaki veri tabanını silin ve programı tekrar çalıştırın.\n\nVERİTABANINI SİLMEDEN ÖNCE LÜTFEN \"VERİ GÖNDER\" YAPIN.\n\n" + exsqlce.Message,"Dikkat!",MessageBoxButtons.OK,MessageBoxIcon.Error,MessageBoxDefaultButton.Button1);
+				_rutGunundekileriGoster=false;
+				mniRut.Text=_rutGunundekiler;
                 return;
 			}
 
@@ -1812,7 +1816,7 @@ namespace ZaldeVel
 				// the program registered for .kml files displays it.
 				StreamWriter file=new StreamWriter(mapFileName);
 
-				file.Write("<?xml version=\"1.0\" encoding=\"UTF-8\"?><kml xmlns=\"http://www.opengis.net/kml/2.2\" xmlns:gx=\"http://www.google.com/kml/ext/2.2\" xmlns:kml=\"http://www.opengis.net/kml/2.2\" xmlns:atom=\"http://www.w3.org/2005/Atom\"><Placemark id=\"21\"><name>" + dr["cr_adi"].ToString() + "</name><address>" + cr_adres.Trim() + "</address><styleUrl>#geocode</styleUrl><MultiGeometry><Point><coordinates>" + cr_koordinat + "</coordinates></Point></MultiGeometry></Placemark></kml>");
+				file.Write("<?xml version=\"1.0\" encoding=\"UTF-8\"?><kml xmlns=\"http://www.opengis.net/kml/2.2\" xmlns:gx=\"http://www.google.com/kml/ext/2.2\" xmlns:kml=\"http://www.opengis.net/kml/2.2\" xmlns:atom=\"http://www.w3.org/2005/Atom\"><Placemark id=\"21\"><name>" + System.Security.SecurityElement.Escape(dr["cr_adi"].ToString()) + "</name><address>" + System.Security.SecurityElement.Escape(cr_adres.Trim()) + "</address><styleUrl>#geocode</styleUrl><MultiGeometry><Point><coordinates>" + cr_koordinat + "</coordinates></Point></MultiGeometry></Placemark></kml>");
 				file.Close();
 			    System.Diagnostics.Process.Start(mapFileName,"");
 			}

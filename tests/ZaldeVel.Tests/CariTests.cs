@@ -76,6 +76,15 @@ public class CariTests : IDisposable
             Assert.Contains("rutu bugüne ait olan herhangi bir cari bulunamadı", mesajlar[0]);
             Formlar.Etkin(liste);
             Assert.Equal(2, Tablo(liste).Rows.Count);
+            liste.Close();
+
+            // A database without the route column: the filter says so once and switches itself off.
+            tools.EgzekutNanKueriCE("ALTER TABLE tbcari RENAME COLUMN cr_rutgunu TO cr_rutgunu_eski");
+            Mesajlar.Cevapla(() => Formlar.Cagir(menu, "pcbTahsilat_Click", Formlar.Alan<PictureBox>(menu, "pcbTahsilat")));
+            liste = Formlar.Acik<frmCariListesi>();
+            Assert.Contains("cr_rutgunu alanı bulunamadı", Mesajlar.Cevapla(() => Formlar.Etkin(liste))[0]);
+            Assert.Empty(Mesajlar.Cevapla(() => Formlar.Etkin(liste)));
+            Assert.Equal(2, Tablo(liste).Rows.Count);
         }
         finally { Sunucu.Kayit.SetValue("RutGunundekileriGoster", false); }
     }
