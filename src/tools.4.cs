@@ -18,10 +18,10 @@ public partial class tools
             XmlString += "<dh_tarih>" + Convert.ToDateTime(_drStockIO["dh_tarih"]).ToString("yyyy-MM-dd HH:mm:ss") + "</dh_tarih>";
             XmlString += "<dh_girisdepo>" + _drStockIO["dh_girisdepo"].ToString() + "</dh_girisdepo>";
             XmlString += "<dh_cikisdepo>" + _drStockIO["dh_cikisdepo"].ToString() + "</dh_cikisdepo>";
-            XmlString += "<dh_belgeno>" + _drStockIO["dh_belgeno"].ToString() + "</dh_belgeno>";
+            XmlString += "<dh_belgeno>" + System.Security.SecurityElement.Escape(_drStockIO["dh_belgeno"].ToString()) + "</dh_belgeno>";
             XmlString += "<dh_personel>" + _drStockIO["dh_personel"].ToString() + "</dh_personel>";
-            XmlString += "<dh_belgeturu>" + _drStockIO["dh_belgeturu"].ToString() + "</dh_belgeturu>";
-            XmlString += "<dh_aciklama>" + _drStockIO["dh_aciklama"].ToString() + "</dh_aciklama>";
+            XmlString += "<dh_belgeturu>" + System.Security.SecurityElement.Escape(_drStockIO["dh_belgeturu"].ToString()) + "</dh_belgeturu>";
+            XmlString += "<dh_aciklama>" + System.Security.SecurityElement.Escape(_drStockIO["dh_aciklama"].ToString()) + "</dh_aciklama>";
             XmlString += "<dh_kur>" + _drStockIO["dh_kur"].ToString() + "</dh_kur>";
             XmlString += "<dh_tutar>" + _drStockIO["dh_tutar"].ToString() + "</dh_tutar>";
             XmlString += "<dh_personelkull>" + _drStockIO["dh_personelkull"].ToString() + "</dh_personelkull>";
@@ -34,7 +34,7 @@ public partial class tools
             {
                 XmlString += "<kalem>";
                 XmlString += "<so_adet>" + _drD["so_adet"].ToString() + "</so_adet>";
-                XmlString += "<so_birim>" + _drD["so_birim"].ToString() + "</so_birim>";
+                XmlString += "<so_birim>" + System.Security.SecurityElement.Escape(_drD["so_birim"].ToString()) + "</so_birim>";
                 XmlString += "<so_fiyatsatis>" + _drD["so_fiyatsatis"].ToString() + "</so_fiyatsatis>";
                 XmlString += "<so_kdv>" + _drD["so_kdv"].ToString() + "</so_kdv>";
                 XmlString += "<so_urno>" + _drD["so_urno"].ToString() + "</so_urno>";
@@ -89,7 +89,7 @@ public partial class tools
             XmlString += "<stsy_tarih>" + Convert.ToDateTime(_drStockCounts["stsy_tarih"]).ToString("yyyy-MM-dd HH:mm:ss") + "</stsy_tarih>";
             XmlString += "<stsy_depo>" + _drStockCounts["stsy_depo"].ToString() + "</stsy_depo>";
             XmlString += "<stsy_personel>" + _drStockCounts["stsy_personel"].ToString() + "</stsy_personel>";
-            XmlString += "<stsy_aciklama>" + _drStockCounts["stsy_aciklama"].ToString() + "</stsy_aciklama>";
+            XmlString += "<stsy_aciklama>" + System.Security.SecurityElement.Escape(_drStockCounts["stsy_aciklama"].ToString()) + "</stsy_aciklama>";
             XmlString += "<sepet>";
 
             _drStockCountsDetail = EgzekutCE("SELECT sysp_urno, sysp_saymiktar, sysp_birim FROM tbstoksayimsp WHERE sysp_stoksayimno='" + _drStockCounts["stsy_no"].ToString().Replace("'", "''") + "'");
@@ -98,7 +98,7 @@ public partial class tools
                 XmlString += "<kalem>";
                 XmlString += "<sysp_urno>" + _drD["sysp_urno"].ToString() + "</sysp_urno>";
                 XmlString += "<sysp_saymiktar>" + _drD["sysp_saymiktar"].ToString() + "</sysp_saymiktar>";
-                XmlString += "<sysp_birim>" + _drD["sysp_birim"].ToString() + "</sysp_birim>";
+                XmlString += "<sysp_birim>" + System.Security.SecurityElement.Escape(_drD["sysp_birim"].ToString()) + "</sysp_birim>";
                 XmlString += "</kalem>";
             }
 

@@ -76,7 +76,7 @@ public partial class tools
         int num = 100;
         int num3 = 0;
         string allFields = "crdetay_id, crdetay_cr_no, crdetay_izahat, crdetay_deger";
-        string condition = "WHERE crdetay_cr_no = cr_no";
+        string condition = "WHERE crdetay_cr_no = cr_no ORDER BY crdetay_id ASC";
         int num4;
         do
         {
@@ -97,7 +97,7 @@ public partial class tools
         int num4;
         do
         {
-            num4 = tools.wsDownData(allFields, allFields, "", "tbozelkodcari", "tbozelkodcari");
+            num4 = tools.wsDownData(allFields, allFields, "ORDER BY ok_no ASC LIMIT " + (num3 * num).ToString() + "," + num.ToString(), "tbozelkodcari", "tbozelkodcari");
             _isTruncateTable = false;
             num3++;
         }
@@ -341,7 +341,8 @@ public partial class tools
             num3++;
         }
         while (num4 == num);
-        if (num4 > 0)
+        // A last page that comes back empty still follows full ones.
+        if (num4 > 0 || num3 > 1)
         {
             Registry.CurrentUser.CreateSubKey("Mobile Beldelix").SetValue("KosulVarMi", true);
         }
@@ -442,9 +443,9 @@ public partial class tools
         num3 = 0;
         string allFields2 = "dz_id, dz_alan, dz_tablo, dz_aciklama, dz_sol, dz_ust, dz_font, dz_fontsize, dz_genislik, dz_hizalama, dz_renk, dz_yazibicim, dz_subeno";
         int num4;
+        EgzekutNanKueriCE("DELETE FROM tbduzenfatura3");
         do
         {
-            EgzekutNanKueriCE("DELETE FROM tbduzenfatura3");
             num4 = tools.wsDownData(allFields2, allFields2, "WHERE dz_sol>0 AND dz_dizaynismi='Satış Faturası' AND dz_subeno='" + DataAccessLayer.Personel.Sube + "' AND dz_dizaynno='3' ORDER BY dz_id ASC LIMIT " + (num3 * num).ToString() + "," + num.ToString(), "tbduzen", "tbduzenfatura3");
             _isTruncateTable = false;
             num3++;
@@ -464,9 +465,9 @@ public partial class tools
         num3 = 0;
         string allFields4;
         string allFields3;
+        EgzekutNanKueriCE("DELETE FROM tbduzen");
         do
         {
-            EgzekutNanKueriCE("DELETE FROM tbduzen");
             allFields2 = "dz_alan, dz_tablo, dz_aciklama, dz_sol, dz_ust, dz_genislik, dz_yukseklik, dz_hizalama, dz_subeno, dz_dizaynismi, dz_dizaynno";
             allFields4 = allFields2;
             allFields3 = allFields2;

@@ -43,6 +43,9 @@ using Bluebird.Printer;
 				// From this point the table holds negated rows, so a failure must restore them.
 				// Before it nothing has changed and the catch leaves the table alone.
 				WybrDeleteFlag = true;
+				// No page may empty the table now: the parked rows are the backup, and they are
+				// removed once the download succeeds.
+				_isTruncateTable = false;
 
 				string queryFields		= "ps_no, ps_adi, ps_durum, ps_kulladi, ps_sifre, ps_salt, ps_rut, ps_sube, ps_depo, ps_grup, ps_iskontolimiti";
 				do {
@@ -52,7 +55,6 @@ using Bluebird.Printer;
 						, "WHERE ps_durum='A' ORDER BY ps_no ASC LIMIT " + (CurrPage * SendRecordsPerPage).ToString() + "," + SendRecordsPerPage.ToString()
 						, "tbpersonel"
 						, "tbpersonel");
-					// Only the first page may truncate the table, if the caller asked for it.
 					// Later pages must append, or each page would wipe the one before.
 					_isTruncateTable = false;
 
@@ -65,6 +67,7 @@ using Bluebird.Printer;
 				// The download succeeded, so the parked old rows are no longer needed.
 				EgzekutNanKueriCE("DELETE FROM tbpersonel WHERE ps_no<0");
 			} catch {
+				_isTruncateTable = truncateFlag;
 				if (WybrDeleteFlag) {
 					// On failure any partly downloaded positive rows are removed first. The old
 					// rows are then turned back to positive keys, which returns the table to its
@@ -72,6 +75,8 @@ using Bluebird.Printer;
 					EgzekutNanKueriCE("DELETE FROM tbpersonel WHERE ps_no>0");
 					EgzekutNanKueriCE("UPDATE tbpersonel SET ps_no=-ps_no");
 				}
+				// The caller reports the failed download, as for any other step.
+				throw;
 			}
 		}
 
@@ -390,7 +395,7 @@ using Bluebird.Printer;
 				try {										
 					EgzekutNanKueriCE("DELETE FROM tbkredikart2008 WHERE kk_izahat='Kredi Kartı Tahsilat' AND kk_no    IN (" + SilinecekAlisSatisNolari + ")");
 					EgzekutNanKueriCE("DELETE FROM tbodeme2008     WHERE od_izahat='Kredi Kartı Tahsilat' AND od_satisno IN (" + SilinecekAlisSatisNolari + ")");
-					EgzekutNanKueriCE("DELETE FROM tbkasa2008  WHERE ka_islemad='Kredi Kartı Tahsilat' AND ka_stno IN (" + SilinecekAlisSatisNolari + ")  AND ka_islemad='Nakit Tahsilat'");
+					EgzekutNanKueriCE("DELETE FROM tbkasa2008  WHERE ka_islemad='Kredi Kartı Tahsilat' AND ka_stno IN (" + SilinecekAlisSatisNolari + ")");
 					EgzekutNanKueriCE("DELETE FROM tbbankahareket2008 WHERE bh_tur='Kredi Kartı Tahsilat' AND bh_no IN (" + SilinecekAlisSatisNolari + ")");
 
 					LogaYaz(DateTime.Now.ToString(), "Kredi Kartı Tahsilatlarının Aktarımı", "Gönderilmiş olan kredi kartlı tahsilatlar silindi.");

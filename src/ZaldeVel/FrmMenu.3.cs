@@ -498,10 +498,9 @@ namespace ZaldeVel
                     // so that only the new entry is left for the day.
                     _Command.CommandText = "DELETE FROM tbkilometre WHERE km_durum=@km_durum AND km_islemtarihi>=@km_islemtarihi1 AND km_islemtarihi<=@km_islemtarihi2 AND km_perno=@km_perno";
                     _Command.Parameters.Add("@km_durum", SqlDbType.NVarChar).Value = "Araç " + _girisCikis + " KM";
-                    // The day bounds are sent as dd.MM.yyyy text, so they are parsed as dates
-                    // under the device culture.
-                    _Command.Parameters.Add("@km_islemtarihi1", SqlDbType.DateTime).Value = DateTime.Now.ToString("dd.MM.yyyy") + " 00:00:00";
-                    _Command.Parameters.Add("@km_islemtarihi2", SqlDbType.DateTime).Value = DateTime.Now.ToString("dd.MM.yyyy") + " 23:59:59";
+                    // The day bounds are sent as dates, whatever the device's date order.
+                    _Command.Parameters.Add("@km_islemtarihi1", SqlDbType.DateTime).Value = DateTime.Today;
+                    _Command.Parameters.Add("@km_islemtarihi2", SqlDbType.DateTime).Value = DateTime.Today.AddSeconds(86399);
                     _Command.Parameters.Add(new SqlCeParameter("@km_perno", Personel.No));
                     _Command.ExecuteNonQuery();
 
@@ -626,9 +625,10 @@ namespace ZaldeVel
 
             try
             {
+                decimal _km = Convert.ToDecimal(txtKM.Text);
                 if (tools.EgzekutSkalarCE("SELECT COUNT(km_deger) FROM tbkilometre WHERE km_durum='Araç Kapanış KM'") != "0")
                 {
-                    if (Convert.ToDecimal(txtKM.Text) <
+                    if (_km <
                         Convert.ToDecimal("0" + tools.EgzekutSkalarCE("SELECT km_deger FROM tbkilometre WHERE km_durum='Araç Kapanış KM'")) )
                     {
                         MessageBox.Show("Açılış kilometresi önceki kapanış kilometresinden daha düşük olamaz.", "Giriş Hatası",

@@ -87,6 +87,9 @@ namespace ZaldeVel
                             }
                             else
                             {
+                                Cursor.Current = Cursors.Default;
+                                progressBar1.Visible = false;
+                                lblDurum.Visible = false;
                             }
                         }
                         else if (

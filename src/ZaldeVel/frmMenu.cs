@@ -297,10 +297,12 @@ namespace ZaldeVel
             {
                 // End-of-day mileage gate. When mileage control is "e" and this rep has no "Araç
                 // Kapanış KM" row dated today, the closing-km entry opens and the send stops
-                // before anything is uploaded. Any exception here is swallowed, so the send then
-                // goes ahead without the check.
+                // before anything is uploaded, lowering the sending flag again; saving the reading
+                // starts the send anew. Any exception here is swallowed, so the send then goes
+                // ahead without the check.
                 if (tools.EgzekutSkalarCE("SELECT ay_degerstr FROM tbayarlar WHERE ay_alan='pda_kmkontrol'").ToLower() == "e" && tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbkilometre WHERE km_durum='Araç Kapanış KM' AND km_islemtarihi>='" + DateTime.Now.ToString("yyyy-MM-dd 00:00:00") + "' AND km_islemtarihi<'" + System.DateTime.Now.AddDays(1).ToString("yyyy-MM-dd 00:00:00") + "' AND km_perno=" + Personel.No) == "0")
                 {
+                    Diger.IsDataSendingCurrently = false; Cursor.Current = Cursors.Default;
                     _KMGiris(false);
                     return;
                 }

@@ -92,7 +92,7 @@ public static class Sunucu
         foreach (string t in new[] { "tbpersonel", "tbyetki", "tbayarlar", "tbkurlar", "tbcari", "tbkasaisim", "tbgps", "tbcariaciklama", "tbkilometre", "tbgrup", "tbkdv", "tbkdvdepartman", "tbdepo",
             "tburun", "tburunbirim", "tbodemesekli", "tbbanka", "tbbankaisim", "tbbankakredikarti", "tbbankakredikartiplan", "tbduzen", "tbsubeayar", "tbsirket", "tbtopluduzenleme",
             "tbcaribakiye" + y, "tbdoviz" + y, "tbstokenvanter" + y, "imp_alinan", "imp_nakit", "imp_kredi", "imp_cek", "imp_senet", "imp_satis", "imp_satis_kalem", "imp_alis", "imp_alis_kalem",
-            "imp_siparis", "imp_siparis_kalem", "imp_stoksayimi", "imp_stoksayimi_kalem", "imp_depohareket", "imp_depohareket_kalem" })
+            "imp_siparis", "imp_siparis_kalem", "imp_stoksayimi", "imp_stoksayimi_kalem", "imp_depohareket", "imp_depohareket_kalem", "tbozelkodcari", "tbkosul" })
             Sql("DELETE FROM " + t);
         Sql("INSERT INTO tbpersonel (ps_no, ps_adi, ps_durum, ps_kulladi, ps_sifre, ps_salt, ps_rut, ps_sube, ps_depo, ps_grup) VALUES (1, 'SATIŞ 1', 'A', 'satis1', '" + tools.EncodePassword("1234" + "tuz") + "', 'tuz', 0, 1, 1, 1)");
         Sql("INSERT INTO tbyetki (yt_no, yt_grup, yt_kod) VALUES (1, 'PDA', '" + new string('1', 700) + "')");

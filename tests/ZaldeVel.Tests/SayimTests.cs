@@ -73,6 +73,7 @@ public class SayimTests : IDisposable
         Formlar.Cagir(sayim, "mniMiktarDegistir_Click");
         Formlar.Alan<TextBox>(sayim, "txtMiktar").Text = "5";
         Formlar.Cagir(sayim, "btnTamam_Click");
+        Formlar.Alan<TextBox>(sayim, "txtAciklama").Text = "Raf & Depo <A>";
         Mesajlar.Cevapla(() => Formlar.Cagir(sayim, "mniKaydet_Click"));
         Assert.Equal("1", tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbstoksayim"));
         Assert.Equal("1", tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbstoksayimsp"));
@@ -81,6 +82,7 @@ public class SayimTests : IDisposable
         menu = StartTests.YeniMenu();
         StartTests.VeriGonder(menu);
         Assert.Equal("5", Sunucu.Skalar("SELECT sysp_saymiktar FROM imp_stoksayimi_kalem").Substring(0, 1));
+        Assert.Equal("Raf & Depo <A>", Sunucu.Skalar("SELECT stsy_aciklama FROM imp_stoksayimi"));
         Assert.Equal("0", tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbstoksayim"));
     }
 

@@ -158,6 +158,28 @@ public class StartTests : IDisposable
         DataRow km = tools.EgzekutCE("SELECT km_perno, km_deger, km_durum FROM tbkilometre")[0];
         Assert.Equal("1200", km["km_deger"]);
         Assert.Equal("Araç Açılış KM", km["km_durum"]);
+
+        // Veri Gönder first asks for the closing reading: the send stops, no longer marked as running.
+        VeriGonder(menu);
+        Assert.True(Formlar.Alan<Panel>(menu, "pnlKM").Visible);
+        Assert.False(DataAccessLayer.Diger.IsDataSendingCurrently);
+        Formlar.Alan<TextBox>(menu, "txtKM").Text = "";
+        Assert.Equal(new[] { "Lütfen geçerli bir kilometre verisi girin." }, Mesajlar.Cevapla(() => Formlar.Cagir(menu, "btnEkle_Click")));
+        Assert.Equal("1", tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbkilometre"));
+    }
+
+    [Fact]
+    public void SettingsDownloadPagesThroughFullPages()
+    {
+        Sunucu.Sql("INSERT INTO tbozelkodcari (ok_no, ok_ozelkod, ok_kodno, ok_sube) SELECT seq, CONCAT('K', seq), 1, 1 FROM seq_1_to_500");
+        Sunucu.Sql("INSERT INTO tbkosul (sk_no, sk_adi, sk_sontarih, sk_durum) SELECT seq, CONCAT('K', seq), '2099-01-01', 'A' FROM seq_1_to_500");
+        Sunucu.Sql("INSERT INTO tbduzen (dz_alan, dz_sol, dz_ust, dz_subeno, dz_dizaynismi, dz_dizaynno) SELECT CONCAT('bos', seq), 1, seq, 1, d, 3 FROM seq_1_to_501, "
+            + "(SELECT 'Satış Faturası' AS d UNION SELECT 'Depo Hareket Fişi') AS t");
+        AyarlarAlinmis("J12P");
+        Assert.Equal("500", tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbozelkodcari"));
+        Assert.Equal("True", Sunucu.Kayit.GetValue("KosulVarMi").ToString());
+        Assert.Equal("501", tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbduzenfatura3"));
+        Assert.Equal("501", tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbduzen"));
     }
 
     [Fact]

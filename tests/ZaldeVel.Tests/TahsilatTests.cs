@@ -71,6 +71,9 @@ public class TahsilatTests : IDisposable
         Mesajlar.Cevapla(() => Formlar.Cagir(tahsilat, "mniKaydet_Click"));
         Assert.Equal(30m, Convert.ToDecimal(tools.EgzekutSkalarCE("SELECT sn_tutarsonkur FROM tbsenet WHERE sn_tutarsonbirim='USD'")));
 
+        StartTests.VeriGonder(StartTests.YeniMenu());
+        Assert.Equal("0", tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbkasa2008 WHERE ka_islemad='Kredi Kartı Tahsilat'"));
+
     }
 
     [Fact]
