@@ -433,44 +433,44 @@ private bool kontrol=false;
             {
                 lblDurum.ForeColor = Color.Red;
                 lblDurum.Text = "B";
-                // The format "0,0.00" groups thousands and keeps two decimals, e.g. -1234.5 is
+                // The format "#,0.00" groups thousands and keeps two decimals, e.g. -1234.5 is
                 // shown as "1,234.50" with the "B" marker carrying the sign.
-                lblBakiye.Text = string.Format("{0:0,0.00}", Math.Abs(bak));
+                lblBakiye.Text = string.Format("{0:#,0.00}", Math.Abs(bak));
 
                 lblKKDurum.ForeColor = Color.Red;
                 lblKKDurum.Text = "B";
-                lblKKBakiye.Text = string.Format("{0:0,0.00}", Math.Abs(bak));
+                lblKKBakiye.Text = string.Format("{0:#,0.00}", Math.Abs(bak));
 
                 lblCDurum.ForeColor = Color.Red;
                 lblCDurum.Text = "B";
-                lblCBakiye.Text = string.Format("{0:0,0.00}", Math.Abs(bak));
+                lblCBakiye.Text = string.Format("{0:#,0.00}", Math.Abs(bak));
 
                 lblSDurum.ForeColor = Color.Red;
                 lblSDurum.Text = "B";
-                lblSBakiye.Text = string.Format("{0:0,0.00}", Math.Abs(bak));
+                lblSBakiye.Text = string.Format("{0:#,0.00}", Math.Abs(bak));
             }
             else if (bak > 0)
             {
                 lblDurum.ForeColor = Color.Blue;
                 lblDurum.Text = "A";
-                lblBakiye.Text = string.Format("{0:0,0.00}", Math.Abs(bak));
+                lblBakiye.Text = string.Format("{0:#,0.00}", Math.Abs(bak));
                 lblKKDurum.ForeColor = Color.Blue;
                 lblKKDurum.Text = "A";
-                lblKKBakiye.Text = string.Format("{0:0,0.00}", Math.Abs(bak));
+                lblKKBakiye.Text = string.Format("{0:#,0.00}", Math.Abs(bak));
                 lblCDurum.ForeColor = Color.Blue;
                 lblCDurum.Text = "A";
-                lblCBakiye.Text = string.Format("{0:0,0.00}", Math.Abs(bak));
+                lblCBakiye.Text = string.Format("{0:#,0.00}", Math.Abs(bak));
                 lblSDurum.ForeColor = Color.Blue;
                 lblSDurum.Text = "A";
-                lblSBakiye.Text = string.Format("{0:0,0.00}", Math.Abs(bak));
+                lblSBakiye.Text = string.Format("{0:#,0.00}", Math.Abs(bak));
 
             }
             else if (bak == 0)
             {
-                lblBakiye.Text = string.Format("{0:0,0.00}", Math.Abs(bak));
-                lblKKBakiye.Text = string.Format("{0:0,0.00}", Math.Abs(bak));
-                lblCBakiye.Text = string.Format("{0:0,0.00}", Math.Abs(bak));
-                lblSBakiye.Text = string.Format("{0:0,0.00}", Math.Abs(bak));
+                lblBakiye.Text = string.Format("{0:#,0.00}", Math.Abs(bak));
+                lblKKBakiye.Text = string.Format("{0:#,0.00}", Math.Abs(bak));
+                lblCBakiye.Text = string.Format("{0:#,0.00}", Math.Abs(bak));
+                lblSBakiye.Text = string.Format("{0:#,0.00}", Math.Abs(bak));
             }
         }
 
