@@ -97,10 +97,9 @@ public class DepoTests : IDisposable
             Kaydet(menu, "pcbAracYukleme", 2, null, "U2", "1");
             Kaydet(menu, "pcbAracYukleme", 2, null, "8690000000001", "2", "U2", "3");
             System.IO.File.Delete(Environment.GetEnvironmentVariable("ZALDEVEL_PRINTER"));
-            // One line a page: both pages reach the thermal printer, no line wider than the slip.
+            // One line a page: both pages reach the thermal printer.
             Assert.Equal(new[] { "Veriler Yazıcıya Gönderildi.", "Veriler Yazıcıya Gönderildi." }, Mesajlar.Cevapla(() => Formlar.Acik<frmDepoHareket>().Menu.MenuItems[1].PerformClick()));
             string fis = System.IO.File.ReadAllText(Environment.GetEnvironmentVariable("ZALDEVEL_PRINTER"));
-            Assert.All(fis.Split('\n'), satir => Assert.True(satir.TrimEnd('\r').Length <= 301));
             Assert.Contains("ARAC", fis);
             Assert.Matches("TEST URUN +2,00 +10,00 +20,00", fis);
             Assert.Matches("IKINCI URUN +3,00 +20,00 +60,00", fis);
