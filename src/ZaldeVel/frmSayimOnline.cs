@@ -606,17 +606,18 @@ namespace ZaldeVel
             {
                 if (MessageBox.Show("Satırı silmek istediğinize emin misiniz?\n\n(" + dtgDataGrid[dtgDataGrid.CurrentCell.RowNumber, 0].ToString() + ")", "Dikkat!", MessageBoxButtons.YesNo, MessageBoxIcon.Error, MessageBoxDefaultButton.Button2) == DialogResult.Yes)
                 {
-                    if (_herSatiriKaydet)
-                    {
-                        // The database line is deleted first, found by the same grid row as the
-                        // delete below it, with its barcode, so both point at the same line.
-                        SqlCeCommand _komut = new SqlCeCommand("DELETE FROM tbstoksayimsp WHERE sysp_stoksayimno='" + _aktifSayimNo + "' AND sysp_urno='" + _tblSelectedProducts.DefaultView[dtgDataGrid.CurrentCell.RowNumber]["Urun_No"] + "' AND sysp_bi_barkod=@barkod");
-                        _komut.Parameters.AddWithValue("@barkod", _tblSelectedProducts.DefaultView[dtgDataGrid.CurrentCell.RowNumber]["Barkod"].ToString());
-                        tools.EgzekutNanKueriCE(_komut);
-                    }
                     // Delete() may only mark the row as deleted; the grid's default view leaves
                     // such rows out, so the grid row is found through it.
-                    _tblSelectedProducts.DefaultView[dtgDataGrid.CurrentCell.RowNumber].Row.Delete();
+                    DataRow _satir = _tblSelectedProducts.DefaultView[dtgDataGrid.CurrentCell.RowNumber].Row;
+                    if (_herSatiriKaydet)
+                    {
+                        // The database line is deleted first, with its barcode, so both deletes
+                        // point at the same line.
+                        SqlCeCommand _komut = new SqlCeCommand("DELETE FROM tbstoksayimsp WHERE sysp_stoksayimno='" + _aktifSayimNo + "' AND sysp_urno='" + _satir["Urun_No"] + "' AND sysp_bi_barkod=@barkod");
+                        _komut.Parameters.AddWithValue("@barkod", _satir["Barkod"].ToString());
+                        tools.EgzekutNanKueriCE(_komut);
+                    }
+                    _satir.Delete();
                 }
             }
             catch
