@@ -78,7 +78,7 @@ public partial class tools
         }
         _cmd.CommandText = "SELECT " + ayarAlani + " FROM tbsubeayar WHERE sa_sube=@sa_sube";
         _cmd.Parameters.AddWithValue("@sa_sube", DataAccessLayer.Personel.Sube);
-        string[] ayarlar = (EgzekutCE(_cmd))[0][0].ToString().Split('|');
+        string[] ayarlar = (ExecuteCE(_cmd))[0][0].ToString().Split('|');
         short satir_yuksekligi = 0;
         short ya_satir_sayisi = 0; //1 yaprağa girecek satır sayısı
         short char_enacak = 80;
@@ -105,13 +105,13 @@ public partial class tools
             yaprak_icerigi.Items.Add(satir_icerigi.ToString());
         }
 
-        DataRowCollection dr_cari = EgzekutCE("SELECT TOP(1) cr_no FROM tbcari");
+        DataRowCollection dr_cari = ExecuteCE("SELECT TOP(1) cr_no FROM tbcari");
 
         // ürün kalemlerinin alanları
         DataRowCollection dr_alanlar;
         try
         {
-            dr_alanlar = EgzekutCE(
+            dr_alanlar = ExecuteCE(
                 "SELECT dz_alan, CEILING(dz_sol/" + yaprak_eni + ") AS dz_sol, CEILING(dz_ust/" + yaprak_boyu +
                 ") AS satir,dz_ust, CEILING(dz_genislik/" + yaprak_eni + ") AS genislik, dz_hizalama" +
                 " FROM " + dizaynTablosu + " WHERE dz_tablo='" + sepetDizayni + "' AND dz_sol>0 AND dz_ust>0" +
@@ -197,7 +197,7 @@ public partial class tools
         DataRowCollection dr_urunler;
         try
         {
-            dr_urunler = EgzekutCE(scriptYaz.Replace("fiyatkdv", "kdv"));
+            dr_urunler = ExecuteCE(scriptYaz.Replace("fiyatkdv", "kdv"));
         }
         catch (Exception t)
         {
@@ -212,7 +212,7 @@ public partial class tools
             Convert.ToDouble(ya_satir_sayisi)));
         yaSatirSayisi = dr_alanlar[0]["dz_ust"].ToString();
         // diğer veriler
-        DataRowCollection dr_digerler = EgzekutCE(
+        DataRowCollection dr_digerler = ExecuteCE(
             "SELECT dz_alan, CEILING(dz_sol/" + yaprak_eni + ") AS dz_sol, CEILING(dz_ust/" + yaprak_boyu +
             ") AS dz_ust, CEILING(dz_genislik/" + yaprak_eni + ") AS dz_genislik, dz_tablo, dz_aciklama, dz_hizalama" +
             " FROM " + dizaynTablosu + " WHERE dz_tablo<>'" + sepetDizayni + "' AND dz_sol>0 AND dz_alan<>'si_logo'" +
@@ -249,21 +249,21 @@ public partial class tools
                     break;
                 case "sipsat_saat":
                     scriptYaz += "'" + Convert.ToDateTime(
-                        EgzekutSkalarCE("SELECT " + belgeOnEki + "tarih FROM " + belgeTablosu + " WHERE " + belgeIdAlani + "='" + sqlMetni(_belgeID) + "'"))
+                        ExecuteScalarCE("SELECT " + belgeOnEki + "tarih FROM " + belgeTablosu + " WHERE " + belgeIdAlani + "='" + sqlMetni(_belgeID) + "'"))
                         .ToShortTimeString() + "' AS " + alan + ",";
                     break;
                 case "st_saat":
                     goto case "sipsat_saat";
                 case "sipsat_tarih":
                     scriptYaz += "'" + Convert.ToDateTime(
-                        EgzekutSkalarCE("SELECT " + alan + " FROM " + belgeTablosu + " WHERE " + belgeIdAlani + "='" + sqlMetni(_belgeID) + "'"))
+                        ExecuteScalarCE("SELECT " + alan + " FROM " + belgeTablosu + " WHERE " + belgeIdAlani + "='" + sqlMetni(_belgeID) + "'"))
                         .ToShortDateString() + "' AS " + alan + ",";
                     break;
                 case "st_tarih":
                     goto case "sipsat_tarih";
                 case "sipsat_sevkiyattarihi":
                     scriptYaz += "'" + Convert.ToDateTime(
-                        EgzekutSkalarCE("SELECT " + belgeOnEki + "sevkiyat FROM " + belgeTablosu +
+                        ExecuteScalarCE("SELECT " + belgeOnEki + "sevkiyat FROM " + belgeTablosu +
                             " WHERE " + belgeIdAlani + "='" + sqlMetni(_belgeID) + "'"))
                         .ToShortDateString() + "' AS " + alan + ",";
                     break;
@@ -271,7 +271,7 @@ public partial class tools
                     string cs_sube = "''";
                     try
                     {
-                        cs_sube = sqlMetni(EgzekutSkalarCE("SELECT cs_sube FROM tbcarisube WHERE cs_id='" + sqlMetni(DataAccessLayer.Cari.GerekliBilgiler["carisube_id"]) + "'"));
+                        cs_sube = sqlMetni(ExecuteScalarCE("SELECT cs_sube FROM tbcarisube WHERE cs_id='" + sqlMetni(DataAccessLayer.Cari.GerekliBilgiler["carisube_id"]) + "'"));
                     }
                     catch { }
                     scriptYaz += "'" + cs_sube + "' AS " + alan + ",";
@@ -280,7 +280,7 @@ public partial class tools
                     string cs_kod = "''";
                     try
                     {
-                        cs_kod = sqlMetni(EgzekutSkalarCE("SELECT cs_kod FROM tbcarisube WHERE cs_id='" + sqlMetni(DataAccessLayer.Cari.GerekliBilgiler["carisube_id"]) + "'"));
+                        cs_kod = sqlMetni(ExecuteScalarCE("SELECT cs_kod FROM tbcarisube WHERE cs_id='" + sqlMetni(DataAccessLayer.Cari.GerekliBilgiler["carisube_id"]) + "'"));
                     }
                     catch { }
                     scriptYaz += "'" + cs_kod + "' AS " + alan + ",";
@@ -290,7 +290,7 @@ public partial class tools
                     try
                     {
                        
-                        cs_adres = "'" + sqlMetni(EgzekutSkalarCE("SELECT cs_adres FROM tbcarisube WHERE cs_id='" + sqlMetni(DataAccessLayer.Cari.GerekliBilgiler["carisube_id"]) + "'")) + "'";
+                        cs_adres = "'" + sqlMetni(ExecuteScalarCE("SELECT cs_adres FROM tbcarisube WHERE cs_id='" + sqlMetni(DataAccessLayer.Cari.GerekliBilgiler["carisube_id"]) + "'")) + "'";
                     }
                     catch { }
                     scriptYaz += cs_adres + " AS " + alan + ",";
@@ -299,7 +299,7 @@ public partial class tools
                     goto case "sipsat_sevkiyattarihi";
                 case "sipsat_sevkiyatsaati":
                     scriptYaz += "'" + Convert.ToDateTime(
-                        EgzekutSkalarCE("SELECT " + belgeOnEki + "sevkiyat FROM " + belgeTablosu +
+                        ExecuteScalarCE("SELECT " + belgeOnEki + "sevkiyat FROM " + belgeTablosu +
                             " WHERE " + belgeIdAlani + "='" + sqlMetni(_belgeID) + "'"))
                         .ToShortTimeString() + "' AS " + alan + ",";
                     break;
@@ -308,7 +308,7 @@ public partial class tools
                     try
                     {
                         cr_bakiye = Convert.ToDouble(
-                            EgzekutSkalarCE("SELECT bk_bakiye FROM tbbakiye WHERE bk_carino='" +
+                            ExecuteScalarCE("SELECT bk_bakiye FROM tbbakiye WHERE bk_carino='" +
                             sqlMetni(DataAccessLayer.Cari.GerekliBilgiler["cr_no"].ToString()) + "'"));
                     }
                     catch { }
@@ -336,7 +336,7 @@ public partial class tools
                 case "cr_oncekibakiye":
                     goto case "cari önceki bakiye";
                 case "bakiye":
-                    decimal inebkhf = Math.Round(Convert.ToDecimal(EgzekutSkalarCE("SELECT bk_bakiye FROM tbbakiye" +
+                    decimal inebkhf = Math.Round(Convert.ToDecimal(ExecuteScalarCE("SELECT bk_bakiye FROM tbbakiye" +
                        " WHERE bk_carino='" + sqlMetni(_cariID) + "'")), 2);
                     if (inebkhf >= 0)
                     {
@@ -359,7 +359,7 @@ public partial class tools
         DataRowCollection dr_ustVeriler;
         try
         {
-            dr_ustVeriler = EgzekutCE(scriptYaz);
+            dr_ustVeriler = ExecuteCE(scriptYaz);
         }
         catch (Exception t)
         {
@@ -371,7 +371,7 @@ public partial class tools
             return false;
         }
         // alt veriler
-        DataRowCollection dr_altlar = EgzekutCE(
+        DataRowCollection dr_altlar = ExecuteCE(
             "SELECT dz_alan, CEILING(dz_sol/" + yaprak_eni + ") AS dz_sol, CEILING(dz_ust/" + yaprak_boyu +
             ") AS dz_ust, CEILING(dz_genislik/" + yaprak_eni + ") AS dz_genislik, dz_tablo, dz_aciklama, dz_hizalama" +
             " FROM " + dizaynTablosu + " WHERE dz_tablo<>'" + sepetDizayni + "' AND dz_sol>0 AND dz_alan<>'si_logo' AND dz_ust>" + yaSatirSayisi +
@@ -387,7 +387,7 @@ public partial class tools
                 scriptYaz += "'" + sqlMetni(row["dz_aciklama"]) + "' AS " + alan + ",";
                 continue;
             }
-            bilgi = "0" + EgzekutSkalarCE("SELECT " + belgeOnEki + "tutar FROM " + belgeTablosu + " WHERE " + belgeIdAlani + "='" + sqlMetni(_belgeID) + "'");
+            bilgi = "0" + ExecuteScalarCE("SELECT " + belgeOnEki + "tutar FROM " + belgeTablosu + " WHERE " + belgeIdAlani + "='" + sqlMetni(_belgeID) + "'");
             bilgi = Convert.ToDecimal(bilgi).ToString();
             switch (alan)
             {
@@ -410,7 +410,7 @@ public partial class tools
                 case "kdvliste_doviz":
                     // kdv oranı ve kdv lerini yaz
                     ArrayList al = new ArrayList();
-                    DataRowCollection dr_kdv = EgzekutCE("SELECT kd_oran FROM tbkdv");
+                    DataRowCollection dr_kdv = ExecuteCE("SELECT kd_oran FROM tbkdv");
                     for (int i = 0; i < dr_kdv.Count; i++)
                     {
                         al.Add(dr_kdv[i]["kd_oran"].ToString());
@@ -464,7 +464,7 @@ public partial class tools
                     string cs_sube = "''";
                     try
                     {
-                        cs_sube = sqlMetni(EgzekutSkalarCE("SELECT cs_sube FROM tbcarisube WHERE cs_id='" + sqlMetni(DataAccessLayer.Cari.GerekliBilgiler["carisube_id"]) + "'"));
+                        cs_sube = sqlMetni(ExecuteScalarCE("SELECT cs_sube FROM tbcarisube WHERE cs_id='" + sqlMetni(DataAccessLayer.Cari.GerekliBilgiler["carisube_id"]) + "'"));
                     }
                     catch { }
                     scriptYaz += "'" + cs_sube + "' AS [" + alan + "],";
@@ -473,7 +473,7 @@ public partial class tools
                     string cs_kod = "''";
                     try
                     {
-                        cs_kod = sqlMetni(EgzekutSkalarCE("SELECT cs_kod FROM tbcarisube WHERE cs_id='" + sqlMetni(DataAccessLayer.Cari.GerekliBilgiler["carisube_id"]) + "'"));
+                        cs_kod = sqlMetni(ExecuteScalarCE("SELECT cs_kod FROM tbcarisube WHERE cs_id='" + sqlMetni(DataAccessLayer.Cari.GerekliBilgiler["carisube_id"]) + "'"));
                     }
                     catch { }
                     scriptYaz += "'" + cs_kod + "' AS [" + alan + "],";
@@ -483,7 +483,7 @@ public partial class tools
                     try
                     {
 
-                        cs_adres = "'" + sqlMetni(EgzekutSkalarCE("SELECT cs_adres FROM tbcarisube WHERE cs_id='" + sqlMetni(DataAccessLayer.Cari.GerekliBilgiler["carisube_id"]) + "'")) + "'";
+                        cs_adres = "'" + sqlMetni(ExecuteScalarCE("SELECT cs_adres FROM tbcarisube WHERE cs_id='" + sqlMetni(DataAccessLayer.Cari.GerekliBilgiler["carisube_id"]) + "'")) + "'";
                     }
                     catch { }
                     scriptYaz += cs_adres + " AS [" + alan + "],";
@@ -503,7 +503,7 @@ public partial class tools
                     try
                     {
                         cr_bakiye = Convert.ToDouble(
-                            EgzekutSkalarCE("SELECT bk_bakiye FROM tbbakiye WHERE bk_carino='" +
+                            ExecuteScalarCE("SELECT bk_bakiye FROM tbbakiye WHERE bk_carino='" +
                             sqlMetni(DataAccessLayer.Cari.GerekliBilgiler["cr_no"].ToString()) + "'"));
                     }
                     catch { }
@@ -565,7 +565,7 @@ public partial class tools
                     scriptYaz += "'" + (_onToplam - _iskonto).ToString("#,0.00") + "' AS [" + alan + "],";
                     break;
                 case "cr_bakiye":
-                    decimal bkhf = Math.Round(Convert.ToDecimal(EgzekutSkalarCE("SELECT bk_bakiye FROM tbbakiye" +
+                    decimal bkhf = Math.Round(Convert.ToDecimal(ExecuteScalarCE("SELECT bk_bakiye FROM tbbakiye" +
                        " WHERE bk_carino='" + sqlMetni(_cariID) + "'")), 2);
                     if (bkhf >= 0)
                     {
@@ -584,7 +584,7 @@ public partial class tools
                     goto case "st_saat";
                 case "st_saat":
                     scriptYaz += "'" + Convert.ToDateTime(
-                        EgzekutSkalarCE("SELECT " + belgeOnEki + "tarih FROM " + belgeTablosu + " WHERE " + belgeIdAlani + "='" + sqlMetni(_belgeID) + "'"))
+                        ExecuteScalarCE("SELECT " + belgeOnEki + "tarih FROM " + belgeTablosu + " WHERE " + belgeIdAlani + "='" + sqlMetni(_belgeID) + "'"))
                         .ToLongTimeString() + "' AS [" + alan + "],";
                     break;
                 case "OdemeSekli":
@@ -616,7 +616,7 @@ public partial class tools
         DataRowCollection dr_altVeriler;
         try
         {
-            dr_altVeriler = EgzekutCE(scriptYaz);
+            dr_altVeriler = ExecuteCE(scriptYaz);
         }
         catch (Exception t)
         {

@@ -28,7 +28,7 @@ public partial class tools
 
     public static void wsUpEtiketListesi()
     {
-        DataRowCollection drc = EgzekutCE("SELECT td_ur_no FROM tbtopluduzenleme");
+        DataRowCollection drc = ExecuteCE("SELECT td_ur_no FROM tbtopluduzenleme");
 
         if (drc.Count == 0) return;
 
@@ -39,7 +39,7 @@ public partial class tools
         }
         sqlServer = sqlServer + sqlServer.TrimEnd(',');
 
-        string sonuc = wsEgzekutNanKueri("INSERT INTO tbtopluduzenleme(td_ur_no, td_ur_kod, td_ur_muadilkod, td_ur_ozelkod, td_ur_ozelkod2, td_ur_ozelkod3, td_ur_ozelkod4, td_ur_ozelkod5, td_ur_ozelkod6, td_ur_adi, td_ur_grup, td_ur_altgrup, td_ur_marka, td_ur_model, td_ur_firma, td_ur_doviz, td_ur_kdv, td_ur_satiskdv, td_ur_otv, td_ur_oiv,  td_ur_serinokaydet, td_ur_resim, td_ur_kayittar, td_ur_kullbirim, td_ur_depo, td_ur_durum, td_ur_tipi, td_ur_ozellik, td_ur_garantisure, td_ur_minsatiskari, td_bi_no, td_bi_birim, td_bi_carpan, td_bi_maaliyet, td_bi_alisfiyat, td_bi_satisfiyat1, td_bi_satisfiyat2, td_bi_satisfiyat3, td_bi_satisfiyat4, td_bi_satisfiyat5, td_bi_satisfiyat6, td_bi_satisfiyat7, td_bi_satisfiyat8, td_bi_satisfiyat9, td_bi_satisfiyat10, td_bi_kullfiyat, td_bi_stoktoplam, td_bi_barkodtur, td_bi_barkod, td_bi_en, td_bi_boy, td_bi_yukseklik, td_bi_hacim, td_bi_agirlik, td_bi_raf1, td_bi_raf2, td_bi_raf3, td_bi_stokminimum, td_bi_stokoptimum, td_bi_stokmaksimum, td_duzenpersonel) SELECT ur_no, ur_kod, ur_muadilkod, ur_ozelkod, ur_ozelkod2, ur_ozelkod3, ur_ozelkod4, ur_ozelkod5, ur_ozelkod6, ur_adi, ur_grup, ur_altgrup, ur_marka, ur_model, ur_firma, ur_doviz, ur_kdv, ur_satiskdv, ur_otv, ur_oiv, ur_serinokaydet, ur_resim, ur_kayittar, ur_kullbirim, ur_depo, ur_durum, ur_tipi, ur_ozellik, ur_garantisure, ur_minsatiskari, bi_no, bi_birim, bi_carpan, bi_maaliyet, bi_alisfiyat, bi_satisfiyat1, bi_satisfiyat2, bi_satisfiyat3, bi_satisfiyat4, bi_satisfiyat5, bi_satisfiyat6, bi_satisfiyat7, bi_satisfiyat8, bi_satisfiyat9, bi_satisfiyat10, bi_kullfiyat, bi_stoktoplam, bi_barkodtur, bi_barkod, bi_en, bi_boy, bi_yukseklik, bi_hacim, bi_agirlik, bi_raf1, bi_raf2, bi_raf3, bi_stokminimum, bi_stokoptimum, bi_stokmaksimum, 0 FROM tburun, tburunbirim WHERE ur_no=bi_urno AND ur_no IN (" + sqlServer + ") AND ur_sube=bi_sube AND ur_sube=" + DataAccessLayer.Personel.Sube);
+        string sonuc = wsExecuteNonQuery("INSERT INTO tbtopluduzenleme(td_ur_no, td_ur_kod, td_ur_muadilkod, td_ur_ozelkod, td_ur_ozelkod2, td_ur_ozelkod3, td_ur_ozelkod4, td_ur_ozelkod5, td_ur_ozelkod6, td_ur_adi, td_ur_grup, td_ur_altgrup, td_ur_marka, td_ur_model, td_ur_firma, td_ur_doviz, td_ur_kdv, td_ur_satiskdv, td_ur_otv, td_ur_oiv,  td_ur_serinokaydet, td_ur_resim, td_ur_kayittar, td_ur_kullbirim, td_ur_depo, td_ur_durum, td_ur_tipi, td_ur_ozellik, td_ur_garantisure, td_ur_minsatiskari, td_bi_no, td_bi_birim, td_bi_carpan, td_bi_maaliyet, td_bi_alisfiyat, td_bi_satisfiyat1, td_bi_satisfiyat2, td_bi_satisfiyat3, td_bi_satisfiyat4, td_bi_satisfiyat5, td_bi_satisfiyat6, td_bi_satisfiyat7, td_bi_satisfiyat8, td_bi_satisfiyat9, td_bi_satisfiyat10, td_bi_kullfiyat, td_bi_stoktoplam, td_bi_barkodtur, td_bi_barkod, td_bi_en, td_bi_boy, td_bi_yukseklik, td_bi_hacim, td_bi_agirlik, td_bi_raf1, td_bi_raf2, td_bi_raf3, td_bi_stokminimum, td_bi_stokoptimum, td_bi_stokmaksimum, td_duzenpersonel) SELECT ur_no, ur_kod, ur_muadilkod, ur_ozelkod, ur_ozelkod2, ur_ozelkod3, ur_ozelkod4, ur_ozelkod5, ur_ozelkod6, ur_adi, ur_grup, ur_altgrup, ur_marka, ur_model, ur_firma, ur_doviz, ur_kdv, ur_satiskdv, ur_otv, ur_oiv, ur_serinokaydet, ur_resim, ur_kayittar, ur_kullbirim, ur_depo, ur_durum, ur_tipi, ur_ozellik, ur_garantisure, ur_minsatiskari, bi_no, bi_birim, bi_carpan, bi_maaliyet, bi_alisfiyat, bi_satisfiyat1, bi_satisfiyat2, bi_satisfiyat3, bi_satisfiyat4, bi_satisfiyat5, bi_satisfiyat6, bi_satisfiyat7, bi_satisfiyat8, bi_satisfiyat9, bi_satisfiyat10, bi_kullfiyat, bi_stoktoplam, bi_barkodtur, bi_barkod, bi_en, bi_boy, bi_yukseklik, bi_hacim, bi_agirlik, bi_raf1, bi_raf2, bi_raf3, bi_stokminimum, bi_stokoptimum, bi_stokmaksimum, 0 FROM tburun, tburunbirim WHERE ur_no=bi_urno AND ur_no IN (" + sqlServer + ") AND ur_sube=bi_sube AND ur_sube=" + DataAccessLayer.Personel.Sube);
 
         if (sonuc != "")
         {
@@ -47,7 +47,7 @@ public partial class tools
         }
         else
         {
-            EgzekutNanKueriCE("DELETE FROM tbtopluduzenleme");
+            ExecuteNonQueryCE("DELETE FROM tbtopluduzenleme");
         }
 
     }
@@ -57,7 +57,7 @@ public partial class tools
         if (Convert.ToBoolean(Microsoft.Win32.Registry.CurrentUser.OpenSubKey("Mobile Beldelix").GetValue("Navigate", false)) == false)
             return;
 
-        DataRowCollection drc = EgzekutCE("SELECT * FROM tbgps");
+        DataRowCollection drc = ExecuteCE("SELECT * FROM tbgps");
 
         if (drc.Count == 0)
         {
@@ -71,7 +71,7 @@ public partial class tools
         }
         sqlServer = sqlServer.TrimEnd(',');
 
-        string sonuc = wsEgzekutNanKueri(sqlServer);
+        string sonuc = wsExecuteNonQuery(sqlServer);
 
         if (sonuc != "")
         {
@@ -79,14 +79,14 @@ public partial class tools
         }
         else
         {
-            EgzekutNanKueriCE("DELETE tbgps");
+            ExecuteNonQueryCE("DELETE tbgps");
         }
 
     }
 
     public static void wsUpCariAciklama()
     {
-        DataRowCollection drc = EgzekutCE("SELECT * FROM tbcariaciklama");
+        DataRowCollection drc = ExecuteCE("SELECT * FROM tbcariaciklama");
 
         if (drc.Count == 0) return;
 
@@ -97,7 +97,7 @@ public partial class tools
         }
         sqlServer = sqlServer.TrimEnd(',');
 
-        string sonuc = wsEgzekutNanKueri(sqlServer);
+        string sonuc = wsExecuteNonQuery(sqlServer);
 
         if (sonuc != "")
         {
@@ -105,7 +105,7 @@ public partial class tools
         }
         else
         {
-            EgzekutNanKueriCE("DELETE FROM tbcariaciklama");
+            ExecuteNonQueryCE("DELETE FROM tbcariaciklama");
         }
     }
 
@@ -113,7 +113,7 @@ public partial class tools
     {
         //WEBSERVISE CARI KARTLARI YUKLENIYOR...
         SqlCeCommand Komut = new SqlCeCommand("SELECT cr_no, cr_kod, cr_adi, cr_adres, cr_il, cr_ilce, cr_vergidairesi, cr_vergino, cr_sube, cr_semt, cr_kayittar FROM tbcari WHERE cr_semt='*'");
-        DataRowCollection r = tools.EgzekutCE(Komut);
+        DataRowCollection r = tools.ExecuteCE(Komut);
 
 
         if (r.Count == 0)
@@ -152,7 +152,7 @@ public partial class tools
                 {
                     try
                     {
-                        EgzekutNanKueriCE("UPDATE tbcari SET cr_semt='' WHERE cr_no IN (" + s + ")");
+                        ExecuteNonQueryCE("UPDATE tbcari SET cr_semt='' WHERE cr_no IN (" + s + ")");
                     }
                     catch (Exception eUpCurrent)
                     {
@@ -172,7 +172,7 @@ public partial class tools
 
     public static void wsUpKilometre()
     {
-        DataRowCollection drc = EgzekutCE("SELECT * FROM tbkilometre");
+        DataRowCollection drc = ExecuteCE("SELECT * FROM tbkilometre");
 
         if (drc.Count == 0)
         {
@@ -186,7 +186,7 @@ public partial class tools
         }
         sqlServer = sqlServer.TrimEnd(',');
 
-        string sonuc = wsEgzekutNanKueri(sqlServer);
+        string sonuc = wsExecuteNonQuery(sqlServer);
 
         if (sonuc != "")
         {
@@ -194,7 +194,7 @@ public partial class tools
         }
         else
         {
-            EgzekutNanKueriCE("DELETE FROM tbkilometre");
+            ExecuteNonQueryCE("DELETE FROM tbkilometre");
         }
 
     }
@@ -271,7 +271,7 @@ public partial class tools
 
         SqlCeCommand cmd = new SqlCeCommand();
 
-        if (Convert.ToInt32(tools.EgzekutSkalarCE("SELECT COUNT(ci_islem) FROM tbcariislem WHERE ci_crno=" + crNo + " AND ci_islem='" + _islem.Replace("'", "''") + "'")) == 0)
+        if (Convert.ToInt32(tools.ExecuteScalarCE("SELECT COUNT(ci_islem) FROM tbcariislem WHERE ci_crno=" + crNo + " AND ci_islem='" + _islem.Replace("'", "''") + "'")) == 0)
         {
             cmd = new SqlCeCommand("INSERT INTO tbcariislem (ci_crno, ci_islemtarihi, ci_islem) VALUES (@ci_crno, @ci_islemtarihi, @ci_islem)");
         }
@@ -283,7 +283,7 @@ public partial class tools
         cmd.Parameters.AddWithValue("@ci_crno", crNo);
         cmd.Parameters.AddWithValue("@ci_islemtarihi", DateTime.Now);
         cmd.Parameters.AddWithValue("@ci_islem", _islem);
-        EgzekutNanKueriCE(cmd);
+        ExecuteNonQueryCE(cmd);
     }
 
     #region RAKAM OKUMA İÇİN GEREKLİ DEĞİŞKENLER
@@ -468,11 +468,11 @@ public partial class tools
 
         if (_serverdanAl)
         {
-            personelRut = Egzekut("SELECT ps_rut FROM tbpersonel WHERE ps_no=" + DataAccessLayer.Personel.No)[0][0].ToString();
+            personelRut = Execute("SELECT ps_rut FROM tbpersonel WHERE ps_no=" + DataAccessLayer.Personel.No)[0][0].ToString();
         }
         else
         {
-            personelRut = EgzekutSkalarCE("SELECT ps_rut FROM tbpersonel WHERE ps_no=" + DataAccessLayer.Personel.No);
+            personelRut = ExecuteScalarCE("SELECT ps_rut FROM tbpersonel WHERE ps_no=" + DataAccessLayer.Personel.No);
         }
 
         if (personelRut == "0")

@@ -29,7 +29,7 @@ public partial class tools
             XmlString += "<dh_durum>" + _drStockIO["dh_durum"].ToString() + "</dh_durum>";
             XmlString += "<sepet>";
 
-            _drStockIODetail = EgzekutCE("SELECT so_adet, so_birim, so_fiyatsatis, so_kdv, so_urno, so_depo FROM tbdeposepet WHERE so_hareketno='" + _drStockIO["dh_no"].ToString().Replace("'", "''") + "'");
+            _drStockIODetail = ExecuteCE("SELECT so_adet, so_birim, so_fiyatsatis, so_kdv, so_urno, so_depo FROM tbdeposepet WHERE so_hareketno='" + _drStockIO["dh_no"].ToString().Replace("'", "''") + "'");
             foreach (System.Data.DataRow _drD in _drStockIODetail)
             {
                 XmlString += "<kalem>";
@@ -92,7 +92,7 @@ public partial class tools
             XmlString += "<stsy_aciklama>" + System.Security.SecurityElement.Escape(_drStockCounts["stsy_aciklama"].ToString()) + "</stsy_aciklama>";
             XmlString += "<sepet>";
 
-            _drStockCountsDetail = EgzekutCE("SELECT sysp_urno, sysp_saymiktar, sysp_birim FROM tbstoksayimsp WHERE sysp_stoksayimno='" + _drStockCounts["stsy_no"].ToString().Replace("'", "''") + "'");
+            _drStockCountsDetail = ExecuteCE("SELECT sysp_urno, sysp_saymiktar, sysp_birim FROM tbstoksayimsp WHERE sysp_stoksayimno='" + _drStockCounts["stsy_no"].ToString().Replace("'", "''") + "'");
             foreach (System.Data.DataRow _drD in _drStockCountsDetail)
             {
                 XmlString += "<kalem>";
@@ -161,7 +161,7 @@ public partial class tools
 
         if (_isTruncateTable)
         {
-            EgzekutNanKueriCE("DELETE " + _destinationTableName + ";");
+            ExecuteNonQueryCE("DELETE " + _destinationTableName + ";");
         }
         else
         {
@@ -175,7 +175,7 @@ public partial class tools
                 }
                 _whereIns = _whereIns.TrimEnd(',');
 
-                EgzekutNanKueriCE("DELETE FROM " + _destinationTableName + " WHERE " + _sourceFieldListSplit[0].ToString() + " IN (" + _whereIns + ")");
+                ExecuteNonQueryCE("DELETE FROM " + _destinationTableName + " WHERE " + _sourceFieldListSplit[0].ToString() + " IN (" + _whereIns + ")");
                 _whereIns = "";
             }
         }
@@ -447,7 +447,7 @@ public partial class tools
         System.Data.DataRowCollection _drc;
         string _no = "";
 
-        _drc = EgzekutCE("SELECT st_id FROM tbsatis2008 LEFT JOIN tbsepet2008 ON ABS(tbsatis2008.st_id) = ABS(tbsepet2008.sp_satisno) WHERE tbsepet2008.sp_satisno IS NULL");
+        _drc = ExecuteCE("SELECT st_id FROM tbsatis2008 LEFT JOIN tbsepet2008 ON ABS(tbsatis2008.st_id) = ABS(tbsepet2008.sp_satisno) WHERE tbsepet2008.sp_satisno IS NULL");
         if (_drc.Count > 0)
         {
             _no = "";
@@ -456,9 +456,9 @@ public partial class tools
                 _no += _dr["st_id"].ToString() + ",";
             }
             _no = "(" + _no.TrimEnd(',') + ")";
-            EgzekutNanKueriCE("DELETE tbsatis2008 WHERE st_id IN " + _no);
+            ExecuteNonQueryCE("DELETE tbsatis2008 WHERE st_id IN " + _no);
         }
-        _drc = EgzekutCE("SELECT sp_satisno FROM tbsepet2008 LEFT JOIN tbsatis2008 ON ABS(tbsepet2008.sp_satisno) = ABS(tbsatis2008.st_id) WHERE tbsatis2008.st_id IS NULL");
+        _drc = ExecuteCE("SELECT sp_satisno FROM tbsepet2008 LEFT JOIN tbsatis2008 ON ABS(tbsepet2008.sp_satisno) = ABS(tbsatis2008.st_id) WHERE tbsatis2008.st_id IS NULL");
         if (_drc.Count > 0)
         {
             _no = "";
@@ -467,10 +467,10 @@ public partial class tools
                 _no += _dr["sp_satisno"].ToString() + ",";
             }
             _no = "(" + _no.TrimEnd(',') + ")";
-            EgzekutNanKueriCE("DELETE tbsepet2008 WHERE sp_satisno IN " + _no);
+            ExecuteNonQueryCE("DELETE tbsepet2008 WHERE sp_satisno IN " + _no);
         }
 
-        _drc = EgzekutCE("SELECT st_id FROM tbalis2008 LEFT JOIN tbasepet2008 ON ABS(tbalis2008.st_id) = ABS(tbasepet2008.sp_alisno) WHERE tbasepet2008.sp_alisno IS NULL");
+        _drc = ExecuteCE("SELECT st_id FROM tbalis2008 LEFT JOIN tbasepet2008 ON ABS(tbalis2008.st_id) = ABS(tbasepet2008.sp_alisno) WHERE tbasepet2008.sp_alisno IS NULL");
         if (_drc.Count > 0)
         {
             _no = "";
@@ -479,9 +479,9 @@ public partial class tools
                 _no += _dr["st_id"].ToString() + ",";
             }
             _no = "(" + _no.TrimEnd(',') + ")";
-            EgzekutNanKueriCE("DELETE tbalis2008 WHERE st_id IN " + _no);
+            ExecuteNonQueryCE("DELETE tbalis2008 WHERE st_id IN " + _no);
         }
-        _drc = EgzekutCE("SELECT sp_alisno FROM tbasepet2008 LEFT JOIN tbalis2008 ON ABS(tbasepet2008.sp_alisno) = ABS(tbalis2008.st_id) WHERE tbalis2008.st_id IS NULL");
+        _drc = ExecuteCE("SELECT sp_alisno FROM tbasepet2008 LEFT JOIN tbalis2008 ON ABS(tbasepet2008.sp_alisno) = ABS(tbalis2008.st_id) WHERE tbalis2008.st_id IS NULL");
         if (_drc.Count > 0)
         {
             _no = "";
@@ -490,10 +490,10 @@ public partial class tools
                 _no += _dr["sp_alisno"].ToString() + ",";
             }
             _no = "(" + _no.TrimEnd(',') + ")";
-            EgzekutNanKueriCE("DELETE tbasepet2008 WHERE sp_alisno IN " + _no);
+            ExecuteNonQueryCE("DELETE tbasepet2008 WHERE sp_alisno IN " + _no);
         }
 
-        _drc = EgzekutCE("SELECT sipsat_id FROM tbsipsat LEFT JOIN tbsipsatsepet ON ABS(tbsipsat.sipsat_id) = ABS(tbsipsatsepet.sipsatsp_satisno) WHERE tbsipsatsepet.sipsatsp_satisno IS NULL");
+        _drc = ExecuteCE("SELECT sipsat_id FROM tbsipsat LEFT JOIN tbsipsatsepet ON ABS(tbsipsat.sipsat_id) = ABS(tbsipsatsepet.sipsatsp_satisno) WHERE tbsipsatsepet.sipsatsp_satisno IS NULL");
         if (_drc.Count > 0)
         {
             _no = "";
@@ -502,9 +502,9 @@ public partial class tools
                 _no += _dr["sipsat_id"].ToString() + ",";
             }
             _no = "(" + _no.TrimEnd(',') + ")";
-            EgzekutNanKueriCE("DELETE tbsipsat WHERE sipsat_id IN " + _no);
+            ExecuteNonQueryCE("DELETE tbsipsat WHERE sipsat_id IN " + _no);
         }
-        _drc = EgzekutCE("SELECT sipsatsp_satisno FROM tbsipsatsepet LEFT JOIN tbsipsat ON ABS(tbsipsatsepet.sipsatsp_satisno) = ABS(tbsipsat.sipsat_id) WHERE tbsipsat.sipsat_id IS NULL");
+        _drc = ExecuteCE("SELECT sipsatsp_satisno FROM tbsipsatsepet LEFT JOIN tbsipsat ON ABS(tbsipsatsepet.sipsatsp_satisno) = ABS(tbsipsat.sipsat_id) WHERE tbsipsat.sipsat_id IS NULL");
         if (_drc.Count > 0)
         {
             _no = "";
@@ -513,25 +513,25 @@ public partial class tools
                 _no += _dr["sipsatsp_satisno"].ToString() + ",";
             }
             _no = "(" + _no.TrimEnd(',') + ")";
-            EgzekutNanKueriCE("DELETE tbsipsatsepet WHERE sipsatsp_satisno IN " + _no);
+            ExecuteNonQueryCE("DELETE tbsipsatsepet WHERE sipsatsp_satisno IN " + _no);
         }
 
         string _diff = (System.DateTime.Now - StartTime).ToString();
     }
     public static System.Data.DataTable KategorileriAl()
     {
-        return EgzekutTableCE("SELECT gr_adi AS GrupAdi, gr_id AS GrupID FROM tbgrup ORDER BY gr_adi ASC");
+        return ExecuteTableCE("SELECT gr_adi AS GrupAdi, gr_id AS GrupID FROM tbgrup ORDER BY gr_adi ASC");
     }
 
     public static System.Data.DataTable KategoridekiUrunleriAl(int CategoryID, bool StoksuzlariAlma)
     {
         if (StoksuzlariAlma)
         {
-            return EgzekutTableCE("SELECT ur_adi, ur_kod, stok_miktar, ur_no, ur_satiskdv, ur_doviz FROM tburun, tbstokmiktar WHERE stok_urunno=ur_no AND stok_miktar > .0000 AND ur_grup=" + CategoryID + " ORDER BY ur_adi ASC");
+            return ExecuteTableCE("SELECT ur_adi, ur_kod, stok_miktar, ur_no, ur_satiskdv, ur_doviz FROM tburun, tbstokmiktar WHERE stok_urunno=ur_no AND stok_miktar > .0000 AND ur_grup=" + CategoryID + " ORDER BY ur_adi ASC");
         }
         else
         {
-            return EgzekutTableCE("SELECT ur_adi, ur_kod, stok_miktar, ur_no, ur_kdv, ur_satiskdv, ur_doviz FROM tburun, tbstokmiktar WHERE stok_urunno=ur_no AND ur_grup=" + CategoryID + " ORDER BY ur_adi ASC");
+            return ExecuteTableCE("SELECT ur_adi, ur_kod, stok_miktar, ur_no, ur_kdv, ur_satiskdv, ur_doviz FROM tburun, tbstokmiktar WHERE stok_urunno=ur_no AND ur_grup=" + CategoryID + " ORDER BY ur_adi ASC");
         }
     }
 
@@ -542,7 +542,7 @@ public partial class tools
         int _maxRowCount = 500;
         int _i;
         int _paginationStart = 0;
-        EgzekutNanKueriCE("DELETE FROM tbdepo");
+        ExecuteNonQueryCE("DELETE FROM tbdepo");
 
         string _fieldList = "dp_no, dp_adi, dp_il, dp_ilce, dp_adres, dp_tel, dp_fax, dp_gorevli, dp_aciklama, dp_durum, dp_sube";
 

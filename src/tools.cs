@@ -20,15 +20,15 @@ public partial class tools
     public static string Token;
     public static string _donem;
 
-    public static string wsEgzekutNanKueri(string _sqlCommandText)
+    public static string wsExecuteNonQuery(string _sqlCommandText)
     {
         return Between(_ws.importDataSql(Token, _sqlCommandText), "<mysql_error>", "</mysql_error>");
     }
 
-    public static DataSet EgzekutDataSet(string _selectCommand) //EgzekutDataSet
+    public static DataSet ExecuteDataSet(string _selectCommand)
     {
         string sXml;
-        sXml = _ws.exportDataXML(Token, _selectCommand).Replace("<rows>", "").Replace("</rows>", ""); ;
+        sXml = _ws.exportDataXML(Token, _selectCommand).Replace("<rows>", "").Replace("</rows>", "");
 
 
         StringReader stream = new StringReader(sXml);
@@ -40,27 +40,27 @@ public partial class tools
         return mydata;
     }
 
-    public static DataTable EgzekutTable(string _selectCommand)
+    public static DataTable ExecuteTable(string _selectCommand)
     {
-        return EgzekutDataSet(_selectCommand).Tables[0];
+        return ExecuteDataSet(_selectCommand).Tables[0];
     }
 
-    public static DataRowCollection Egzekut(string _selectCommand)
+    public static DataRowCollection Execute(string _selectCommand)
     {
-        return EgzekutDataSet(_selectCommand).Tables[0].Rows;
+        return ExecuteDataSet(_selectCommand).Tables[0].Rows;
     }
 
-    public static string EgzekutSkalarCE(string _selectCommand)
+    public static string ExecuteScalarCE(string _selectCommand)
     {
-        return EgzekutDataSetCE(new SqlCeCommand(_selectCommand)).Tables[0].Rows[0][0].ToString();
+        return ExecuteDataSetCE(new SqlCeCommand(_selectCommand)).Tables[0].Rows[0][0].ToString();
     }
 
-    public static string EgzekutSkalarCE(SqlCeCommand _selectCommand)
+    public static string ExecuteScalarCE(SqlCeCommand _selectCommand)
     {
-        return EgzekutDataSetCE(_selectCommand).Tables[0].Rows[0][0].ToString();
+        return ExecuteDataSetCE(_selectCommand).Tables[0].Rows[0][0].ToString();
     }
 
-    public static DataSet EgzekutDataSetCE(SqlCeCommand Command)
+    public static DataSet ExecuteDataSetCE(SqlCeCommand Command)
     {
 
         Command.Connection = DataAccessLayer.Connection();
@@ -74,29 +74,29 @@ public partial class tools
         return ds;
     }
 
-    public static DataTable EgzekutTableCE(SqlCeCommand _selectCommand)
+    public static DataTable ExecuteTableCE(SqlCeCommand _selectCommand)
     {
-        return EgzekutDataSetCE(_selectCommand).Tables[0];
+        return ExecuteDataSetCE(_selectCommand).Tables[0];
     }
 
-    public static DataTable EgzekutTableCE(string _selectCommand)
+    public static DataTable ExecuteTableCE(string _selectCommand)
     {
-        return EgzekutDataSetCE(new SqlCeCommand(_selectCommand)).Tables[0];
+        return ExecuteDataSetCE(new SqlCeCommand(_selectCommand)).Tables[0];
     }
 
-    public static DataRowCollection EgzekutCE(string _selectCommand)
+    public static DataRowCollection ExecuteCE(string _selectCommand)
     {
-        return EgzekutDataSetCE(new SqlCeCommand(_selectCommand)).Tables[0].Rows;
+        return ExecuteDataSetCE(new SqlCeCommand(_selectCommand)).Tables[0].Rows;
     }
 
-    public static DataRowCollection EgzekutCE(SqlCeCommand _selectCommand)
+    public static DataRowCollection ExecuteCE(SqlCeCommand _selectCommand)
     {
-        return EgzekutDataSetCE(_selectCommand).Tables[0].Rows;
+        return ExecuteDataSetCE(_selectCommand).Tables[0].Rows;
     }
 
-    public static int EgzekutNanKueriCE(string Kueri)
+    public static int ExecuteNonQueryCE(string _sqlCommandText)
     {
-        SqlCeCommand _cmd = new SqlCeCommand(Kueri, DataAccessLayer.Connection());
+        SqlCeCommand _cmd = new SqlCeCommand(_sqlCommandText, DataAccessLayer.Connection());
 
         int _rowEffect = 0;
         try
@@ -119,7 +119,7 @@ public partial class tools
         return _rowEffect;
     }
 
-    public static void EgzekutNanKueriCE(SqlCeCommand _cmd)
+    public static void ExecuteNonQueryCE(SqlCeCommand _cmd)
     {
         _cmd.Connection = DataAccessLayer.Connection();
 
@@ -184,7 +184,7 @@ public partial class tools
         _belgeID = _belgeID == null ? null : _belgeID.Replace("'", "''");
         _dizaynNo = _dizaynNo == null ? null : _dizaynNo.Replace("'", "''");
 
-        double _geneltoplam = Convert.ToDouble(tools.EgzekutSkalarCE("SELECT dh_tutar FROM tbdepohareket WHERE dh_no='" + _belgeID + "'"));
+        double _geneltoplam = Convert.ToDouble(tools.ExecuteScalarCE("SELECT dh_tutar FROM tbdepohareket WHERE dh_no='" + _belgeID + "'"));
 
         #region "Fiş genişliğini ve yazısının tipini belirle"
 
@@ -207,7 +207,7 @@ public partial class tools
         #region "Ayarların başllangıcı "
         _cmd.CommandText = "SELECT sa_dhf_ayar" + _dizaynNo + " FROM tbsubeayar WHERE sa_sube=@sa_sube";
         _cmd.Parameters.AddWithValue("@sa_sube", DataAccessLayer.Personel.Sube);
-        _ayarDeger = EgzekutCE(_cmd)[0][0].ToString().Split('|');
+        _ayarDeger = ExecuteCE(_cmd)[0][0].ToString().Split('|');
 
         _maxSatir = Convert.ToInt16(Math.Floor(Convert.ToInt16(_ayarDeger[2]) / 4.25));
         _satirCharSayisi = Convert.ToInt16(_ayarDeger[3]);
@@ -227,12 +227,12 @@ public partial class tools
 
         string _str = "SELECT TOP(1) CEILING(dz_ust/" + _satirAraligi + ") FROM tbduzen WHERE dz_dizaynismi='Depo Hareket Fişi' AND dz_subeno='" + _sqlMetin(DataAccessLayer.Personel.Sube) + "' AND dz_dizaynno='" + _dizaynNo + "' AND dz_tablo = 'sepet' AND dz_sol>0 AND dz_ust>0 ORDER BY dz_ust";
 
-        string _stringSatirSayisi = tools.EgzekutSkalarCE(_str);
+        string _stringSatirSayisi = tools.ExecuteScalarCE(_str);
 
         _str = ""; //Sıfırlandı
         _str = "SELECT dz_alan, CEILING(dz_sol/" + _satirGenisligi + ") AS dz_sol, CEILING(dz_ust/" + _satirAraligi + ") AS satir,dz_ust, CEILING(dz_genislik/" + _satirGenisligi + ") AS genislik, dz_hizalama FROM tbduzen WHERE dz_dizaynismi='Depo Hareket Fişi' AND dz_subeno='" + _sqlMetin(DataAccessLayer.Personel.Sube) + "' AND dz_dizaynno='" + _dizaynNo + "' AND dz_sol>0 AND CEILING(dz_ust/" + _satirAraligi + ")='" + _sqlMetin(_stringSatirSayisi) + "' ORDER BY dz_ust, dz_sol";
 
-        DataRowCollection _dzTableHeader = tools.EgzekutCE(_str);
+        DataRowCollection _dzTableHeader = tools.ExecuteCE(_str);
         int _headDrakSatirNo = Convert.ToInt16(_dzTableHeader[0]["satir"]);
 
         string _AyrilacakeyYeri_ilk = ".00";
@@ -243,9 +243,9 @@ public partial class tools
         {
             if (_drHeader["dz_alan"].ToString() == "ur_kod") { _drHeader["dz_alan"] = "so_urkod AS ur_kod"; }
             else if (_drHeader["dz_alan"].ToString() == "ur_adi") { _drHeader["dz_alan"] = "so_uradi AS ur_adi"; }
-            else if (_drHeader["dz_alan"].ToString() == "dp_adi") { _drHeader["dz_alan"] = "'" + _sqlMetin(tools.EgzekutSkalarCE("SELECT dp_adi FROM tbdepo WHERE dp_no=" + tools.EgzekutSkalarCE("SELECT dh_cikisdepo FROM tbdepohareket WHERE dh_no='" + _belgeID + "'"))) + "' AS dp_adi"; }
-            else if (_drHeader["dz_alan"].ToString() == "dh_cikisdepo") { _drHeader["dz_alan"] = "'" + _sqlMetin(tools.EgzekutSkalarCE("SELECT dp_adi FROM tbdepo WHERE dp_no=" + tools.EgzekutSkalarCE("SELECT dh_cikisdepo FROM tbdepohareket WHERE dh_no='" + _belgeID + "'"))) + "' AS dh_cikisdepo"; }
-            else if (_drHeader["dz_alan"].ToString() == "dh_girisdepo") { _drHeader["dz_alan"] = "'" + _sqlMetin(tools.EgzekutSkalarCE("SELECT dp_adi FROM tbdepo WHERE dp_no=" + tools.EgzekutSkalarCE("SELECT dh_girisdepo FROM tbdepohareket WHERE dh_no='" + _belgeID + "'"))) + "' AS dh_girisdepo"; }
+            else if (_drHeader["dz_alan"].ToString() == "dp_adi") { _drHeader["dz_alan"] = "'" + _sqlMetin(tools.ExecuteScalarCE("SELECT dp_adi FROM tbdepo WHERE dp_no=" + tools.ExecuteScalarCE("SELECT dh_cikisdepo FROM tbdepohareket WHERE dh_no='" + _belgeID + "'"))) + "' AS dp_adi"; }
+            else if (_drHeader["dz_alan"].ToString() == "dh_cikisdepo") { _drHeader["dz_alan"] = "'" + _sqlMetin(tools.ExecuteScalarCE("SELECT dp_adi FROM tbdepo WHERE dp_no=" + tools.ExecuteScalarCE("SELECT dh_cikisdepo FROM tbdepohareket WHERE dh_no='" + _belgeID + "'"))) + "' AS dh_cikisdepo"; }
+            else if (_drHeader["dz_alan"].ToString() == "dh_girisdepo") { _drHeader["dz_alan"] = "'" + _sqlMetin(tools.ExecuteScalarCE("SELECT dp_adi FROM tbdepo WHERE dp_no=" + tools.ExecuteScalarCE("SELECT dh_girisdepo FROM tbdepohareket WHERE dh_no='" + _belgeID + "'"))) + "' AS dh_girisdepo"; }
             else if (_drHeader["dz_alan"].ToString() == "dh_adet")
                 _AyrilacakeyYeri_ilk = _OndalikSayilarininOnlugu;
             else if (_drHeader["dz_alan"].ToString().IndexOf("miktar") > -1)
@@ -268,7 +268,7 @@ public partial class tools
         _str = _str.TrimEnd(',') + " FROM tbdeposepet,tbdepohareket WHERE dh_no='" + _belgeID + "' AND so_hareketno=dh_no";
 
         DataRowCollection _dtHeader;
-        try { _dtHeader = tools.EgzekutCE(_str); }
+        try { _dtHeader = tools.ExecuteCE(_str); }
         catch (Exception _ex)
         {
             MessageBox.Show(_belgeTuru + "nin ürün kalemleri hazırlanırken bir hata meydana geldi. Hata mesajı aşağıdaki gibidir. Lütfen " + DataAccessLayer.Diger.Provider + " yetkilileriyle iletişime geçip aşağıdaki hata mesajını bildirin.\n\n" + _ex.Message, "Dikkat!", MessageBoxButtons.OK, MessageBoxIcon.Stop, MessageBoxDefaultButton.Button1);
@@ -286,7 +286,7 @@ public partial class tools
         _str = ""; //Sıfırlandı
         _str = "SELECT dz_alan, CEILING(dz_sol/" + _satirGenisligi + ") AS dz_sol, CEILING(dz_ust/" + _satirAraligi + ") AS dz_ust, CEILING(dz_genislik/" + _satirGenisligi + ") AS dz_genislik, dz_tablo, dz_aciklama, dz_hizalama FROM tbduzen WHERE dz_dizaynismi='Depo Hareket Fişi' AND dz_subeno='" + _sqlMetin(DataAccessLayer.Personel.Sube) + "' AND dz_dizaynno='" + _dizaynNo + "' AND dz_sol>0 AND dz_ust>0 AND dz_alan<>'si_logo' AND dz_ust<=" + _stringSatirSayisi + " ORDER BY dz_ust, dz_sol";
 
-        DataRowCollection _drTableContent = tools.EgzekutCE(_str);
+        DataRowCollection _drTableContent = tools.ExecuteCE(_str);
 
         _str = "SELECT ";
 
@@ -304,13 +304,13 @@ public partial class tools
                 switch (_tableRow)
                 {
                     case "so_fiyattutar": _str += "(so_adet * so_fiyatsatis) AS so_fiyattutar,"; break;
-                    case "dh_personel": _str += "'" + _sqlMetin(tools.EgzekutSkalarCE("SELECT ps_adi FROM tbpersonel WHERE ps_no='" + _sqlMetin(tools.EgzekutSkalarCE("SELECT dh_personel FROM tbdepohareket WHERE dh_no='" + _belgeID + "'")) + "'")) + "' AS dh_personel,"; break;
-                    case "geneltoplam": _str += "'" + (_geneltoplam + Convert.ToDouble(tools.EgzekutSkalarCE("SELECT SUM(so_fiyatsatis * so_adet * so_kdv / 100) FROM tbdeposepet WHERE so_hareketno='" + _belgeID + "'"))).ToString("#,0.00") + "' AS geneltoplam,"; break;
-                    case "genelkdv": _str += "'" + Convert.ToDouble(tools.EgzekutSkalarCE("SELECT SUM(so_fiyatsatis * so_adet * so_kdv / 100) FROM tbdeposepet WHERE so_hareketno='" + _belgeID + "'")).ToString("#,0.00") + "' AS genelkdv,"; break;
+                    case "dh_personel": _str += "'" + _sqlMetin(tools.ExecuteScalarCE("SELECT ps_adi FROM tbpersonel WHERE ps_no='" + _sqlMetin(tools.ExecuteScalarCE("SELECT dh_personel FROM tbdepohareket WHERE dh_no='" + _belgeID + "'")) + "'")) + "' AS dh_personel,"; break;
+                    case "geneltoplam": _str += "'" + (_geneltoplam + Convert.ToDouble(tools.ExecuteScalarCE("SELECT SUM(so_fiyatsatis * so_adet * so_kdv / 100) FROM tbdeposepet WHERE so_hareketno='" + _belgeID + "'"))).ToString("#,0.00") + "' AS geneltoplam,"; break;
+                    case "genelkdv": _str += "'" + Convert.ToDouble(tools.ExecuteScalarCE("SELECT SUM(so_fiyatsatis * so_adet * so_kdv / 100) FROM tbdeposepet WHERE so_hareketno='" + _belgeID + "'")).ToString("#,0.00") + "' AS genelkdv,"; break;
                     case "geneltutar": _str += "'" + _geneltoplam.ToString("#,0.00") + "' AS geneltutar,"; break;
-                    case "dp_adi": _str += "'" + _sqlMetin(tools.EgzekutSkalarCE("SELECT dp_adi FROM tbdepo WHERE dp_no=" + tools.EgzekutSkalarCE("SELECT dh_cikisdepo FROM tbdepohareket WHERE dh_no='" + _belgeID + "'"))) + "' AS dp_adi,"; break;
-                    case "dh_girisdepo": _str += "'" + _sqlMetin(tools.EgzekutSkalarCE("SELECT dp_adi FROM tbdepo WHERE dp_no=" + tools.EgzekutSkalarCE("SELECT dh_girisdepo FROM tbdepohareket WHERE dh_no='" + _belgeID + "'"))) + "' AS dh_girisdepo,"; break;
-                    case "dh_cikisdepo": _str += "'" + _sqlMetin(tools.EgzekutSkalarCE("SELECT dp_adi FROM tbdepo WHERE dp_no=" + tools.EgzekutSkalarCE("SELECT dh_cikisdepo FROM tbdepohareket WHERE dh_no='" + _belgeID + "'"))) + "' AS dh_cikisdepo,"; break;
+                    case "dp_adi": _str += "'" + _sqlMetin(tools.ExecuteScalarCE("SELECT dp_adi FROM tbdepo WHERE dp_no=" + tools.ExecuteScalarCE("SELECT dh_cikisdepo FROM tbdepohareket WHERE dh_no='" + _belgeID + "'"))) + "' AS dp_adi,"; break;
+                    case "dh_girisdepo": _str += "'" + _sqlMetin(tools.ExecuteScalarCE("SELECT dp_adi FROM tbdepo WHERE dp_no=" + tools.ExecuteScalarCE("SELECT dh_girisdepo FROM tbdepohareket WHERE dh_no='" + _belgeID + "'"))) + "' AS dh_girisdepo,"; break;
+                    case "dh_cikisdepo": _str += "'" + _sqlMetin(tools.ExecuteScalarCE("SELECT dp_adi FROM tbdepo WHERE dp_no=" + tools.ExecuteScalarCE("SELECT dh_cikisdepo FROM tbdepohareket WHERE dh_no='" + _belgeID + "'"))) + "' AS dh_cikisdepo,"; break;
                     case "date_format(dh_tarih,\"%d.%m.%y\")": _str += "dh_tarih,"; _dr["dz_alan"] = "dh_tarih"; break;
                     case "date_format(dh_tarih,_%d.%m.%y_)": _str += "dh_tarih,"; _dr["dz_alan"] = "dh_tarih"; break;
                     default: _str += _dr["dz_alan"].ToString() + ","; break;
@@ -322,7 +322,7 @@ public partial class tools
         _str = _str + "dh_no FROM tburun,tbdeposepet,tbdepohareket WHERE dh_no='" + _belgeID + "' AND so_hareketno=dh_no AND so_urno=ur_no";
 
         DataRowCollection _dtTableContent;
-        try { _dtTableContent = tools.EgzekutCE(_str); }
+        try { _dtTableContent = tools.ExecuteCE(_str); }
         catch (Exception _ex)
         {
             MessageBox.Show(_belgeTuru + "nin üst verileri hazırlanırken bir hata meydana geldi. Hata mesajı aşağıdaki gibidir. Lütfen " + DataAccessLayer.Diger.Provider + " yetkilileriyle iletişime geçip aşağıdaki hata mesajını bildirin.\n\n" + _ex.Message, "Dikkat!", MessageBoxButtons.OK, MessageBoxIcon.Stop, MessageBoxDefaultButton.Button1);
@@ -334,7 +334,7 @@ public partial class tools
 
         #region "Tablonun footer'ıinin boyutları bool(ismi kafa karıştıracak şekilde)-3"
         _str = "SELECT dz_alan, CEILING(dz_sol/" + _satirGenisligi + ") AS dz_sol, CEILING(dz_ust/" + _satirAraligi + ") AS dz_ust, CEILING(dz_genislik/" + _satirGenisligi + ") AS dz_genislik, dz_tablo, dz_aciklama, dz_hizalama FROM tbduzen WHERE dz_dizaynismi='Depo Hareket Fişi' AND dz_subeno='" + _sqlMetin(DataAccessLayer.Personel.Sube) + "' AND dz_dizaynno='" + _dizaynNo + "' AND dz_sol>0 AND dz_ust>0 AND dz_alan<>'si_logo' AND dz_ust>" + _stringSatirSayisi + " ORDER BY dz_ust, dz_sol";
-        DataRowCollection _drContentFooter = tools.EgzekutCE(_str);
+        DataRowCollection _drContentFooter = tools.ExecuteCE(_str);
         _str = "SELECT ";
         foreach (DataRow _dr in _drContentFooter)
         {
@@ -348,13 +348,13 @@ public partial class tools
             {
                 switch (_tableRow)
                 {
-                    case "dh_personel": _str += "'" + _sqlMetin(tools.EgzekutSkalarCE("SELECT ps_adi FROM tbpersonel WHERE ps_no='" + _sqlMetin(tools.EgzekutSkalarCE("SELECT dh_personel FROM tbdepohareket WHERE dh_no='" + _belgeID + "'")) + "'")) + "' AS dh_personel,"; break;
-                    case "dh_girisdepo": _str += "'" + _sqlMetin(tools.EgzekutSkalarCE("SELECT dp_adi FROM tbdepo WHERE dp_no=" + tools.EgzekutSkalarCE("SELECT dh_girisdepo FROM tbdepohareket WHERE dh_no='" + _belgeID + "'"))) + "' AS dh_girisdepo,"; break;
-                    case "dh_cikisdepo": _str += "'" + _sqlMetin(tools.EgzekutSkalarCE("SELECT dp_adi FROM tbdepo WHERE dp_no=" + tools.EgzekutSkalarCE("SELECT dh_cikisdepo FROM tbdepohareket WHERE dh_no='" + _belgeID + "'"))) + "' AS dh_cikisdepo,"; break;
+                    case "dh_personel": _str += "'" + _sqlMetin(tools.ExecuteScalarCE("SELECT ps_adi FROM tbpersonel WHERE ps_no='" + _sqlMetin(tools.ExecuteScalarCE("SELECT dh_personel FROM tbdepohareket WHERE dh_no='" + _belgeID + "'")) + "'")) + "' AS dh_personel,"; break;
+                    case "dh_girisdepo": _str += "'" + _sqlMetin(tools.ExecuteScalarCE("SELECT dp_adi FROM tbdepo WHERE dp_no=" + tools.ExecuteScalarCE("SELECT dh_girisdepo FROM tbdepohareket WHERE dh_no='" + _belgeID + "'"))) + "' AS dh_girisdepo,"; break;
+                    case "dh_cikisdepo": _str += "'" + _sqlMetin(tools.ExecuteScalarCE("SELECT dp_adi FROM tbdepo WHERE dp_no=" + tools.ExecuteScalarCE("SELECT dh_cikisdepo FROM tbdepohareket WHERE dh_no='" + _belgeID + "'"))) + "' AS dh_cikisdepo,"; break;
                     case "so_fiyattutar": _str += "(so_adet * so_fiyatsatis) AS so_fiyattutar,"; break;
-                    case "dp_adi": _str += "'" + _sqlMetin(tools.EgzekutSkalarCE("SELECT dp_adi FROM tbdepo WHERE dp_no=" + tools.EgzekutSkalarCE("SELECT dh_cikisdepo FROM tbdepohareket WHERE dh_no='" + _belgeID + "'"))) + "' AS dp_adi,"; break;
-                    case "geneltoplam": _str += "'" + (Convert.ToDouble(tools.EgzekutSkalarCE("SELECT SUM(so_fiyatsatis * so_adet * so_kdv / 100) FROM tbdeposepet WHERE so_hareketno='" + _belgeID + "'")) + _geneltoplam).ToString("#,0.00") + "' AS geneltoplam,"; break;
-                    case "genelkdv": _str += "'" + tools.EgzekutSkalarCE("SELECT SUM(so_fiyatsatis * so_adet * so_kdv / 100) FROM tbdeposepet WHERE so_hareketno='" + _belgeID + "'") + "' AS genelkdv,"; break;
+                    case "dp_adi": _str += "'" + _sqlMetin(tools.ExecuteScalarCE("SELECT dp_adi FROM tbdepo WHERE dp_no=" + tools.ExecuteScalarCE("SELECT dh_cikisdepo FROM tbdepohareket WHERE dh_no='" + _belgeID + "'"))) + "' AS dp_adi,"; break;
+                    case "geneltoplam": _str += "'" + (Convert.ToDouble(tools.ExecuteScalarCE("SELECT SUM(so_fiyatsatis * so_adet * so_kdv / 100) FROM tbdeposepet WHERE so_hareketno='" + _belgeID + "'")) + _geneltoplam).ToString("#,0.00") + "' AS geneltoplam,"; break;
+                    case "genelkdv": _str += "'" + tools.ExecuteScalarCE("SELECT SUM(so_fiyatsatis * so_adet * so_kdv / 100) FROM tbdeposepet WHERE so_hareketno='" + _belgeID + "'") + "' AS genelkdv,"; break;
                     case "geneltutar": _str += "'" + _geneltoplam.ToString("#,0.00") + "' AS geneltutar,"; break;
                     case "date_format(dh_tarih,\"%d.%m.%y\")": _str += "dh_tarih,"; _dr["dz_alan"] = "dh_tarih"; break;
                     default: _str += _dr["dz_alan"].ToString() + ","; break;
@@ -365,7 +365,7 @@ public partial class tools
 
         _str = _str.TrimEnd(',').Replace("ur_adi", "so_uradi") + " FROM tbdeposepet,tbdepohareket WHERE dh_no='" + _belgeID + "' AND so_hareketno=dh_no"; // JOIN ile uğraşmak yerine mecburiyetten poin dedik  yoksa bu ifadede problem var
         DataRowCollection _dtContentFooter;
-        try { _dtContentFooter = _drContentFooter.Count > 0 ? tools.EgzekutCE(_str) : null; }
+        try { _dtContentFooter = _drContentFooter.Count > 0 ? tools.ExecuteCE(_str) : null; }
         catch (Exception _ex)
         {
             MessageBox.Show(_belgeTuru + "nin alt verileri hazırlanırken bir hata meydana geldi. Hata mesajı aşağıdaki gibidir. Lütfen " + DataAccessLayer.Diger.Provider + " yetkilileriyle iletişime geçip aşağıdaki hata mesajını bildirin.\n\n" + _ex.Message, "Dikkat!", MessageBoxButtons.OK, MessageBoxIcon.Stop, MessageBoxDefaultButton.Button1);

@@ -70,7 +70,7 @@ public partial class tools
 
     public static void wsDownCariDetay()
     {
-        string value = Egzekut("SELECT ps_rut FROM tbpersonel WHERE ps_no=" + DataAccessLayer.Personel.No)[0][0].ToString();
+        string value = Execute("SELECT ps_rut FROM tbpersonel WHERE ps_no=" + DataAccessLayer.Personel.No)[0][0].ToString();
         value = ((!(value == "0")) ? (",tbcarirut" + value) : ",tbcari");
         bool IsTruncateTable = _isTruncateTable;
         int num = 100;
@@ -193,7 +193,7 @@ public partial class tools
         bool IsTruncateTable = _isTruncateTable;
         int num = 500;
         int num3 = 0;
-        EgzekutNanKueriCE("DELETE FROM tbkdv");
+        ExecuteNonQueryCE("DELETE FROM tbkdv");
         string allFields = "kd_no, kd_oran";
         int num4;
         do
@@ -211,7 +211,7 @@ public partial class tools
         bool IsTruncateTable = _isTruncateTable;
         int num = 500;
         int num3 = 0;
-        EgzekutNanKueriCE("DELETE FROM tbkurlar");
+        ExecuteNonQueryCE("DELETE FROM tbkurlar");
         string expectedResult = "kr_no, kr_adi, kr_tamadi, kr_simge, kr_birim, kr_kaydet, kr_arttirmayuzdesi";
         int num4;
         do
@@ -229,7 +229,7 @@ public partial class tools
         bool IsTruncateTable = _isTruncateTable;
         int num = 500;
         int num3 = 0;
-        EgzekutNanKueriCE("DELETE FROM tbodemesekli");
+        ExecuteNonQueryCE("DELETE FROM tbodemesekli");
         string expectedResult = "os_id, os_kodu, os_adi, os_odemesekli, os_parabirim, os_gun";
         int num4;
         do
@@ -244,8 +244,8 @@ public partial class tools
 
     public static void wsDownDoviz()
     {
-        EgzekutNanKueriCE("DELETE FROM tbdoviz2008");
-        DataRowCollection rows = Egzekut("SELECT kr_no FROM tbkurlar WHERE kr_kaydet='Y'");
+        ExecuteNonQueryCE("DELETE FROM tbdoviz2008");
+        DataRowCollection rows = Execute("SELECT kr_no FROM tbkurlar WHERE kr_kaydet='Y'");
         bool isTruncateTable = tools._isTruncateTable;
         tools._isTruncateTable = false;
         string allFields = "dv_kurno, dv_satis, dv_alis, dv_tarih";
@@ -261,7 +261,7 @@ public partial class tools
         bool IsTruncateTable = _isTruncateTable;
         int num = 500;
         int num3 = 0;
-        EgzekutNanKueriCE("DELETE FROM tbgrup");
+        ExecuteNonQueryCE("DELETE FROM tbgrup");
         string allFields = "gr_id, gr_adi";
         int num4;
         do
@@ -279,9 +279,9 @@ public partial class tools
         bool IsTruncateTable = _isTruncateTable;
         int num = 500;
         int num3 = 0;
-        EgzekutNanKueriCE("DELETE FROM tbbanka");
-        EgzekutNanKueriCE("DELETE FROM tbbankaisim");
-        EgzekutNanKueriCE("DELETE FROM tbbankakredikarti");
+        ExecuteNonQueryCE("DELETE FROM tbbanka");
+        ExecuteNonQueryCE("DELETE FROM tbbankaisim");
+        ExecuteNonQueryCE("DELETE FROM tbbankakredikarti");
         string allFields = "bn_id, bn_bankano, bn_adres, bn_il, bn_ilce, bn_subeadi, bn_subeno, bn_hesapno, bn_hesapturu, bn_yetkili, bn_pos, bn_kredikartino, bn_hesapadi, bn_durum, bn_tel, bn_tel2, bn_fax, bn_mail, bn_web, bn_aciklama, bn_cekhesap, bn_kkartihesap, bn_kkartihesapno, bn_sube";
         string empty = string.Empty;
         int num4;
@@ -330,7 +330,7 @@ public partial class tools
         bool IsTruncateTable = _isTruncateTable;
         int num = 500;
         int num3 = 0;
-        EgzekutNanKueriCE("DELETE FROM tbkosul");
+        ExecuteNonQueryCE("DELETE FROM tbkosul");
         string allFields = "sk_no, sk_adi, sk_carino, sk_cari, sk_cari2, sk_cari3,sk_cari4,sk_cari5,sk_cari6, sk_cariharic, sk_cariharic2, sk_cariharic3,sk_cariharic4,sk_cariharic5,sk_cariharic6 , sk_stokno, sk_stok, sk_stok2, sk_stok3, sk_stokharic, sk_stokharic2, sk_stokharic3, sk_miktar, sk_odeme, sk_iskonto, sk_iskonto2, sk_iskonto3, sk_iskonto4, sk_altiskonto, sk_promosyon, sk_promosyon2, sk_promosyon3, sk_promosyon4, sk_promosyon5, sk_promiktar, sk_miktarkatla, sk_proadet, sk_kullfiyat, sk_sabitfiyat, sk_bastarih, sk_sontarih, sk_durum, sk_yer";
         string value = "WHERE sk_durum='A' AND sk_sontarih>'" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "'";
         int num4;
@@ -358,7 +358,7 @@ public partial class tools
         bool IsTruncateTable = _isTruncateTable;
         int num = 500;
         int num3 = 0;
-        EgzekutNanKueriCE("DELETE FROM tbkdvdepartman");
+        ExecuteNonQueryCE("DELETE FROM tbkdvdepartman");
         string allFields = "kd_id, kd_ad, kd_no, kd_kdv";
         int num4;
         do
@@ -376,7 +376,7 @@ public partial class tools
         bool IsTruncateTable = _isTruncateTable;
         int num = 500;
         int num3 = 0;
-        EgzekutNanKueriCE("DELETE FROM tbkasaisim");
+        ExecuteNonQueryCE("DELETE FROM tbkasaisim");
         string allFields = "kai_no, kai_adi, kai_personel, kai_varsay, kai_anakasa, kai_sube";
         string condition = "WHERE kai_varsay='E' OR kai_personel='" + DataAccessLayer.Personel.No + "' ORDER BY kai_no ASC";
         int num4;
@@ -413,7 +413,7 @@ public partial class tools
         bool IsTruncateTable = _isTruncateTable;
         int num = 500;
         int num3 = 0;
-        if (EgzekutSkalarCE("SELECT COUNT(sk_kullfiyat) FROM tbkosul WHERE sk_kullfiyat='SON FİYAT'") == "0")
+        if (ExecuteScalarCE("SELECT COUNT(sk_kullfiyat) FROM tbkosul WHERE sk_kullfiyat='SON FİYAT'") == "0")
             Registry.CurrentUser.CreateSubKey("Mobile Beldelix").SetValue("SonFiyatAlindi", false);
         else
         {
@@ -438,12 +438,12 @@ public partial class tools
         bool isTruncateTable = _isTruncateTable;
         int num = 500;
         int num3 = 0;
-        EgzekutNanKueriCE("DELETE FROM tbduzensipsat3");
+        ExecuteNonQueryCE("DELETE FROM tbduzensipsat3");
         _isTruncateTable = isTruncateTable;
         num3 = 0;
         string allFields2 = "dz_id, dz_alan, dz_tablo, dz_aciklama, dz_sol, dz_ust, dz_font, dz_fontsize, dz_genislik, dz_hizalama, dz_renk, dz_yazibicim, dz_subeno";
         int num4;
-        EgzekutNanKueriCE("DELETE FROM tbduzenfatura3");
+        ExecuteNonQueryCE("DELETE FROM tbduzenfatura3");
         do
         {
             num4 = tools.wsDownData(allFields2, allFields2, "WHERE dz_sol>0 AND dz_dizaynismi='Satış Faturası' AND dz_subeno='" + DataAccessLayer.Personel.Sube + "' AND dz_dizaynno='3' ORDER BY dz_id ASC LIMIT " + (num3 * num).ToString() + "," + num.ToString(), "tbduzen", "tbduzenfatura3");
@@ -465,7 +465,7 @@ public partial class tools
         num3 = 0;
         string allFields4;
         string allFields3;
-        EgzekutNanKueriCE("DELETE FROM tbduzen");
+        ExecuteNonQueryCE("DELETE FROM tbduzen");
         do
         {
             allFields2 = "dz_alan, dz_tablo, dz_aciklama, dz_sol, dz_ust, dz_genislik, dz_yukseklik, dz_hizalama, dz_subeno, dz_dizaynismi, dz_dizaynno";
@@ -484,7 +484,7 @@ public partial class tools
         bool IsTruncateTable = _isTruncateTable;
         int num = 500;
         int num3 = 0;
-        EgzekutNanKueriCE("DELETE FROM tbsubeayar");
+        ExecuteNonQueryCE("DELETE FROM tbsubeayar");
         string allFields = "sa_sube, sa_fatsat_ayar1, sa_fatsat_ayar2, sa_fatsat_ayar3, sa_fatsat_ayar4, sa_fatsat_ayar5, sa_dhf_ayar1, sa_dhf_ayar2, sa_dhf_ayar3, sa_sipsat_ayar1, sa_sipsat_ayar2, sa_sipsat_ayar3, sa_sipsat_ayar4";
         int num4;
         do
@@ -502,7 +502,7 @@ public partial class tools
         bool IsTruncateTable = _isTruncateTable;
         int num = 500;
         int num3 = 0;
-        EgzekutNanKueriCE("DELETE FROM tbsirket");
+        ExecuteNonQueryCE("DELETE FROM tbsirket");
         string allFields = "si_id, si_logo, si_tckimlik, si_kisaadi, si_unvan, si_yetkili, si_vd, si_vdno, si_adres, si_ilce, si_il, si_tel, si_tel2, si_cep, si_cep2, si_fax, si_sube";
         int num4;
         do
@@ -520,7 +520,7 @@ public partial class tools
         bool IsTruncateTable = _isTruncateTable;
         int num = 500;
         int num3 = 0;
-        EgzekutNanKueriCE("DELETE FROM tbyetki");
+        ExecuteNonQueryCE("DELETE FROM tbyetki");
         string allFields = "yt_no, yt_grup, yt_kod";
         int num4;
         do
@@ -531,6 +531,6 @@ public partial class tools
         }
         while (num4 == num);
         _isTruncateTable = IsTruncateTable;
-        DataAccessLayer.Diger.Yetkiler = EgzekutSkalarCE("SELECT yt_kod FROM tbyetki, tbpersonel WHERE yt_no=ps_grup AND ps_no='" + DataAccessLayer.Personel.No + "'");
+        DataAccessLayer.Diger.Yetkiler = ExecuteScalarCE("SELECT yt_kod FROM tbyetki, tbpersonel WHERE yt_no=ps_grup AND ps_no='" + DataAccessLayer.Personel.No + "'");
     }
 }

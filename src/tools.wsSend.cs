@@ -651,7 +651,7 @@ public partial class tools
             // sp_alisno for purchases. Single quotes in st_id are doubled before being placed in
             // the literal. Lines are joined to tburun so ur_kod can be sent instead of the product
             // number.
-            DataRowCollection drc = EgzekutCE("SELECT sp_" + tagName + "no, sp_urunno, sp_kdv, sp_fiyat, sp_adet, sp_birim, sp_iskonto, sp_iskonto2, sp_iskonto3, sp_iskonto4, sp_depo, ur_kod FROM " + tabloAdi + ",tburun WHERE sp_urunno=ur_no AND sp_" + tagName + "no='" + drw["st_id"].ToString().Replace("'", "''") + "'");
+            DataRowCollection drc = ExecuteCE("SELECT sp_" + tagName + "no, sp_urunno, sp_kdv, sp_fiyat, sp_adet, sp_birim, sp_iskonto, sp_iskonto2, sp_iskonto3, sp_iskonto4, sp_depo, ur_kod FROM " + tabloAdi + ",tburun WHERE sp_urunno=ur_no AND sp_" + tagName + "no='" + drw["st_id"].ToString().Replace("'", "''") + "'");
             foreach (DataRow drw2 in drc)
             {
                 xmlData += "<kalem>";
@@ -783,7 +783,7 @@ public partial class tools
             xmlData += "<sepet>";
             // Order lines are keyed by sipsat_id, with single quotes doubled. The product number
             // is sent as it is, without a lookup of the product code.
-            drc = EgzekutCE("SELECT sipsatsp_satisno, sipsatsp_urunno, sipsatsp_kdv, sipsatsp_fiyat, sipsatsp_adet, sipsatsp_birim, sipsatsp_iskonto, sipsatsp_iskonto2, sipsatsp_iskonto3, sipsatsp_iskonto4 FROM tbsipsatsepet WHERE sipsatsp_satisno='" + drw["sipsat_id"].ToString().Replace("'", "''") + "'");
+            drc = ExecuteCE("SELECT sipsatsp_satisno, sipsatsp_urunno, sipsatsp_kdv, sipsatsp_fiyat, sipsatsp_adet, sipsatsp_birim, sipsatsp_iskonto, sipsatsp_iskonto2, sipsatsp_iskonto3, sipsatsp_iskonto4 FROM tbsipsatsepet WHERE sipsatsp_satisno='" + drw["sipsat_id"].ToString().Replace("'", "''") + "'");
             foreach (DataRow drw2 in drc)
             {
                 xmlData += "<kalem>";

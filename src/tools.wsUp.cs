@@ -39,7 +39,7 @@ using Bluebird.Printer;
 				// Negating every key parks the old rows in the negative range, so fresh rows from
 				// the server can be inserted beside them without a key clash. The negated rows
 				// remain as a backup until the download finishes.
-				EgzekutNanKueriCE("UPDATE tbpersonel SET ps_no=-ps_no");
+				ExecuteNonQueryCE("UPDATE tbpersonel SET ps_no=-ps_no");
 				// From this point the table holds negated rows, so a failure must restore them.
 				// Before it nothing has changed and the catch leaves the table alone.
 				WybrDeleteFlag = true;
@@ -65,15 +65,15 @@ using Bluebird.Printer;
 				// had on entry.
 				_isTruncateTable = truncateFlag;
 				// The download succeeded, so the parked old rows are no longer needed.
-				EgzekutNanKueriCE("DELETE FROM tbpersonel WHERE ps_no<0");
+				ExecuteNonQueryCE("DELETE FROM tbpersonel WHERE ps_no<0");
 			} catch {
 				_isTruncateTable = truncateFlag;
 				if (WybrDeleteFlag) {
 					// On failure any partly downloaded positive rows are removed first. The old
 					// rows are then turned back to positive keys, which returns the table to its
 					// state before the call.
-					EgzekutNanKueriCE("DELETE FROM tbpersonel WHERE ps_no>0");
-					EgzekutNanKueriCE("UPDATE tbpersonel SET ps_no=-ps_no");
+					ExecuteNonQueryCE("DELETE FROM tbpersonel WHERE ps_no>0");
+					ExecuteNonQueryCE("UPDATE tbpersonel SET ps_no=-ps_no");
 				}
 				// The caller reports the failed download, as for any other step.
 				throw;
@@ -93,7 +93,7 @@ using Bluebird.Printer;
 		}
 
 		public static void wsUpSiparis() {
-			DataRowCollection drc = EgzekutCE(
+			DataRowCollection drc = ExecuteCE(
 				"SELECT sipsat_id, sipsat_doviz, sipsat_kur, sipsat_seribelgeno, sipsat_belgeno, sipsat_tarih, sipsat_carino, sipsat_tutar, sipsat_opsiyon, sipsat_aciklama, sipsat_muhonay, sipsat_carisube, cr_kod "
 				+ "FROM tbsipsat, tbcari "
 				+ "WHERE sipsat_id IN (SELECT DISTINCT(sipsatsp_satisno) FROM tbsipsatsepet) AND cr_no=sipsat_carino");
@@ -141,8 +141,8 @@ using Bluebird.Printer;
 			// invalid SQL.
 			if (SilinecekAlisSatisNolari != "") {
 				try {
-					EgzekutNanKueriCE("DELETE FROM tbsipsat      WHERE        sipsat_id IN (" + SilinecekAlisSatisNolari + ")");
-					EgzekutNanKueriCE("DELETE FROM tbsipsatsepet WHERE sipsatsp_satisno IN (" + SilinecekAlisSatisNolari + ")");
+					ExecuteNonQueryCE("DELETE FROM tbsipsat      WHERE        sipsat_id IN (" + SilinecekAlisSatisNolari + ")");
+					ExecuteNonQueryCE("DELETE FROM tbsipsatsepet WHERE sipsatsp_satisno IN (" + SilinecekAlisSatisNolari + ")");
 				} catch (Exception ex) {
 					LogaYaz(DateTime.Now.ToString(), "Sipariş Aktarımı", "HATA: Gönderilmiş olan siparişler silinemedi --> " + ex.Message);
 					MessageBox.Show("Siparişler gönderildi fakat gönderilmiş olan siparişler el terminalinizden silinirken aşağıdaki hatayla karşılaşıldı.\n\n" + ex.Message, "Hata Kodu: 328");
@@ -170,7 +170,7 @@ using Bluebird.Printer;
 			// Gives "tbsatis2008" for sales and "tbAlis2008" for purchases.
 			string	AATableNameSub		= "tb" + AlSatTableName + "2008";
 
-			DataRowCollection drc = EgzekutCE(
+			DataRowCollection drc = ExecuteCE(
 				"SELECT st_id, st_doviz, st_odeme, st_kur, st_seribelgeno, st_belgeno, st_belgeturu, st_tarih, st_carino, st_carisube, st_tutar, st_opsiyon, st_aciklama,"
 					+ aaCIK		
 				+ " st_muhonay, cr_kod" + notClause
@@ -211,13 +211,13 @@ using Bluebird.Printer;
 
 			if (SilinecekAlisSatisNolari != "") {
 				try {
-					EgzekutNanKueriCE("DELETE FROM tb" + AlSatTableName + "2008 WHERE st_id IN (" + SilinecekAlisSatisNolari + ")");
-					EgzekutNanKueriCE("DELETE FROM " + AATableName + " WHERE sp_" + AlSatTableName + "no IN (" + SilinecekAlisSatisNolari + ")");
+					ExecuteNonQueryCE("DELETE FROM tb" + AlSatTableName + "2008 WHERE st_id IN (" + SilinecekAlisSatisNolari + ")");
+					ExecuteNonQueryCE("DELETE FROM " + AATableName + " WHERE sp_" + AlSatTableName + "no IN (" + SilinecekAlisSatisNolari + ")");
 
 					// The cash rows' own nk_no values are collected first, because tbodeme2008 and
 					// tbkasa2008 point at nk_no, not at the invoice id. This must run before
 					// tbnakit2008 is cleared below, or the links would be lost.
-					DataRowCollection drAAN = EgzekutCE("SELECT nk_no FROM tbnakit2008 WHERE nk_satisno IN (" + SilinecekAlisSatisNolari + ")");
+					DataRowCollection drAAN = ExecuteCE("SELECT nk_no FROM tbnakit2008 WHERE nk_satisno IN (" + SilinecekAlisSatisNolari + ")");
 					string SilinecekAAN = "";
 					foreach (DataRow dr in drAAN) {
 						SilinecekAAN = SilinecekAAN + dr["nk_no"].ToString() + ",";
@@ -228,14 +228,14 @@ using Bluebird.Printer;
 						// LIKE with the prefix ("Satış%" or "Alış%") limits the delete to payment
 						// rows of this invoice kind, so rows of the other kind with the same
 						// number are kept.
-						EgzekutNanKueriCE("DELETE FROM tbodeme2008 WHERE od_satisno IN (" + SilinecekAAN + ") AND od_izahat LIKE '" + AlSatDescription + "%'");
-						EgzekutNanKueriCE("DELETE FROM tbkasa2008  WHERE ka_stno     IN (" + SilinecekAAN + ") AND ka_islemad='" + AlSatDescription + " Nakit Tahsilat'");
+						ExecuteNonQueryCE("DELETE FROM tbodeme2008 WHERE od_satisno IN (" + SilinecekAAN + ") AND od_izahat LIKE '" + AlSatDescription + "%'");
+						ExecuteNonQueryCE("DELETE FROM tbkasa2008  WHERE ka_stno     IN (" + SilinecekAAN + ") AND ka_islemad='" + AlSatDescription + " Nakit Tahsilat'");
 					}
 					// Each ledger delete is also filtered by its description text. Other kinds of
 					// record in these tables can share the same numbers.
-					EgzekutNanKueriCE("DELETE FROM tbborc2008   WHERE bc_satisno IN (" + SilinecekAlisSatisNolari + ") AND bc_izahat='"   + AlSatDescription + " Fatura'");
-					EgzekutNanKueriCE("DELETE FROM tbnakit2008  WHERE nk_satisno IN (" + SilinecekAlisSatisNolari + ") AND nk_izahat='"   + AlSatDescription + " Nakit Tahsilat'");
-					EgzekutNanKueriCE("DELETE FROM tbstok2008   WHERE so_islemno IN (" + SilinecekAlisSatisNolari + ") AND so_izahat='"   + AlSatDescription + " Fatura'");
+					ExecuteNonQueryCE("DELETE FROM tbborc2008   WHERE bc_satisno IN (" + SilinecekAlisSatisNolari + ") AND bc_izahat='"   + AlSatDescription + " Fatura'");
+					ExecuteNonQueryCE("DELETE FROM tbnakit2008  WHERE nk_satisno IN (" + SilinecekAlisSatisNolari + ") AND nk_izahat='"   + AlSatDescription + " Nakit Tahsilat'");
+					ExecuteNonQueryCE("DELETE FROM tbstok2008   WHERE so_islemno IN (" + SilinecekAlisSatisNolari + ") AND so_izahat='"   + AlSatDescription + " Fatura'");
 					LogaYaz(DateTime.Now.ToString(), AlSatTableName + " Faturaları Aktarımı", "Gönderilmiş olan faturalar silindi.");
 				} catch (Exception ex) {
 					LogaYaz(DateTime.Now.ToString(), AlSatTableName + " Faturaları Aktarımı", "HATA: Gönderilmiş olan faturalar silinemedi --> " + ex.Message);
@@ -246,7 +246,7 @@ using Bluebird.Printer;
 		}
 
 		public static void wsUpStokSayim() {
-			DataRowCollection drStkSym = EgzekutCE(
+			DataRowCollection drStkSym = ExecuteCE(
 				"SELECT stsy_no, stsy_tarih, stsy_depo, stsy_personel, stsy_aciklama FROM tbstoksayim");
 			if (drStkSym.Count == 0) {
 				LogaYaz(DateTime.Now.ToString(), "Stok Sayımları Aktarımı", "Stok sayımı bulunamadı.");
@@ -283,8 +283,8 @@ using Bluebird.Printer;
 
 			if (SilinecekAlisSatisNolari != "") {
 				try {
-					EgzekutNanKueriCE("DELETE FROM tbstoksayim   WHERE stsy_no IN (" + SilinecekAlisSatisNolari + ")");
-					EgzekutNanKueriCE("DELETE FROM tbstoksayimsp WHERE sysp_stoksayimno IN (" + SilinecekAlisSatisNolari + ")");
+					ExecuteNonQueryCE("DELETE FROM tbstoksayim   WHERE stsy_no IN (" + SilinecekAlisSatisNolari + ")");
+					ExecuteNonQueryCE("DELETE FROM tbstoksayimsp WHERE sysp_stoksayimno IN (" + SilinecekAlisSatisNolari + ")");
 					LogaYaz(DateTime.Now.ToString(), "Depo Hareketlerinin Aktarımı", "Gönderilmiş olan depo hareketleri silindi.");
 				} catch (Exception ex) {
 					LogaYaz(DateTime.Now.ToString(), "Sayımların Aktarımı", "HATA: Gönderilmiş olan sayımlar silinemedi --> " + ex.Message);
@@ -295,7 +295,7 @@ using Bluebird.Printer;
 		}
 
 		public static void wsUpNakit() {
-			DataRowCollection drc = EgzekutCE(
+			DataRowCollection drc = ExecuteCE(
 			"SELECT nk_no, nk_tutar, nk_carino, nk_carisube, nk_islemtarih, nk_belgeno, nk_aciklama, cr_kod, nk_tutarsonbirim, nk_tutarsonkur "
 				+ "FROM tbnakit2008, tbcari "
 				+ "WHERE nk_izahat='Nakit Tahsilat' AND cr_no=nk_carino");
@@ -335,14 +335,14 @@ using Bluebird.Printer;
 
 			if (SilinecekAlisSatisNolari != "") {
 				try {
-					EgzekutNanKueriCE("DELETE FROM tbnakit2008 WHERE nk_izahat='Nakit Tahsilat'  AND nk_no IN (" + SilinecekAlisSatisNolari + ")");
+					ExecuteNonQueryCE("DELETE FROM tbnakit2008 WHERE nk_izahat='Nakit Tahsilat'  AND nk_no IN (" + SilinecekAlisSatisNolari + ")");
 					// Rows tagged 'Satış Nakit Tahsilat' with a confirmed id are also removed,
 					// together with their payment and cash-box rows.
-					EgzekutNanKueriCE("DELETE FROM tbnakit2008 WHERE nk_izahat='Satış Nakit Tahsilat' AND nk_no IN (" + SilinecekAlisSatisNolari + ")");
-					EgzekutNanKueriCE("DELETE FROM tbodeme2008 WHERE od_izahat='Nakit Tahsilat'  AND od_satisno IN (" + SilinecekAlisSatisNolari + ")");
-					EgzekutNanKueriCE("DELETE FROM tbodeme2008 WHERE od_izahat='Satış Nakit Tahsilat' AND od_satisno IN (" + SilinecekAlisSatisNolari + ")");
-					EgzekutNanKueriCE("DELETE FROM tbkasa2008  WHERE ka_islemad='Nakit Tahsilat' AND ka_stno IN (" + SilinecekAlisSatisNolari + ")");
-					EgzekutNanKueriCE("DELETE FROM tbkasa2008  WHERE ka_islemad='Satış Nakit Tahsilat' AND ka_stno IN (" + SilinecekAlisSatisNolari + ")");
+					ExecuteNonQueryCE("DELETE FROM tbnakit2008 WHERE nk_izahat='Satış Nakit Tahsilat' AND nk_no IN (" + SilinecekAlisSatisNolari + ")");
+					ExecuteNonQueryCE("DELETE FROM tbodeme2008 WHERE od_izahat='Nakit Tahsilat'  AND od_satisno IN (" + SilinecekAlisSatisNolari + ")");
+					ExecuteNonQueryCE("DELETE FROM tbodeme2008 WHERE od_izahat='Satış Nakit Tahsilat' AND od_satisno IN (" + SilinecekAlisSatisNolari + ")");
+					ExecuteNonQueryCE("DELETE FROM tbkasa2008  WHERE ka_islemad='Nakit Tahsilat' AND ka_stno IN (" + SilinecekAlisSatisNolari + ")");
+					ExecuteNonQueryCE("DELETE FROM tbkasa2008  WHERE ka_islemad='Satış Nakit Tahsilat' AND ka_stno IN (" + SilinecekAlisSatisNolari + ")");
 					LogaYaz(DateTime.Now.ToString(), "Nakit Tahsilatların Aktarımı", "Gönderilmiş olan nakit tahsilatlar silindi.");
 				} catch (Exception ex) {
 					LogaYaz(DateTime.Now.ToString(), "Nakit Tahsilatların Aktarımı", "HATA: Gönderilmiş olan nakit tahsilatlar silinemedi --> " + ex.Message);
@@ -353,7 +353,7 @@ using Bluebird.Printer;
 		}
 
 		public static void wsUpKrediKarti() {
-			DataRowCollection drc = EgzekutCE(
+			DataRowCollection drc = ExecuteCE(
 		"SELECT kk_no, kk_planid, kk_posid, kk_tutar, kk_musno, kk_mussube, kk_belgeno, kk_aciklama, kk_odemetarih, kk_bankano, kk_kartsahibi, cr_kod "
 				+ "FROM tbkredikart2008, tbcari "
 				+ "WHERE kk_izahat='Kredi Kartı Tahsilat' AND cr_no=kk_musno");
@@ -393,10 +393,10 @@ using Bluebird.Printer;
 
 			if (SilinecekAlisSatisNolari != "") {
 				try {										
-					EgzekutNanKueriCE("DELETE FROM tbkredikart2008 WHERE kk_izahat='Kredi Kartı Tahsilat' AND kk_no    IN (" + SilinecekAlisSatisNolari + ")");
-					EgzekutNanKueriCE("DELETE FROM tbodeme2008     WHERE od_izahat='Kredi Kartı Tahsilat' AND od_satisno IN (" + SilinecekAlisSatisNolari + ")");
-					EgzekutNanKueriCE("DELETE FROM tbkasa2008  WHERE ka_islemad='Kredi Kartı Tahsilat' AND ka_stno IN (" + SilinecekAlisSatisNolari + ")");
-					EgzekutNanKueriCE("DELETE FROM tbbankahareket2008 WHERE bh_tur='Kredi Kartı Tahsilat' AND bh_no IN (" + SilinecekAlisSatisNolari + ")");
+					ExecuteNonQueryCE("DELETE FROM tbkredikart2008 WHERE kk_izahat='Kredi Kartı Tahsilat' AND kk_no    IN (" + SilinecekAlisSatisNolari + ")");
+					ExecuteNonQueryCE("DELETE FROM tbodeme2008     WHERE od_izahat='Kredi Kartı Tahsilat' AND od_satisno IN (" + SilinecekAlisSatisNolari + ")");
+					ExecuteNonQueryCE("DELETE FROM tbkasa2008  WHERE ka_islemad='Kredi Kartı Tahsilat' AND ka_stno IN (" + SilinecekAlisSatisNolari + ")");
+					ExecuteNonQueryCE("DELETE FROM tbbankahareket2008 WHERE bh_tur='Kredi Kartı Tahsilat' AND bh_no IN (" + SilinecekAlisSatisNolari + ")");
 
 					LogaYaz(DateTime.Now.ToString(), "Kredi Kartı Tahsilatlarının Aktarımı", "Gönderilmiş olan kredi kartlı tahsilatlar silindi.");
 				} catch (Exception ex) {
@@ -408,7 +408,7 @@ using Bluebird.Printer;
 		}
 
 		public static void wsUpSenet() {
-			DataRowCollection drc = EgzekutCE(
+			DataRowCollection drc = ExecuteCE(
 				"SELECT sn_no, sn_tutarson, sn_tutarsonbirim, sn_aciklama, sn_snno, sn_vadetarih, sn_sahibi, sn_cirosahibi, sh_islemtarihi, sh_carino, sh_izahat, cr_kod, sh_carisube "
 				+ "FROM tbsenet, tbsenethareket, tbcari "
 				+ "WHERE sn_no=sh_senetno AND sn_durum='Senet Tahsilat' AND cr_no=sh_carino");
@@ -450,8 +450,8 @@ using Bluebird.Printer;
 				try {										
 					// The bond header and its movement rows are linked by sn_no and sh_senetno, so
 					// the same id list serves both tables.
-					EgzekutNanKueriCE("DELETE FROM tbsenet       WHERE sn_no    IN (" + SilinecekAlisSatisNolari + ")");
-					EgzekutNanKueriCE("DELETE FROM tbsenethareket WHERE sh_senetno IN (" + SilinecekAlisSatisNolari + ")");
+					ExecuteNonQueryCE("DELETE FROM tbsenet       WHERE sn_no    IN (" + SilinecekAlisSatisNolari + ")");
+					ExecuteNonQueryCE("DELETE FROM tbsenethareket WHERE sh_senetno IN (" + SilinecekAlisSatisNolari + ")");
 					LogaYaz(DateTime.Now.ToString(), "Senet Tahsilatların Aktarımı", "Gönderilmiş olan senet tahsilatlar silindi.");
 				} catch (Exception ex) {
 					LogaYaz(DateTime.Now.ToString(), "Senet Tahsilatlarının Aktarımı", "HATA: Gönderilmiş olan senet tahsilatları silinemedi --> " + ex.Message);
@@ -462,7 +462,7 @@ using Bluebird.Printer;
 		}
 
 		public static void wsUpCek() {
-			DataRowCollection drc = EgzekutCE(
+			DataRowCollection drc = ExecuteCE(
 		"SELECT ck_no, ck_tutarson, ck_carino, ck_aciklama, ck_cekno, ck_vadetarih, ck_bankaid, ck_bankasube, ck_hesapno, ck_sahibi, ck_cirosahibi, cr_kod, ck_islemtarihi, ch_islemtarihi, ch_carisube "
 				+ "FROM tbcek, tbcekhareket, tbcari "
 				+ "WHERE ck_durum='Çek Tahsilat' AND cr_no=ck_carino AND ck_no=ch_cekno");
@@ -502,10 +502,10 @@ using Bluebird.Printer;
 
 			if (SilinecekAlisSatisNolari != "") {
 				try {										
-					EgzekutNanKueriCE("DELETE FROM tbcek       WHERE ck_no    IN (" + SilinecekAlisSatisNolari + ")");
-					EgzekutNanKueriCE("DELETE FROM tbcekhareket WHERE ch_cekno IN (" + SilinecekAlisSatisNolari + ")");
-					EgzekutNanKueriCE("DELETE FROM tbodeme2008     WHERE od_izahat='Çek Tahsilat' AND od_satisno IN (" + SilinecekAlisSatisNolari + ")");
-					EgzekutNanKueriCE("DELETE FROM tbkasa2008  WHERE ka_islemad='Çek Tahsilat' AND ka_stno IN (" + SilinecekAlisSatisNolari + ") AND ka_islemad='Çek Tahsilat' AND ka_izahat='Belge'");
+					ExecuteNonQueryCE("DELETE FROM tbcek       WHERE ck_no    IN (" + SilinecekAlisSatisNolari + ")");
+					ExecuteNonQueryCE("DELETE FROM tbcekhareket WHERE ch_cekno IN (" + SilinecekAlisSatisNolari + ")");
+					ExecuteNonQueryCE("DELETE FROM tbodeme2008     WHERE od_izahat='Çek Tahsilat' AND od_satisno IN (" + SilinecekAlisSatisNolari + ")");
+					ExecuteNonQueryCE("DELETE FROM tbkasa2008  WHERE ka_islemad='Çek Tahsilat' AND ka_stno IN (" + SilinecekAlisSatisNolari + ") AND ka_islemad='Çek Tahsilat' AND ka_izahat='Belge'");
 					LogaYaz(DateTime.Now.ToString(), "Çek Tahsilatların Aktarımı", "Gönderilmiş olan çek tahsilatlar silindi.");
 				} catch (Exception ex) {
 					LogaYaz(DateTime.Now.ToString(), "Çek Tahsilatlarının Aktarımı", "HATA: Gönderilmiş olan çek tahsilatları silinemedi --> " + ex.Message);
@@ -516,7 +516,7 @@ using Bluebird.Printer;
 		}
 
 		public static void wsUpDepoHareketleri() {
-			DataRowCollection drc = EgzekutCE(
+			DataRowCollection drc = ExecuteCE(
 		"SELECT dh_no, dh_tarih, dh_girisdepo, dh_belgeno, dh_cikisdepo, dh_personel, dh_belgeturu, dh_aciklama, dh_kur, dh_tutar, dh_stokhareket, dh_personelkull, dh_durum, dh_sube "
 				+ "FROM tbdepohareket");
 
@@ -557,9 +557,9 @@ using Bluebird.Printer;
 				try {										
 					// Only stock ledger rows tagged 'Depo Hareket Fişi' are removed. Invoice stock
 					// rows with the same number belong to invoices.
-					EgzekutNanKueriCE("DELETE FROM tbstok2008 WHERE so_izahat='Depo Hareket Fişi' AND so_islemno IN (" + SilinecekAlisSatisNolari + ")");
-					EgzekutNanKueriCE("DELETE FROM tbdepohareket   WHERE dh_no    IN (" + SilinecekAlisSatisNolari + ")");
-					EgzekutNanKueriCE("DELETE FROM tbdeposepet     WHERE so_hareketno IN (" + SilinecekAlisSatisNolari + ")");
+					ExecuteNonQueryCE("DELETE FROM tbstok2008 WHERE so_izahat='Depo Hareket Fişi' AND so_islemno IN (" + SilinecekAlisSatisNolari + ")");
+					ExecuteNonQueryCE("DELETE FROM tbdepohareket   WHERE dh_no    IN (" + SilinecekAlisSatisNolari + ")");
+					ExecuteNonQueryCE("DELETE FROM tbdeposepet     WHERE so_hareketno IN (" + SilinecekAlisSatisNolari + ")");
 					LogaYaz(DateTime.Now.ToString(), "Depo Hareketlerinin Aktarımı", "Gönderilmiş olan depo hareketleri silindi.");
 				} catch (Exception ex) {
 					LogaYaz(DateTime.Now.ToString(), "Depo Hareketlerinin Aktarımı", "HATA: Gönderilmiş olan depo hareketleri silinemedi --> " + ex.Message);

@@ -213,7 +213,7 @@ namespace ZaldeVel
             {
                 // No ORDER BY, so the slot each row lands in follows the order the rows come back
                 // in.
-                DataRowCollection _gramajAyarlari = tools.EgzekutCE("SELECT ay_degerint FROM tbayarlar WHERE ay_alan LIKE 'pos_gramaj_ayar_%'");
+                DataRowCollection _gramajAyarlari = tools.ExecuteCE("SELECT ay_degerint FROM tbayarlar WHERE ay_alan LIKE 'pos_gramaj_ayar_%'");
                 if (_gramajAyarlari.Count > 0)
                 {
                     // Fills all three slots whenever there is at least one row; a slot with no

@@ -474,7 +474,7 @@ namespace ZaldeVel
         /// </summary>
         private void _KMGiris(bool _girisOrCikis)
         {
-            if (tools.EgzekutSkalarCE("SELECT ay_degerstr FROM tbayarlar WHERE ay_alan='pda_kmkontrol'").ToUpper() != "E") return;
+            if (tools.ExecuteScalarCE("SELECT ay_degerstr FROM tbayarlar WHERE ay_alan='pda_kmkontrol'").ToUpper() != "E") return;
             
             pnlKM.Visible = true;
             pnlKM.Enabled = true;
@@ -626,10 +626,10 @@ namespace ZaldeVel
             try
             {
                 decimal _km = Convert.ToDecimal(txtKM.Text);
-                if (tools.EgzekutSkalarCE("SELECT COUNT(km_deger) FROM tbkilometre WHERE km_durum='Araç Kapanış KM'") != "0")
+                if (tools.ExecuteScalarCE("SELECT COUNT(km_deger) FROM tbkilometre WHERE km_durum='Araç Kapanış KM'") != "0")
                 {
                     if (_km <
-                        Convert.ToDecimal("0" + tools.EgzekutSkalarCE("SELECT km_deger FROM tbkilometre WHERE km_durum='Araç Kapanış KM'")) )
+                        Convert.ToDecimal("0" + tools.ExecuteScalarCE("SELECT km_deger FROM tbkilometre WHERE km_durum='Araç Kapanış KM'")) )
                     {
                         MessageBox.Show("Açılış kilometresi önceki kapanış kilometresinden daha düşük olamaz.", "Giriş Hatası",
                     MessageBoxButtons.OK, MessageBoxIcon.Error);

@@ -38,7 +38,7 @@ namespace ZaldeVel
         {
             // Lists only products whose stock row is above zero, joined on ur_no = stok_urunno and
             // ordered by code. An empty result leaves an empty grid with no notice.
-            DataTable dataTable = tools.EgzekutTableCE("SELECT ur_kod,ur_adi,stok_miktar,ur_kullbirim FROM tburun,tbstokmiktar WHERE ur_no=stok_urunno AND stok_miktar>0 ORDER BY ur_kod");
+            DataTable dataTable = tools.ExecuteTableCE("SELECT ur_kod,ur_adi,stok_miktar,ur_kullbirim FROM tburun,tbstokmiktar WHERE ur_no=stok_urunno AND stok_miktar>0 ORDER BY ur_kod");
             DataGridTableStyle dataGridTableStyle = new DataGridTableStyle();
             DataGridTextBoxColumn dataGridTextBoxColumn = new DataGridTextBoxColumn();
             dataGridTextBoxColumn.MappingName = dataTable.Columns["ur_kod"].ColumnName;
@@ -87,7 +87,7 @@ namespace ZaldeVel
             string aranan = this.txtAra.Text.Replace("'", "''");
             // Matches the text anywhere in the name or the code, with the same join,
             // positive-stock filter and order as the initial load.
-            DataTable dataTable = tools.EgzekutTableCE("SELECT ur_kod, ur_adi ,stok_miktar ,ur_kullbirim FROM tburun,tbstokmiktar WHERE ur_no=stok_urunno AND stok_miktar>0 AND (ur_adi LIKE '%" + aranan + "%' OR ur_kod LIKE '%" + aranan + "%') ORDER BY ur_kod");
+            DataTable dataTable = tools.ExecuteTableCE("SELECT ur_kod, ur_adi ,stok_miktar ,ur_kullbirim FROM tburun,tbstokmiktar WHERE ur_no=stok_urunno AND stok_miktar>0 AND (ur_adi LIKE '%" + aranan + "%' OR ur_kod LIKE '%" + aranan + "%') ORDER BY ur_kod");
             DataGridTableStyle dataGridTableStyle = new DataGridTableStyle();
             DataGridTextBoxColumn dataGridTextBoxColumn = new DataGridTextBoxColumn();
             dataGridTextBoxColumn.MappingName = dataTable.Columns["ur_kod"].ColumnName;

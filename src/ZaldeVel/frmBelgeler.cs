@@ -110,7 +110,7 @@ namespace ZaldeVel
                     // Cancelled orders come back with a negated id. The total loop skips them and
                     // Renklendir highlights them by that sign, so the CASE must stay in step with
                     // the 'Sipariş İptal' text written by IptalSiparis.
-                    dtSiparisler = tools.EgzekutTableCE("SELECT (CASE WHEN sipsat_aciklama='Sipariş İptal' THEN -sipsat_id ELSE sipsat_id END) AS sipsat_id,sipsat_tarih,(sipsat_seribelgeno+sipsat_belgeno) AS belgeno,sipsat_caritutar, COALESCE(cr_adi+' ['+cs_sube+']',cr_adi) AS cari_adi FROM tbcari INNER JOIN tbsipsat ON (sipsat_carino=cr_no) LEFT JOIN tbcarisube ON (sipsat_carino=cs_crno) AND sipsat_carisube=cs_id AND sipsat_caritutar<>0 ORDER BY sipsat_tarih DESC");
+                    dtSiparisler = tools.ExecuteTableCE("SELECT (CASE WHEN sipsat_aciklama='Sipariş İptal' THEN -sipsat_id ELSE sipsat_id END) AS sipsat_id,sipsat_tarih,(sipsat_seribelgeno+sipsat_belgeno) AS belgeno,sipsat_caritutar, COALESCE(cr_adi+' ['+cs_sube+']',cr_adi) AS cari_adi FROM tbcari INNER JOIN tbsipsat ON (sipsat_carino=cr_no) LEFT JOIN tbcarisube ON (sipsat_carino=cs_crno) AND sipsat_carisube=cs_id AND sipsat_caritutar<>0 ORDER BY sipsat_tarih DESC");
 
                     // Lets the UI repaint after the query and before the grid is rebuilt. This is
                     // also the point where reentrant selection events can arrive.
@@ -225,15 +225,15 @@ namespace ZaldeVel
                     // told apart only by st_belgeturu.
                     if (islemtipi == "Satışlar")
                     {
-                        dtSiparisler = tools.EgzekutTableCE("SELECT (CASE WHEN st_aciklama='Fatura İptal' THEN -st_id ELSE st_id END) AS st_id,st_tarih,st_caritutar, COALESCE(cr_adi+' ['+cs_sube+']',cr_adi) AS cari_adi,(st_seribelgeno+st_belgeno) AS belgeno FROM tbcari INNER JOIN tbsatis2008 ON (st_carino=cr_no) LEFT JOIN tbcarisube ON (st_carino=cs_crno) AND st_carisube=cs_id AND st_caritutar<>0 ORDER BY st_tarih DESC");
+                        dtSiparisler = tools.ExecuteTableCE("SELECT (CASE WHEN st_aciklama='Fatura İptal' THEN -st_id ELSE st_id END) AS st_id,st_tarih,st_caritutar, COALESCE(cr_adi+' ['+cs_sube+']',cr_adi) AS cari_adi,(st_seribelgeno+st_belgeno) AS belgeno FROM tbcari INNER JOIN tbsatis2008 ON (st_carino=cr_no) LEFT JOIN tbcarisube ON (st_carino=cs_crno) AND st_carisube=cs_id AND st_caritutar<>0 ORDER BY st_tarih DESC");
                         // RaporSatislar also writes lblTop. The total loop below overwrites it
                         // when rows exist.
                         RaporSatislar();
                     }
                     else if (islemtipi == "Alış")
-                        dtSiparisler = tools.EgzekutTableCE("SELECT (CASE WHEN st_aciklama='Fatura İptal' THEN -st_id ELSE st_id END) AS st_id,st_tarih,st_caritutar, COALESCE(cr_adi+' ['+cs_sube+']',cr_adi) AS cari_adi,(st_seribelgeno+st_belgeno) AS belgeno FROM tbcari INNER JOIN tbalis2008 ON (cr_no=st_carino AND st_belgeturu='PDA ALIŞ FATURASI') LEFT JOIN tbcarisube ON (st_carino=cs_crno) AND st_carisube=cs_id AND st_caritutar<>0 ORDER BY st_tarih DESC");
+                        dtSiparisler = tools.ExecuteTableCE("SELECT (CASE WHEN st_aciklama='Fatura İptal' THEN -st_id ELSE st_id END) AS st_id,st_tarih,st_caritutar, COALESCE(cr_adi+' ['+cs_sube+']',cr_adi) AS cari_adi,(st_seribelgeno+st_belgeno) AS belgeno FROM tbcari INNER JOIN tbalis2008 ON (cr_no=st_carino AND st_belgeturu='PDA ALIŞ FATURASI') LEFT JOIN tbcarisube ON (st_carino=cs_crno) AND st_carisube=cs_id AND st_caritutar<>0 ORDER BY st_tarih DESC");
                     else
-                        dtSiparisler = tools.EgzekutTableCE("SELECT (CASE WHEN st_aciklama='Fatura İptal' THEN -st_id ELSE st_id END) AS st_id,st_tarih,st_caritutar, COALESCE(cr_adi+' ['+cs_sube+']',cr_adi) AS cari_adi,(st_seribelgeno+st_belgeno) AS belgeno FROM tbcari INNER JOIN tbalis2008 ON (cr_no=st_carino AND st_belgeturu='PDA SATIŞTAN İADE') LEFT JOIN tbcarisube ON (st_carino=cs_crno) AND st_carisube=cs_id AND st_caritutar<>0 ORDER BY st_tarih DESC");
+                        dtSiparisler = tools.ExecuteTableCE("SELECT (CASE WHEN st_aciklama='Fatura İptal' THEN -st_id ELSE st_id END) AS st_id,st_tarih,st_caritutar, COALESCE(cr_adi+' ['+cs_sube+']',cr_adi) AS cari_adi,(st_seribelgeno+st_belgeno) AS belgeno FROM tbcari INNER JOIN tbalis2008 ON (cr_no=st_carino AND st_belgeturu='PDA SATIŞTAN İADE') LEFT JOIN tbcarisube ON (st_carino=cs_crno) AND st_carisube=cs_id AND st_caritutar<>0 ORDER BY st_tarih DESC");
 
                     System.Windows.Forms.Application.DoEvents();
                     // With no rows the grid keeps the empty table and gets no table style, so it
@@ -389,8 +389,8 @@ namespace ZaldeVel
             dgSiparis.DataSource = new System.Data.DataTable();
             // Both totals multiply amount by rate, so they are in the base currency. COALESCE
             // gives 0 on an empty table instead of a NULL that Convert would reject.
-            lblCiro.Text = Convert.ToDecimal(tools.EgzekutSkalarCE("SELECT COALESCE(SUM(ka_miktar*ka_kur),0) FROM tbkasa2008")).ToString("0.00");
-            lblSatis.Text = Convert.ToDecimal(tools.EgzekutSkalarCE("SELECT COALESCE(SUM(st_caritutar * st_carikur),0) FROM tbsatis2008")).ToString("0.00");
+            lblCiro.Text = Convert.ToDecimal(tools.ExecuteScalarCE("SELECT COALESCE(SUM(ka_miktar*ka_kur),0) FROM tbkasa2008")).ToString("0.00");
+            lblSatis.Text = Convert.ToDecimal(tools.ExecuteScalarCE("SELECT COALESCE(SUM(st_caritutar * st_carikur),0) FROM tbsatis2008")).ToString("0.00");
             // Under the CE flag every top-level control moves down 25 pixels. Child controls
             // inside panels keep their positions.
             if (DataAccessLayer.Diger.UsingCE)
@@ -429,7 +429,7 @@ namespace ZaldeVel
             {
                 // Indexing [0] throws when no customer has this name. That happens when nothing
                 // was selected, which is why the catch reports a missing selection.
-                DataAccessLayer.Cari.GerekliBilgiler = tools.EgzekutCE("SELECT cr_adi,cr_kod,cr_no,cr_iskonto,cr_doviz,cr_risklimiti,cr_opsiyon, '' AS carisube_id, cr_sube FROM tbcari WHERE cr_adi='" + Convert.ToString(DataAccessLayer.Cari.GerekliBilgiler["cr_adi"]).Replace("'", "''") + "'")[0];
+                DataAccessLayer.Cari.GerekliBilgiler = tools.ExecuteCE("SELECT cr_adi,cr_kod,cr_no,cr_iskonto,cr_doviz,cr_risklimiti,cr_opsiyon, '' AS carisube_id, cr_sube FROM tbcari WHERE cr_adi='" + Convert.ToString(DataAccessLayer.Cari.GerekliBilgiler["cr_adi"]).Replace("'", "''") + "'")[0];
             }
             catch
             {
@@ -488,7 +488,7 @@ namespace ZaldeVel
                     break;
             }
 
-            System.Data.DataRowCollection drc = tools.EgzekutCE(
+            System.Data.DataRowCollection drc = tools.ExecuteCE(
                 "SELECT " + urunOnEk + "urunkod, " +
                             urunOnEk + "urunadi, " +
                             urunOnEk + "adet, " +
@@ -704,13 +704,13 @@ namespace ZaldeVel
                 // The second grid column (the date) is the key for finding the order. Lookups by
                 // timestamp assume no two orders share the same second.
                 datesip = string.Format("{0:yyyy-MM-dd HH:mm:ss}", this.dgSiparis[this.dgSiparis.CurrentCell.RowNumber, 1]);
-                string siparisno = tools.EgzekutSkalarCE("SELECT sipsat_id FROM tbsipsat WHERE sipsat_tarih='" + datesip + "'");
-                string carino = tools.EgzekutSkalarCE("SELECT sipsat_carino FROM tbsipsat WHERE sipsat_tarih='" + datesip + "'");
-                tools.EgzekutNanKueriCE("DELETE FROM tbsipsat WHERE sipsat_id='" + siparisno + "'");
-                tools.EgzekutNanKueriCE("DELETE FROM tbsipsatsepet WHERE sipsatsp_satisno='" + siparisno + "'");
+                string siparisno = tools.ExecuteScalarCE("SELECT sipsat_id FROM tbsipsat WHERE sipsat_tarih='" + datesip + "'");
+                string carino = tools.ExecuteScalarCE("SELECT sipsat_carino FROM tbsipsat WHERE sipsat_tarih='" + datesip + "'");
+                tools.ExecuteNonQueryCE("DELETE FROM tbsipsat WHERE sipsat_id='" + siparisno + "'");
+                tools.ExecuteNonQueryCE("DELETE FROM tbsipsatsepet WHERE sipsatsp_satisno='" + siparisno + "'");
                 // Removes every 'S' movement of this customer, not only those of the deleted
                 // order.
-                tools.EgzekutNanKueriCE("DELETE FROM tbcariislem WHERE ci_islem = 'S' AND ci_crno=" + carino);
+                tools.ExecuteNonQueryCE("DELETE FROM tbcariislem WHERE ci_islem = 'S' AND ci_crno=" + carino);
                 Islemler("Siparişler");
             }
             catch
@@ -735,7 +735,7 @@ namespace ZaldeVel
             }
             // The first row with this timestamp is taken. No match throws, and that exception is
             // not handled in this method.
-            System.Data.DataRow dr = tools.EgzekutCE("SELECT st_id, st_carino, st_tutar, st_gonderim FROM tbsatis2008 WHERE st_tarih='" + datesip + "'")[0];
+            System.Data.DataRow dr = tools.ExecuteCE("SELECT st_id, st_carino, st_tutar, st_gonderim FROM tbsatis2008 WHERE st_tarih='" + datesip + "'")[0];
             var satisno = Convert.ToInt32(dr["st_id"]);
             var tutar = Convert.ToDecimal(dr["st_tutar"]);
             var cariNo = Convert.ToInt16(dr["st_carino"]);
@@ -743,25 +743,25 @@ namespace ZaldeVel
             // The customer balance is restored only when st_gonderim is "H". Other values leave
             // the balance as it is.
             if (Convert.ToString(dr["st_gonderim"]).ToUpper() == "H")
-                tools.EgzekutNanKueriCE("UPDATE tbbakiye SET bk_bakiye=bk_bakiye + " + tutar + " WHERE bk_carino='" + cariNo + "'");
+                tools.ExecuteNonQueryCE("UPDATE tbbakiye SET bk_bakiye=bk_bakiye + " + tutar + " WHERE bk_carino='" + cariNo + "'");
 
-            tools.EgzekutNanKueriCE("DELETE FROM tbborc2008 WHERE bc_izahat='Satış Fatura' AND bc_satisno='" + satisno + "'");
+            tools.ExecuteNonQueryCE("DELETE FROM tbborc2008 WHERE bc_izahat='Satış Fatura' AND bc_satisno='" + satisno + "'");
 
-            var toplam = tools.EgzekutCE("SELECT so_urno, so_adet FROM tbstok2008 WHERE so_islemno='" + satisno + "' AND so_islemyeri='FATURA'");
+            var toplam = tools.ExecuteCE("SELECT so_urno, so_adet FROM tbstok2008 WHERE so_islemno='" + satisno + "' AND so_islemyeri='FATURA'");
             for (var index = 0; index < toplam.Count; index++)
             {
                 // Quantities sold are added back to stock, one update per stock movement, before
                 // the movements themselves are deleted.
-                tools.EgzekutNanKueriCE("UPDATE tbstokmiktar SET stok_miktar=stok_miktar + " + toplam[index]["so_adet"] + " WHERE stok_urunno='" + toplam[index]["so_urno"] + "'");
+                tools.ExecuteNonQueryCE("UPDATE tbstokmiktar SET stok_miktar=stok_miktar + " + toplam[index]["so_adet"] + " WHERE stok_urunno='" + toplam[index]["so_urno"] + "'");
             }
 
-            tools.EgzekutNanKueriCE("DELETE FROM tbstok2008 WHERE so_islemno='" + satisno + "' AND so_islemyeri='FATURA'");
+            tools.ExecuteNonQueryCE("DELETE FROM tbstok2008 WHERE so_islemno='" + satisno + "' AND so_islemyeri='FATURA'");
             var nkno = "0";
             // When the cash lookup fails, nkno stays "0" and the cash-collection cleanup is
             // skipped.
             try
             {
-                nkno = tools.EgzekutSkalarCE("SELECT nk_no FROM tbnakit2008 WHERE nk_satisno=" + satisno + " AND nk_izahat='Satış Nakit Tahsilat'");
+                nkno = tools.ExecuteScalarCE("SELECT nk_no FROM tbnakit2008 WHERE nk_satisno=" + satisno + " AND nk_izahat='Satış Nakit Tahsilat'");
             }
             catch { }
 
@@ -769,16 +769,16 @@ namespace ZaldeVel
             {
                 // The cash, payment and cash-box rows of the sale's cash collection all share the
                 // nk_no key.
-                tools.EgzekutNanKueriCE("DELETE FROM tbnakit2008 WHERE nk_izahat='Satış Nakit Tahsilat' AND nk_no='" + nkno + "'");
-                tools.EgzekutNanKueriCE("DELETE FROM tbodeme2008 WHERE od_izahat='Satış Nakit Tahsilat' AND od_satisno='" + nkno + "'");
-                tools.EgzekutNanKueriCE("DELETE FROM tbkasa2008 WHERE ka_islemad='Satış Nakit Tahsilat' AND ka_stno='" + nkno + "'");
+                tools.ExecuteNonQueryCE("DELETE FROM tbnakit2008 WHERE nk_izahat='Satış Nakit Tahsilat' AND nk_no='" + nkno + "'");
+                tools.ExecuteNonQueryCE("DELETE FROM tbodeme2008 WHERE od_izahat='Satış Nakit Tahsilat' AND od_satisno='" + nkno + "'");
+                tools.ExecuteNonQueryCE("DELETE FROM tbkasa2008 WHERE ka_islemad='Satış Nakit Tahsilat' AND ka_stno='" + nkno + "'");
             }
 
-            tools.EgzekutNanKueriCE("DELETE FROM tbsatis2008 WHERE st_id='" + satisno + "'");
-            tools.EgzekutNanKueriCE("DELETE FROM tbsepet2008 WHERE sp_satisno='" + satisno + "'");
+            tools.ExecuteNonQueryCE("DELETE FROM tbsatis2008 WHERE st_id='" + satisno + "'");
+            tools.ExecuteNonQueryCE("DELETE FROM tbsepet2008 WHERE sp_satisno='" + satisno + "'");
             // Removes every 'F' movement of this customer, not only those of this invoice.
-            tools.EgzekutNanKueriCE("DELETE FROM tbcariislem WHERE ci_islem = 'F' AND ci_crno='" + cariNo + "'");
-            tools.LogaYaz(DateTime.Now.ToString(), "Satış Fatura Silme", Convert.ToDateTime(datesip).ToString("dd.MM.yy HH:mm:ss") + " tarihli, cari kodu " + tools.EgzekutSkalarCE("SELECT cr_kod FROM tbcari WHERE cr_no='" + cariNo + "'") + " olan müşteriye düzenlenen satış faturası silindi.");
+            tools.ExecuteNonQueryCE("DELETE FROM tbcariislem WHERE ci_islem = 'F' AND ci_crno='" + cariNo + "'");
+            tools.LogaYaz(DateTime.Now.ToString(), "Satış Fatura Silme", Convert.ToDateTime(datesip).ToString("dd.MM.yy HH:mm:ss") + " tarihli, cari kodu " + tools.ExecuteScalarCE("SELECT cr_kod FROM tbcari WHERE cr_no='" + cariNo + "'") + " olan müşteriye düzenlenen satış faturası silindi.");
             Islemler("Satışlar");
             datesip = "";
         }
@@ -794,39 +794,39 @@ namespace ZaldeVel
                 MessageBox.Show("Lütfen bir kayıt seçiniz.", "Dikkat!", MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
                 return;
             }
-            System.Data.DataRow dr = tools.EgzekutCE("SELECT st_id, st_carino, st_tutar, st_gonderim FROM tbalis2008 WHERE st_tarih='" + datesip + "'")[0];
+            System.Data.DataRow dr = tools.ExecuteCE("SELECT st_id, st_carino, st_tutar, st_gonderim FROM tbalis2008 WHERE st_tarih='" + datesip + "'")[0];
             var satisno = Convert.ToString(dr["st_id"]);
             var tutar = Convert.ToDecimal(dr["st_tutar"]);
             var cariNo = Convert.ToInt16(dr["st_carino"]);
 
             // A purchase or return always subtracts its amount from the balance, with no gonderim
             // check, unlike a sale.
-            tools.EgzekutNanKueriCE("UPDATE tbbakiye SET bk_bakiye=bk_bakiye - " + tutar + " WHERE bk_carino='" + cariNo + "'");
+            tools.ExecuteNonQueryCE("UPDATE tbbakiye SET bk_bakiye=bk_bakiye - " + tutar + " WHERE bk_carino='" + cariNo + "'");
 
-            tools.EgzekutNanKueriCE("DELETE FROM tbodeme2008 WHERE od_izahat='Alış Fatura' AND od_satisno='" + satisno + "'");
+            tools.ExecuteNonQueryCE("DELETE FROM tbodeme2008 WHERE od_izahat='Alış Fatura' AND od_satisno='" + satisno + "'");
 
-            var toplam = tools.EgzekutCE("SELECT so_urno, so_adet FROM tbstok2008 WHERE so_islemno=" + satisno + " AND so_islemyeri='ALIS'");
+            var toplam = tools.ExecuteCE("SELECT so_urno, so_adet FROM tbstok2008 WHERE so_islemno=" + satisno + " AND so_islemyeri='ALIS'");
             for (var index = 0; index < toplam.Count; index++)
             {
                 // Purchased or returned quantities are taken back out of stock, the reverse of the
                 // sale case.
-                tools.EgzekutNanKueriCE("UPDATE tbstokmiktar SET stok_miktar=stok_miktar - " + toplam[index]["so_adet"] + " WHERE stok_urunno='" + toplam[index]["so_urno"] + "'");
+                tools.ExecuteNonQueryCE("UPDATE tbstokmiktar SET stok_miktar=stok_miktar - " + toplam[index]["so_adet"] + " WHERE stok_urunno='" + toplam[index]["so_urno"] + "'");
             }
 
-            tools.EgzekutNanKueriCE("DELETE FROM tbstok2008 WHERE so_islemno=" + satisno + " AND so_islemyeri='ALIS'");
-            tools.EgzekutNanKueriCE("DELETE FROM tbalis2008 WHERE st_id=" + satisno);
-            tools.EgzekutNanKueriCE("DELETE FROM tbasepet2008 WHERE sp_alisno=" + satisno);
-            tools.LogaYaz(DateTime.Now.ToString(), islem + " Silme", Convert.ToDateTime(datesip).ToString("dd.MM.yy HH:mm:ss") + " tarihli, cari kodu " + tools.EgzekutSkalarCE("SELECT cr_kod FROM tbcari WHERE cr_no='" + cariNo + "'") + " olan müşteriye düzenlenen " + islem + " faturası silindi.");
+            tools.ExecuteNonQueryCE("DELETE FROM tbstok2008 WHERE so_islemno=" + satisno + " AND so_islemyeri='ALIS'");
+            tools.ExecuteNonQueryCE("DELETE FROM tbalis2008 WHERE st_id=" + satisno);
+            tools.ExecuteNonQueryCE("DELETE FROM tbasepet2008 WHERE sp_alisno=" + satisno);
+            tools.LogaYaz(DateTime.Now.ToString(), islem + " Silme", Convert.ToDateTime(datesip).ToString("dd.MM.yy HH:mm:ss") + " tarihli, cari kodu " + tools.ExecuteScalarCE("SELECT cr_kod FROM tbcari WHERE cr_no='" + cariNo + "'") + " olan müşteriye düzenlenen " + islem + " faturası silindi.");
             // The customer-movement code and the list to reload depend on the open type: 'A' for
             // purchase, 'I' for return.
             if (islem == "Alış")
             {
-                tools.EgzekutNanKueriCE("DELETE FROM tbcariislem WHERE ci_islem = 'A' AND ci_crno='" + cariNo + "'");
+                tools.ExecuteNonQueryCE("DELETE FROM tbcariislem WHERE ci_islem = 'A' AND ci_crno='" + cariNo + "'");
                 Islemler("Alış");
             }
             else
             {
-                tools.EgzekutNanKueriCE("DELETE FROM tbcariislem WHERE ci_islem = 'I' AND ci_crno='" + cariNo + "'");
+                tools.ExecuteNonQueryCE("DELETE FROM tbcariislem WHERE ci_islem = 'I' AND ci_crno='" + cariNo + "'");
                 Islemler("Satıştan İade");
             }
             datesip = "";
@@ -852,20 +852,20 @@ namespace ZaldeVel
                     }
                     // Cash collected together with a sale invoice is owned by that invoice and is
                     // removed only when the invoice is deleted or cancelled.
-                    if (tools.EgzekutSkalarCE("SELECT nk_izahat FROM tbnakit2008 WHERE nk_islemtarih='" + datesip + "'") == "Satış Nakit Tahsilat")
+                    if (tools.ExecuteScalarCE("SELECT nk_izahat FROM tbnakit2008 WHERE nk_islemtarih='" + datesip + "'") == "Satış Nakit Tahsilat")
                     {
                         MessageBox.Show("Bu nakit ödeme bir satış tahsilatıdır, silemezsiniz.", "Uyarı", MessageBoxButtons.OK, MessageBoxIcon.Stop, MessageBoxDefaultButton.Button1);
                         break;
                     }
                     // The amount is read before the rows are deleted, because the balance update
                     // below needs it. It is multiplied by the rate, so it is in the base currency.
-                    System.Data.DataRow dr = tools.EgzekutCE("SELECT nk_carino, (nk_tutarson*nk_tutarsonkur) AS odeme FROM tbnakit2008 WHERE nk_islemtarih='" + datesip + "' AND nk_izahat='Nakit Tahsilat'")[0];
-                    tools.EgzekutNanKueriCE("DELETE FROM tbnakit2008 WHERE nk_islemtarih='" + datesip + "' AND nk_izahat='Nakit Tahsilat'");
-                    tools.EgzekutNanKueriCE("DELETE FROM tbodeme2008 WHERE od_istarih='" + datesip + "' AND od_izahat='Nakit Tahsilat'");
-                    tools.EgzekutNanKueriCE("DELETE FROM tbkasa2008 WHERE ka_tarih='" + datesip + "' AND ka_islemad='Nakit Tahsilat'");
-                    tools.EgzekutNanKueriCE("UPDATE tbbakiye SET bk_bakiye=bk_bakiye - " + dr["odeme"] + " WHERE bk_carino=" + dr["nk_carino"]);
-                    tools.EgzekutNanKueriCE("DELETE FROM tbcariislem WHERE ci_islem = 'T' AND ci_crno=" + dr["nk_carino"]);
-                    tools.LogaYaz(DateTime.Now.ToString(), "Nakit Tahsilat Silme", Convert.ToDateTime(datesip).ToString("dd.MM.yy HH:mm:ss") + " tarihli, cari kodu " + tools.EgzekutSkalarCE("SELECT cr_kod FROM tbcari WHERE cr_no = " + dr["nk_carino"]) + " olan müşterinin " + dr["odeme"] + " tutarında nakit tahsilatı silindi.");
+                    System.Data.DataRow dr = tools.ExecuteCE("SELECT nk_carino, (nk_tutarson*nk_tutarsonkur) AS odeme FROM tbnakit2008 WHERE nk_islemtarih='" + datesip + "' AND nk_izahat='Nakit Tahsilat'")[0];
+                    tools.ExecuteNonQueryCE("DELETE FROM tbnakit2008 WHERE nk_islemtarih='" + datesip + "' AND nk_izahat='Nakit Tahsilat'");
+                    tools.ExecuteNonQueryCE("DELETE FROM tbodeme2008 WHERE od_istarih='" + datesip + "' AND od_izahat='Nakit Tahsilat'");
+                    tools.ExecuteNonQueryCE("DELETE FROM tbkasa2008 WHERE ka_tarih='" + datesip + "' AND ka_islemad='Nakit Tahsilat'");
+                    tools.ExecuteNonQueryCE("UPDATE tbbakiye SET bk_bakiye=bk_bakiye - " + dr["odeme"] + " WHERE bk_carino=" + dr["nk_carino"]);
+                    tools.ExecuteNonQueryCE("DELETE FROM tbcariislem WHERE ci_islem = 'T' AND ci_crno=" + dr["nk_carino"]);
+                    tools.LogaYaz(DateTime.Now.ToString(), "Nakit Tahsilat Silme", Convert.ToDateTime(datesip).ToString("dd.MM.yy HH:mm:ss") + " tarihli, cari kodu " + tools.ExecuteScalarCE("SELECT cr_kod FROM tbcari WHERE cr_no = " + dr["nk_carino"]) + " olan müşterinin " + dr["odeme"] + " tutarında nakit tahsilatı silindi.");
                     break;
                 case 1:
                     try
@@ -877,16 +877,16 @@ namespace ZaldeVel
                         MessageBox.Show("Lütfen silinmesini istediğiniz belgeyi seçin.", "Uyarı!", MessageBoxButtons.OK, MessageBoxIcon.Stop, MessageBoxDefaultButton.Button1);
                         return;
                     }
-                    System.Data.DataRow dr1 = tools.EgzekutCE("SELECT od_carino, (od_tutarodeme*od_tutarodemekur) AS odeme FROM tbodeme2008 WHERE od_istarih='" + datesip + "' AND od_izahat='Kredi Kartı Tahsilat'")[0];
-                    tools.EgzekutNanKueriCE("DELETE FROM tbkredikart2008 WHERE kk_odemetarih='" + datesip + "' AND kk_izahat='Kredi Kartı Tahsilat'");
-                    tools.EgzekutNanKueriCE("DELETE FROM tbodeme2008 WHERE od_istarih='" + datesip + "' AND od_izahat='Kredi Kartı Tahsilat'");
-                    tools.EgzekutNanKueriCE("DELETE FROM tbkasa2008 WHERE ka_tarih='" + datesip + "' AND ka_islemad='Kredi Kartı Tahsilat'");
+                    System.Data.DataRow dr1 = tools.ExecuteCE("SELECT od_carino, (od_tutarodeme*od_tutarodemekur) AS odeme FROM tbodeme2008 WHERE od_istarih='" + datesip + "' AND od_izahat='Kredi Kartı Tahsilat'")[0];
+                    tools.ExecuteNonQueryCE("DELETE FROM tbkredikart2008 WHERE kk_odemetarih='" + datesip + "' AND kk_izahat='Kredi Kartı Tahsilat'");
+                    tools.ExecuteNonQueryCE("DELETE FROM tbodeme2008 WHERE od_istarih='" + datesip + "' AND od_izahat='Kredi Kartı Tahsilat'");
+                    tools.ExecuteNonQueryCE("DELETE FROM tbkasa2008 WHERE ka_tarih='" + datesip + "' AND ka_islemad='Kredi Kartı Tahsilat'");
                     // Card collections also have a bank movement row, which cash, cheque and
                     // promissory note collections do not.
-                    tools.EgzekutNanKueriCE("DELETE FROM tbbankahareket2008 WHERE bh_tarih='" + datesip + "' AND bh_tur='Kredi Kartı Tahsilat'");
-                    tools.EgzekutNanKueriCE("UPDATE tbbakiye SET bk_bakiye=bk_bakiye - " + dr1["odeme"] + " WHERE bk_carino=" + dr1["od_carino"]);
-                    tools.EgzekutNanKueriCE("DELETE FROM tbcariislem WHERE ci_islem = 'T' AND ci_crno=" + dr1["od_carino"]);
-                    tools.LogaYaz(DateTime.Now.ToString(), "Kredi Kart Tahsilat Silme", Convert.ToDateTime(datesip).ToString("dd.MM.yy HH:mm:ss") + " tarihli, cari kodu " + tools.EgzekutSkalarCE("SELECT cr_kod FROM tbcari WHERE cr_no = " + dr1["od_carino"]) + " olan müşterinin " + dr1["odeme"] + " tutarında kredi kartı tahsilatı silindi.");
+                    tools.ExecuteNonQueryCE("DELETE FROM tbbankahareket2008 WHERE bh_tarih='" + datesip + "' AND bh_tur='Kredi Kartı Tahsilat'");
+                    tools.ExecuteNonQueryCE("UPDATE tbbakiye SET bk_bakiye=bk_bakiye - " + dr1["odeme"] + " WHERE bk_carino=" + dr1["od_carino"]);
+                    tools.ExecuteNonQueryCE("DELETE FROM tbcariislem WHERE ci_islem = 'T' AND ci_crno=" + dr1["od_carino"]);
+                    tools.LogaYaz(DateTime.Now.ToString(), "Kredi Kart Tahsilat Silme", Convert.ToDateTime(datesip).ToString("dd.MM.yy HH:mm:ss") + " tarihli, cari kodu " + tools.ExecuteScalarCE("SELECT cr_kod FROM tbcari WHERE cr_no = " + dr1["od_carino"]) + " olan müşterinin " + dr1["odeme"] + " tutarında kredi kartı tahsilatı silindi.");
                     break;
                 case 2:
                     try
@@ -898,13 +898,13 @@ namespace ZaldeVel
                         MessageBox.Show("Lütfen silinmesini istediğiniz belgeyi seçin.", "Uyarı!", MessageBoxButtons.OK, MessageBoxIcon.Stop, MessageBoxDefaultButton.Button1);
                         return;
                     }
-                    System.Data.DataRow dr2 = tools.EgzekutCE("SELECT od_carino, (od_tutarodeme*od_tutarodemekur) AS odeme FROM tbodeme2008 WHERE od_istarih='" + datesip + "' AND od_izahat='Çek Tahsilat'")[0];
-                    tools.EgzekutNanKueriCE("DELETE FROM tbcek WHERE ck_islemtarihi='" + datesip + "' AND ck_durum='Çek Tahsilat'");
-                    tools.EgzekutNanKueriCE("DELETE FROM tbodeme2008 WHERE od_istarih='" + datesip + "' AND od_izahat='Çek Tahsilat'");
-                    tools.EgzekutNanKueriCE("DELETE FROM tbkasa2008 WHERE ka_tarih='" + datesip + "' AND ka_islemad='Çek Tahsilat'");
-                    tools.EgzekutNanKueriCE("DELETE FROM tbcariislem WHERE ci_islem = 'T' AND ci_crno=" + dr2["od_carino"]);
-                    tools.EgzekutNanKueriCE("UPDATE tbbakiye SET bk_bakiye=bk_bakiye - " + dr2["odeme"] + " WHERE bk_carino=" + dr2["od_carino"]);
-                    tools.LogaYaz(DateTime.Now.ToString(), "Çek Silme", Convert.ToDateTime(datesip).ToString("dd.MM.yy HH:mm:ss") + " tarihli, cari kodu " + tools.EgzekutSkalarCE("SELECT cr_kod FROM tbcari WHERE cr_no = " + dr2["od_carino"]) + " olan müşterinin " + dr2["odeme"] + " tutarında çek tahsilatı silindi.");
+                    System.Data.DataRow dr2 = tools.ExecuteCE("SELECT od_carino, (od_tutarodeme*od_tutarodemekur) AS odeme FROM tbodeme2008 WHERE od_istarih='" + datesip + "' AND od_izahat='Çek Tahsilat'")[0];
+                    tools.ExecuteNonQueryCE("DELETE FROM tbcek WHERE ck_islemtarihi='" + datesip + "' AND ck_durum='Çek Tahsilat'");
+                    tools.ExecuteNonQueryCE("DELETE FROM tbodeme2008 WHERE od_istarih='" + datesip + "' AND od_izahat='Çek Tahsilat'");
+                    tools.ExecuteNonQueryCE("DELETE FROM tbkasa2008 WHERE ka_tarih='" + datesip + "' AND ka_islemad='Çek Tahsilat'");
+                    tools.ExecuteNonQueryCE("DELETE FROM tbcariislem WHERE ci_islem = 'T' AND ci_crno=" + dr2["od_carino"]);
+                    tools.ExecuteNonQueryCE("UPDATE tbbakiye SET bk_bakiye=bk_bakiye - " + dr2["odeme"] + " WHERE bk_carino=" + dr2["od_carino"]);
+                    tools.LogaYaz(DateTime.Now.ToString(), "Çek Silme", Convert.ToDateTime(datesip).ToString("dd.MM.yy HH:mm:ss") + " tarihli, cari kodu " + tools.ExecuteScalarCE("SELECT cr_kod FROM tbcari WHERE cr_no = " + dr2["od_carino"]) + " olan müşterinin " + dr2["odeme"] + " tutarında çek tahsilatı silindi.");
                     break;
                 case 3:
                     try
@@ -916,13 +916,13 @@ namespace ZaldeVel
                         MessageBox.Show("Lütfen silinmesini istediğiniz belgeyi seçin.", "Uyarı!", MessageBoxButtons.OK, MessageBoxIcon.Stop, MessageBoxDefaultButton.Button1);
                         return;
                     }
-                    System.Data.DataRow dr3 = tools.EgzekutCE("SELECT od_carino, (od_tutarodeme*od_tutarodemekur) AS odeme FROM tbodeme2008 WHERE od_istarih='" + datesip + "' AND od_izahat='Senet Tahsilat'")[0];
-                    tools.EgzekutNanKueriCE("DELETE FROM tbsenet WHERE sn_islemtarihi='" + datesip + "' AND sn_durum='Senet Tahsilat'");
-                    tools.EgzekutNanKueriCE("DELETE FROM tbodeme2008 WHERE od_istarih='" + datesip + "' AND od_izahat='Senet Tahsilat'");
-                    tools.EgzekutNanKueriCE("DELETE FROM tbkasa2008 WHERE ka_tarih='" + datesip + "' AND ka_islemad='Senet Tahsilat'");
-                    tools.EgzekutNanKueriCE("UPDATE tbbakiye SET bk_bakiye=bk_bakiye - " + dr3["odeme"] + " WHERE bk_carino=" + dr3["od_carino"]);
-                    tools.EgzekutNanKueriCE("DELETE FROM tbcariislem WHERE ci_islem = 'T' AND ci_crno=" + dr3["od_carino"]);
-                    tools.LogaYaz(DateTime.Now.ToString(), "Senet Silme", Convert.ToDateTime(datesip).ToString("dd.MM.yy HH:mm:ss") + " tarihli, cari kodu " + tools.EgzekutSkalarCE("SELECT cr_kod FROM tbcari WHERE cr_no = " + dr3["od_carino"]) + " olan müşterinin " + dr3["odeme"] + " tutarında senet tahsilatı silindi.");
+                    System.Data.DataRow dr3 = tools.ExecuteCE("SELECT od_carino, (od_tutarodeme*od_tutarodemekur) AS odeme FROM tbodeme2008 WHERE od_istarih='" + datesip + "' AND od_izahat='Senet Tahsilat'")[0];
+                    tools.ExecuteNonQueryCE("DELETE FROM tbsenet WHERE sn_islemtarihi='" + datesip + "' AND sn_durum='Senet Tahsilat'");
+                    tools.ExecuteNonQueryCE("DELETE FROM tbodeme2008 WHERE od_istarih='" + datesip + "' AND od_izahat='Senet Tahsilat'");
+                    tools.ExecuteNonQueryCE("DELETE FROM tbkasa2008 WHERE ka_tarih='" + datesip + "' AND ka_islemad='Senet Tahsilat'");
+                    tools.ExecuteNonQueryCE("UPDATE tbbakiye SET bk_bakiye=bk_bakiye - " + dr3["odeme"] + " WHERE bk_carino=" + dr3["od_carino"]);
+                    tools.ExecuteNonQueryCE("DELETE FROM tbcariislem WHERE ci_islem = 'T' AND ci_crno=" + dr3["od_carino"]);
+                    tools.LogaYaz(DateTime.Now.ToString(), "Senet Silme", Convert.ToDateTime(datesip).ToString("dd.MM.yy HH:mm:ss") + " tarihli, cari kodu " + tools.ExecuteScalarCE("SELECT cr_kod FROM tbcari WHERE cr_no = " + dr3["od_carino"]) + " olan müşterinin " + dr3["odeme"] + " tutarında senet tahsilatı silindi.");
                     break;
             }
             // Reloading through Islemler resets the panel to the Nakit tab and refills its list.
@@ -978,7 +978,7 @@ namespace ZaldeVel
         private void RaporNakit()
         {
             decimal toplam = 0;
-            System.Data.DataTable dt = tools.EgzekutTableCE("SELECT od_no,od_carino,od_satisno,od_istarih,od_vadetarih,od_tutarcari,od_tutarcaribirim, od_tutarcarikur,od_tutarodeme,od_tutarodemebirim,od_tutarodemekur,od_islem,od_izahat,od_aciklama,od_personel,od_belgeno,cr_adi FROM tbodeme2008,tbcari WHERE od_carino=cr_no AND (od_izahat='Satış Nakit Tahsilat' OR od_izahat='Nakit Tahsilat')");
+            System.Data.DataTable dt = tools.ExecuteTableCE("SELECT od_no,od_carino,od_satisno,od_istarih,od_vadetarih,od_tutarcari,od_tutarcaribirim, od_tutarcarikur,od_tutarodeme,od_tutarodemebirim,od_tutarodemekur,od_islem,od_izahat,od_aciklama,od_personel,od_belgeno,cr_adi FROM tbodeme2008,tbcari WHERE od_carino=cr_no AND (od_izahat='Satış Nakit Tahsilat' OR od_izahat='Nakit Tahsilat')");
 
             System.Windows.Forms.DataGridTableStyle ts1 = new System.Windows.Forms.DataGridTableStyle();
 
@@ -1039,7 +1039,7 @@ namespace ZaldeVel
         private void RaporKrediKarti()
         {
             decimal toplam = 0;
-            System.Data.DataTable dt = tools.EgzekutTableCE("SELECT kk_no, kk_satisno, kk_bankano, kk_belgeno, kk_musno, kk_kartsahibi, kk_taksitsay, kk_tutar, kk_odemetarih, kk_islem, kk_izahat, kk_aciklama, kk_personel,cr_adi FROM tbkredikart2008,tbcari WHERE kk_musno=cr_no");
+            System.Data.DataTable dt = tools.ExecuteTableCE("SELECT kk_no, kk_satisno, kk_bankano, kk_belgeno, kk_musno, kk_kartsahibi, kk_taksitsay, kk_tutar, kk_odemetarih, kk_islem, kk_izahat, kk_aciklama, kk_personel,cr_adi FROM tbkredikart2008,tbcari WHERE kk_musno=cr_no");
 
             System.Windows.Forms.DataGridTableStyle ts2 = new System.Windows.Forms.DataGridTableStyle();
 
@@ -1100,7 +1100,7 @@ namespace ZaldeVel
         private void RaporCek()
         {
             decimal toplam = 0;
-            System.Data.DataTable dt = tools.EgzekutTableCE("SELECT ck_no, ck_ozelkod, ck_takipno, ck_bankaid, ck_bankail, ck_bankasube, ck_kasideyeri, ck_cekno, ck_hesapno, ck_tutarson, ck_tutarsonbirim, ck_tutarsonkur, ck_durum, ck_vadetarih, ck_sahibi, ck_cirosahibi, ck_aciklama, ck_sube, ck_islemtarihi, ck_carino, ck_odememiktar, ck_odemebirim, ck_odemekur,cr_adi FROM tbcek,tbcari WHERE ck_carino=cr_no");
+            System.Data.DataTable dt = tools.ExecuteTableCE("SELECT ck_no, ck_ozelkod, ck_takipno, ck_bankaid, ck_bankail, ck_bankasube, ck_kasideyeri, ck_cekno, ck_hesapno, ck_tutarson, ck_tutarsonbirim, ck_tutarsonkur, ck_durum, ck_vadetarih, ck_sahibi, ck_cirosahibi, ck_aciklama, ck_sube, ck_islemtarihi, ck_carino, ck_odememiktar, ck_odemebirim, ck_odemekur,cr_adi FROM tbcek,tbcari WHERE ck_carino=cr_no");
 
             System.Windows.Forms.DataGridTableStyle ts3 = new System.Windows.Forms.DataGridTableStyle();
 
@@ -1163,7 +1163,7 @@ namespace ZaldeVel
         {
             decimal toplam = new decimal();
             string satissql = "SELECT sn_no, sn_ozelkod, sn_takipno, sn_snno, sn_tutarson, sn_tutarsonbirim, sn_tutarsonkur, sn_durum, sn_vadetarih, sn_sahibi, sn_cirosahibi, sn_sonkisi, sn_kasideyeri, sn_aciklama, sn_sube, sn_islemtarihi, sn_carino, sn_odemetutar, sn_odemebirim, sn_odemekur,cr_adi FROM tbsenet,tbcari WHERE sn_carino=cr_no";
-            System.Data.DataTable dt = tools.EgzekutTableCE(satissql);
+            System.Data.DataTable dt = tools.ExecuteTableCE(satissql);
 
             System.Windows.Forms.DataGridTableStyle ts4 = new System.Windows.Forms.DataGridTableStyle();
 
@@ -1229,7 +1229,7 @@ namespace ZaldeVel
         private void RaporSatislar()
         {
             decimal toplam = 0;
-            System.Data.DataRowCollection drc = tools.EgzekutCE("SELECT st_id,st_seribelgeno ,st_belgeno,st_tarih,st_carino,st_tutar,st_kur,st_doviz,st_caritutar,st_carikur,st_caridoviz,st_ozelkod,st_ozelkod2,st_ozelkod3,st_altiskonto,st_opsiyon,st_personelkull,st_acikhesap,st_personel,st_belgeturu,st_gecis,st_gecisid,st_odeme,st_aciklama,st_muhkod,st_muhonay,st_durum,st_sevkiyat,cr_adi,cr_kod FROM tbsatis2008,tbcari WHERE st_carino=cr_no AND st_caritutar<>0");
+            System.Data.DataRowCollection drc = tools.ExecuteCE("SELECT st_id,st_seribelgeno ,st_belgeno,st_tarih,st_carino,st_tutar,st_kur,st_doviz,st_caritutar,st_carikur,st_caridoviz,st_ozelkod,st_ozelkod2,st_ozelkod3,st_altiskonto,st_opsiyon,st_personelkull,st_acikhesap,st_personel,st_belgeturu,st_gecis,st_gecisid,st_odeme,st_aciklama,st_muhkod,st_muhonay,st_durum,st_sevkiyat,cr_adi,cr_kod FROM tbsatis2008,tbcari WHERE st_carino=cr_no AND st_caritutar<>0");
             for (int i = 0; i < drc.Count; i++)
             {
                 toplam += Convert.ToDecimal(drc[i]["st_caritutar"]) * Convert.ToDecimal(drc[i]["st_carikur"]);
@@ -1364,7 +1364,7 @@ namespace ZaldeVel
             // As in BelgeGuncelleVeyaGoruntule, the branch id is kept because the reloaded
             // customer row has an empty carisube_id.
             string carisube = Convert.ToString(DataAccessLayer.Cari.GerekliBilgiler["carisube_id"]);
-            DataAccessLayer.Cari.GerekliBilgiler = tools.EgzekutCE("SELECT cr_kod, cr_no, cr_iskonto, cr_doviz, cr_adi,'' AS carisube_id, cr_sube FROM tbcari WHERE cr_adi='" + DataAccessLayer.Cari.GerekliBilgiler["cr_adi"].ToString().Replace("'", "''") + "'")[0];
+            DataAccessLayer.Cari.GerekliBilgiler = tools.ExecuteCE("SELECT cr_kod, cr_no, cr_iskonto, cr_doviz, cr_adi,'' AS carisube_id, cr_sube FROM tbcari WHERE cr_adi='" + DataAccessLayer.Cari.GerekliBilgiler["cr_adi"].ToString().Replace("'", "''") + "'")[0];
             DataAccessLayer.Cari.GerekliBilgiler["carisube_id"] = carisube; carisube = "";
 
             switch (tabpage)
@@ -1749,7 +1749,7 @@ namespace ZaldeVel
             sbYazdir.Append("                 FATURA LİSTESİ\r\n");
             sbYazdir.Append("\r\n");
 
-            System.Data.DataRowCollection drc = tools.EgzekutCE("SELECT st_tarih, st_belgeturu, st_seribelgeno, st_belgeno, cr_adi, st_tutar FROM tbsatis2008, tbcari WHERE st_carino=cr_no UNION SELECT st_tarih, st_belgeturu, st_seribelgeno, st_belgeno, cr_adi, st_tutar FROM tbalis2008, tbcari WHERE st_carino=cr_no ORDER BY st_tarih DESC");
+            System.Data.DataRowCollection drc = tools.ExecuteCE("SELECT st_tarih, st_belgeturu, st_seribelgeno, st_belgeno, cr_adi, st_tutar FROM tbsatis2008, tbcari WHERE st_carino=cr_no UNION SELECT st_tarih, st_belgeturu, st_seribelgeno, st_belgeno, cr_adi, st_tutar FROM tbalis2008, tbcari WHERE st_carino=cr_no ORDER BY st_tarih DESC");
 
             sbYazdir.Append(" TARİH       CARİ ADI        BELGE TÜRÜ   BELGE NO   TUTAR\r");
             sbYazdir.Append(" TARİH       CARİ ADI        BELGE TÜRÜ   BELGE NO   TUTAR\r\n");
@@ -1867,7 +1867,7 @@ namespace ZaldeVel
             sbYazdir.Append("                TAHSİLAT LİSTESİ\r\n");
             sbYazdir.Append("\r\n");
 
-            System.Data.DataRowCollection drc = tools.EgzekutCE("SELECT ka_tarih, ka_islemad, cr_adi, ka_miktar, ka_durum, ka_aciklama, ka_parabirim FROM tbkasa2008, tbcari WHERE ka_carino=cr_no");
+            System.Data.DataRowCollection drc = tools.ExecuteCE("SELECT ka_tarih, ka_islemad, cr_adi, ka_miktar, ka_durum, ka_aciklama, ka_parabirim FROM tbkasa2008, tbcari WHERE ka_carino=cr_no");
 
             sbYazdir.Append(" TARİH      CARİ ADI       BELGE TÜRÜ     TUTAR    AÇIKLAMA\r");
             sbYazdir.Append(" TARİH      CARİ ADI       BELGE TÜRÜ     TUTAR    AÇIKLAMA\r\n");
@@ -2029,7 +2029,7 @@ namespace ZaldeVel
             string _subeListe = tools.Between(_dg[_dg.CurrentCell.RowNumber, nameNumber].ToString(), "[", "]");
             if (_subeListe.Length != 0)
             {
-                DataAccessLayer.Cari.GerekliBilgiler["carisube_id"] = tools.EgzekutSkalarCE(("SELECT COALESCE(cs_id, 0) as carisube_id FROM " + tools.Tables.CariSube + ",tbcari WHERE cs_sube='" + _subeListe.Replace("'", "''") + "' AND cs_crno=cr_no AND cr_adi='" + Convert.ToString(DataAccessLayer.Cari.GerekliBilgiler["cr_adi"]).Replace("'", "''") + "'"));
+                DataAccessLayer.Cari.GerekliBilgiler["carisube_id"] = tools.ExecuteScalarCE(("SELECT COALESCE(cs_id, 0) as carisube_id FROM " + tools.Tables.CariSube + ",tbcari WHERE cs_sube='" + _subeListe.Replace("'", "''") + "' AND cs_crno=cr_no AND cr_adi='" + Convert.ToString(DataAccessLayer.Cari.GerekliBilgiler["cr_adi"]).Replace("'", "''") + "'"));
             }
         }
 

@@ -1264,7 +1264,7 @@ namespace ZaldeVel
             {
                 // The first attempt includes the route-day filter. If it fails, the catch below
                 // repeats the same query without that filter and runs it through
-                // tools.EgzekutTableCE. On a database without cr_rutgunu, the letter buttons still
+                // tools.ExecuteTableCE. On a database without cr_rutgunu, the letter buttons still
                 // list every customer instead of failing.
                 da = new SqlCeDataAdapter(sqlclause, DataAccessLayer.Connection());
                 da.Fill(tblCariListe);
@@ -1272,7 +1272,7 @@ namespace ZaldeVel
             catch
             {
                 sqlclause = "SELECT COALESCE(cr_adi+' ['+cs_sube+']',cr_adi) AS cari_adi, cr_kod, (CASE WHEN bk_bakiye<0 THEN -bk_bakiye ELSE bk_bakiye END) AS bk_bakiye, (CASE WHEN bk_bakiye<0 THEN 'B' ELSE 'A' END) AS bk_bakiyeBA, cr_no, cr_iskonto, cr_doviz, cr_risklimiti, cr_opsiyon, ci_islem, COALESCE(cs_id,0) as carisube_id, cs_sube FROM tbcari INNER JOIN tbbakiye ON (cr_no=bk_carino) LEFT JOIN tbcarisube ON (cr_no=cs_crno) LEFT JOIN tbcariislem ON (cr_no=ci_crno) WHERE (" + LikeClause + ") ORDER BY cr_adi";
-                tblCariListe=tools.EgzekutTableCE(sqlclause);
+                tblCariListe=tools.ExecuteTableCE(sqlclause);
             }
 
             if (tblCariListe.Rows.Count > 0)
@@ -1510,7 +1510,7 @@ namespace ZaldeVel
 					
 				// [0] takes the first matching row, so an empty result throws here instead of
 				// leaving the selection unchanged.
-				DataAccessLayer.Cari.GerekliBilgiler = tools.EgzekutCE("SELECT cr_adi, cr_kod, cr_no, cr_iskonto, cr_doviz, cr_sube, cr_risklimiti, cr_opsiyon, COALESCE(cs_id, 0) as carisube_id FROM tbcari LEFT JOIN tbcarisube ON (cr_no=cs_crno) WHERE cr_adi='" + aktifhucre.Substring(0,paranindex).Replace("'", "''") + "' " + sqlclause + " ORDER BY cr_adi")[0];
+				DataAccessLayer.Cari.GerekliBilgiler = tools.ExecuteCE("SELECT cr_adi, cr_kod, cr_no, cr_iskonto, cr_doviz, cr_sube, cr_risklimiti, cr_opsiyon, COALESCE(cs_id, 0) as carisube_id FROM tbcari LEFT JOIN tbcarisube ON (cr_no=cs_crno) WHERE cr_adi='" + aktifhucre.Substring(0,paranindex).Replace("'", "''") + "' " + sqlclause + " ORDER BY cr_adi")[0];
 			}
 		}
 
@@ -1702,7 +1702,7 @@ namespace ZaldeVel
 					
 			// The details are looked up by cr_kod, not cr_no. If more than one row shares the
 			// code, the first one is shown.
-			DataRow dr=tools.EgzekutCE("SELECT cr_adi,cr_tel,cr_adres,cr_il,cr_ilce,cr_cep, cr_ozelkod, cr_ozelkod2, cr_ozelkod3, cr_vergidairesi, cr_vergino, gr_adi, cr_opsiyon, cr_risklimiti, cr_tckimlik " +
+			DataRow dr=tools.ExecuteCE("SELECT cr_adi,cr_tel,cr_adres,cr_il,cr_ilce,cr_cep, cr_ozelkod, cr_ozelkod2, cr_ozelkod3, cr_vergidairesi, cr_vergino, gr_adi, cr_opsiyon, cr_risklimiti, cr_tckimlik " +
 				"FROM tbcari LEFT JOIN tbgrup ON (cr_grup=gr_id) WHERE cr_kod='" + DataAccessLayer.Cari.GerekliBilgiler["cr_kod"].ToString().Replace("'", "''") + "'")[0];
 			lblCari.Text=dr["cr_adi"].ToString();
 			lblTel.Text=dr["cr_tel"].ToString();
@@ -1790,7 +1790,7 @@ namespace ZaldeVel
 			{
 				// A missing or empty selection makes the lookup throw, which is reported as
 				// "select a customer".
-				dr=tools.EgzekutCE("SELECT cr_ulke,cr_il,cr_ilce,cr_semt,cr_adres,cr_adres2,cr_adi FROM tbcari WHERE cr_no=" + DataAccessLayer.Cari.GerekliBilgiler["cr_no"])[0];
+				dr=tools.ExecuteCE("SELECT cr_ulke,cr_il,cr_ilce,cr_semt,cr_adres,cr_adres2,cr_adi FROM tbcari WHERE cr_no=" + DataAccessLayer.Cari.GerekliBilgiler["cr_no"])[0];
 			}
 			catch
 			{
@@ -1800,7 +1800,7 @@ namespace ZaldeVel
             
 			// Longitude comes first, then latitude, as KML coordinates require. When both fields
 			// are empty, the result trims to ",", which is treated as having no coordinates.
-			string cr_koordinat=tools.EgzekutSkalarCE("SELECT (cr_koordinatboylam+','+cr_koordinatenlem+' ') AS cr_koordinat FROM tbcari WHERE cr_no='" + DataAccessLayer.Cari.GerekliBilgiler["cr_no"] + "'");
+			string cr_koordinat=tools.ExecuteScalarCE("SELECT (cr_koordinatboylam+','+cr_koordinatenlem+' ') AS cr_koordinat FROM tbcari WHERE cr_no='" + DataAccessLayer.Cari.GerekliBilgiler["cr_no"] + "'");
 
 			if(cr_koordinat.Trim()==",")
 			{
@@ -1894,7 +1894,7 @@ namespace ZaldeVel
 			// A lookup failure is swallowed and treated as "code not in use".
 			try
 			{
-				txtCariAdiMusteri=tools.EgzekutSkalarCE("SELECT cr_adi FROM tbcari WHERE cr_kod='" + txtCariKodu.Text.Replace("'", "''") + "'");
+				txtCariAdiMusteri=tools.ExecuteScalarCE("SELECT cr_adi FROM tbcari WHERE cr_kod='" + txtCariKodu.Text.Replace("'", "''") + "'");
 			}
 			catch
 			{
@@ -1908,7 +1908,7 @@ namespace ZaldeVel
 
 			// The new customer number is the current maximum plus one, taken locally on the
 			// device.
-			string txtCariNoMusteri=tools.EgzekutSkalarCE("SELECT MAX(cr_no)+1 FROM tbcari");
+			string txtCariNoMusteri=tools.ExecuteScalarCE("SELECT MAX(cr_no)+1 FROM tbcari");
 			SqlCeCommand sqlceinsert=new SqlCeCommand("INSERT INTO tbcari (cr_no, cr_kod, cr_adi, cr_adres, cr_il, cr_ilce, cr_vergidairesi, cr_vergino, cr_sube, cr_semt, cr_kayittar) VALUES(@cr_no, @cr_kod, @cr_adi, @cr_adres, @cr_il, @cr_ilce, @cr_vergidairesi, @cr_vergino, @cr_sube, @cr_semt, @cr_kayittar)");
 
 			sqlceinsert.Parameters.AddWithValue("@cr_no",txtCariNoMusteri);
@@ -1924,12 +1924,12 @@ namespace ZaldeVel
 			sqlceinsert.Parameters.AddWithValue("@cr_semt","*");
 			sqlceinsert.Parameters.AddWithValue("@cr_kayittar",DateTime.Now);
 
-			tools.EgzekutNanKueriCE(sqlceinsert);
+			tools.ExecuteNonQueryCE(sqlceinsert);
 
 			// A zero balance row is required. Without it, the INNER JOIN on tbbakiye hides the new
 			// customer from every list.
 			string sqlstringbakiye="INSERT INTO tbbakiye (bk_carino, bk_tarih, bk_bakiye) VALUES(" + txtCariNoMusteri + ", '" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "', 0)";
-			tools.EgzekutNanKueriCE(sqlstringbakiye);
+			tools.ExecuteNonQueryCE(sqlstringbakiye);
 
 			// In online mode, upload type 6 is sent immediately. If the upload fails, the user is
 			// told, but the local record stays.
@@ -2044,7 +2044,7 @@ namespace ZaldeVel
 			sqlceinsert.Parameters.AddWithValue("@ca_crno",DataAccessLayer.Cari.GerekliBilgiler["cr_no"]);
 			sqlceinsert.Parameters.AddWithValue("@ca_durum",cmbDurum.SelectedItem.ToString());
 			sqlceinsert.Parameters.AddWithValue("@ca_aciklama",txtAciklama.Text);
-			tools.EgzekutNanKueriCE(sqlceinsert);
+			tools.ExecuteNonQueryCE(sqlceinsert);
 
 			// A visit record is marked with "Z".
 			tools.CariIslemi("Z");//Ziyaret işlemi

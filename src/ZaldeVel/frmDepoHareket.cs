@@ -55,10 +55,10 @@ namespace ZaldeVel
         {
             if (cmbCikisDepo.DataSource == null)
             {
-                cmbCikisDepo.DataSource = tools.EgzekutTableCE("SELECT dp_no, dp_adi FROM tbdepo ORDER BY dp_no");
+                cmbCikisDepo.DataSource = tools.ExecuteTableCE("SELECT dp_no, dp_adi FROM tbdepo ORDER BY dp_no");
                 cmbCikisDepo.DisplayMember = "dp_adi";
                 cmbCikisDepo.ValueMember = "dp_no";
-                cmbGirisDepo.DataSource = tools.EgzekutTableCE("SELECT dp_no, dp_adi FROM tbdepo ORDER BY dp_no");
+                cmbGirisDepo.DataSource = tools.ExecuteTableCE("SELECT dp_no, dp_adi FROM tbdepo ORDER BY dp_no");
                 cmbGirisDepo.DisplayMember = "dp_adi";
                 cmbGirisDepo.ValueMember = "dp_no";
             }
@@ -77,7 +77,7 @@ namespace ZaldeVel
 
         protected override string FiyatKolonu(DataRow _urun)
         {
-            foreach (DataRow _ayar in tools.EgzekutCE("SELECT ay_degerstr FROM tbayarlar WHERE ay_alan='depo_hareket_fiyat'"))
+            foreach (DataRow _ayar in tools.ExecuteCE("SELECT ay_degerstr FROM tbayarlar WHERE ay_alan='depo_hareket_fiyat'"))
             {
                 if (_ayar["ay_degerstr"].ToString().StartsWith("bi_")) return _ayar["ay_degerstr"].ToString();
             }
@@ -106,8 +106,8 @@ namespace ZaldeVel
             _cmd.Parameters.AddWithValue("@belgeturu", this.Text);
             _cmd.Parameters.AddWithValue("@tutar", _tutar);
             _cmd.Parameters.AddWithValue("@sube", DataAccessLayer.Personel.Sube);
-            tools.EgzekutNanKueriCE(_cmd);
-            _dhNo = tools.EgzekutSkalarCE("SELECT MAX(dh_no) FROM tbdepohareket");
+            tools.ExecuteNonQueryCE(_cmd);
+            _dhNo = tools.ExecuteScalarCE("SELECT MAX(dh_no) FROM tbdepohareket");
 
             foreach (DataRow _satir in sepet.Rows)
             {
@@ -123,7 +123,7 @@ namespace ZaldeVel
                 _cmd.Parameters.AddWithValue("@uradi", _satir["UrunAdi"]);
                 _cmd.Parameters.AddWithValue("@depo", _giris);
                 _cmd.Parameters.AddWithValue("@sira", _satir["UrunSira"]);
-                tools.EgzekutNanKueriCE(_cmd);
+                tools.ExecuteNonQueryCE(_cmd);
                 // Out of one depot, into the other; only the vehicle's own stock is kept on the device.
                 foreach (object[] _hareket in new object[][] { new object[] { _cikis, "C", -_adet }, new object[] { _giris, "G", _adet } })
                 {
@@ -136,14 +136,14 @@ namespace ZaldeVel
                     _cmd.Parameters.AddWithValue("@urno", _satir["UrunNo"]);
                     _cmd.Parameters.AddWithValue("@depo", _hareket[0]);
                     _cmd.Parameters.AddWithValue("@sube", DataAccessLayer.Personel.Sube);
-                    tools.EgzekutNanKueriCE(_cmd);
+                    tools.ExecuteNonQueryCE(_cmd);
                     if (Convert.ToInt32(_hareket[0]) != DataAccessLayer.Personel.Depo) continue;
-                    _cmd = new SqlCeCommand(tools.EgzekutSkalarCE(new SqlCeCommand("SELECT COUNT(*) FROM tbstokmiktar WHERE stok_urunno=" + _satir["UrunNo"])) == "0"
+                    _cmd = new SqlCeCommand(tools.ExecuteScalarCE(new SqlCeCommand("SELECT COUNT(*) FROM tbstokmiktar WHERE stok_urunno=" + _satir["UrunNo"])) == "0"
                         ? "INSERT INTO tbstokmiktar (stok_urunno, stok_miktar) VALUES (@urno, @adet)"
                         : "UPDATE tbstokmiktar SET stok_miktar=stok_miktar + @adet WHERE stok_urunno=@urno");
                     _cmd.Parameters.AddWithValue("@adet", (decimal)_hareket[2]);
                     _cmd.Parameters.AddWithValue("@urno", _satir["UrunNo"]);
-                    tools.EgzekutNanKueriCE(_cmd);
+                    tools.ExecuteNonQueryCE(_cmd);
                 }
             }
             // Working online, the movements go to the server when this form closes, so that they can still be printed.

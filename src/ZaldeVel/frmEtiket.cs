@@ -90,15 +90,15 @@ namespace ZaldeVel
 
                         // The stored bi_kullfiyat value, lower-cased, names the sales price
                         // column, which is appended to "bi_satis".
-                        sorgu = "SELECT bi_satis" + tools.EgzekutSkalarCE("SELECT bi_kullfiyat FROM tburunbirim WHERE bi_urno=" + dr["ur_no"]).ToString().ToLower().Replace("ı", "i") +
+                        sorgu = "SELECT bi_satis" + tools.ExecuteScalarCE("SELECT bi_kullfiyat FROM tburunbirim WHERE bi_urno=" + dr["ur_no"]).ToString().ToLower().Replace("ı", "i") +
                                 " FROM tburunbirim WHERE bi_urno=" + dr["ur_no"];
 
-                        decimal fiyat_sayi = Convert.ToDecimal(tools.EgzekutSkalarCE(sorgu));
-                        decimal fiyat_sayi_alis = Convert.ToDecimal(tools.EgzekutSkalarCE("SELECT bi_alisfiyat FROM tburunbirim WHERE bi_urno=" + dr["ur_no"]));
+                        decimal fiyat_sayi = Convert.ToDecimal(tools.ExecuteScalarCE(sorgu));
+                        decimal fiyat_sayi_alis = Convert.ToDecimal(tools.ExecuteScalarCE("SELECT bi_alisfiyat FROM tburunbirim WHERE bi_urno=" + dr["ur_no"]));
 
 
                         fiyat = fiyat_sayi.ToString();
-                        kdvorani = tools.EgzekutSkalarCE("SELECT kd_oran FROM tbkdv WHERE kd_no=" + Convert.ToInt16(dr["ur_satiskdv"]));
+                        kdvorani = tools.ExecuteScalarCE("SELECT kd_oran FROM tbkdv WHERE kd_no=" + Convert.ToInt16(dr["ur_satiskdv"]));
                         
                         if (Convert.ToBoolean(Registry.CurrentUser.CreateSubKey("Mobile Beldelix").GetValue("US-KDVDahilFiyat", false)))
                         {
@@ -200,7 +200,7 @@ namespace ZaldeVel
                 urun_no = Convert.ToInt32(da.SelectCommand.ExecuteScalar());
                 // The price column is "bi_satisfiyat" plus the last character of bi_kullfiyat. "3"
                 // gives bi_satisfiyat3. "10" ends in "0", which is mapped to bi_satisfiyat10.
-                string satisfiyatisatiri = "bi_satisfiyat" + tools.RightStr(tools.EgzekutSkalarCE("SELECT bi_kullfiyat FROM tburun,tburunbirim,tbstokmiktar,tbkdvdepartman WHERE ur_no=bi_urno AND ur_satiskdv=kd_no AND stok_urunno=ur_no AND bi_no=" + urun_no),1);
+                string satisfiyatisatiri = "bi_satisfiyat" + tools.RightStr(tools.ExecuteScalarCE("SELECT bi_kullfiyat FROM tburun,tburunbirim,tbstokmiktar,tbkdvdepartman WHERE ur_no=bi_urno AND ur_satiskdv=kd_no AND stok_urunno=ur_no AND bi_no=" + urun_no),1);
                 if (tools.RightStr(satisfiyatisatiri, 1) == "0")
                 {
                     satisfiyatisatiri = "bi_satisfiyat10";
@@ -270,7 +270,7 @@ namespace ZaldeVel
             {
                 if (dt2.Rows.Count > 0)
                 {
-                    satisfiyatisatiri = "bi_satisfiyat" + tools.RightStr(tools.EgzekutSkalarCE("SELECT bi_kullfiyat FROM tburun,tburunbirim,tbstokmiktar,tbkdvdepartman WHERE ur_no=bi_urno AND ur_satiskdv=kd_id AND stok_urunno=ur_no AND ur_kullbirim=bi_birim AND bi_barkod='" + dt2.Rows[0]["bi_barkod"].ToString() + "'AND bi_urno=" + dt2.Rows[0]["bi_urno"]), 1);
+                    satisfiyatisatiri = "bi_satisfiyat" + tools.RightStr(tools.ExecuteScalarCE("SELECT bi_kullfiyat FROM tburun,tburunbirim,tbstokmiktar,tbkdvdepartman WHERE ur_no=bi_urno AND ur_satiskdv=kd_id AND stok_urunno=ur_no AND ur_kullbirim=bi_birim AND bi_barkod='" + dt2.Rows[0]["bi_barkod"].ToString() + "'AND bi_urno=" + dt2.Rows[0]["bi_urno"]), 1);
                     if (tools.RightStr(satisfiyatisatiri, 1) == "0")
                     {
                         satisfiyatisatiri = "bi_satisfiyat10";
@@ -382,7 +382,7 @@ namespace ZaldeVel
         {
 DataTable dt = new DataTable();
 string satisfiyatisatiri;
-            satisfiyatisatiri = "bi_satisfiyat" + tools.RightStr(tools.EgzekutSkalarCE("SELECT bi_kullfiyat FROM tburun,tburunbirim,tbstokmiktar,tbkdvdepartman WHERE ur_no=bi_urno AND ur_satiskdv=kd_id AND stok_urunno=ur_no"),1); 
+            satisfiyatisatiri = "bi_satisfiyat" + tools.RightStr(tools.ExecuteScalarCE("SELECT bi_kullfiyat FROM tburun,tburunbirim,tbstokmiktar,tbkdvdepartman WHERE ur_no=bi_urno AND ur_satiskdv=kd_id AND stok_urunno=ur_no"),1); 
             if (tools.RightStr(satisfiyatisatiri, 1) == "0")
             {
                 satisfiyatisatiri = "bi_satisfiyat10";

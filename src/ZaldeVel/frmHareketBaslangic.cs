@@ -130,7 +130,7 @@ namespace ZaldeVel
                 MessageBox.Show("Lütfen geçerli bir miktar girin.", "Hata!", MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
                 return;
             }
-            DataRowCollection _urunler = tools.EgzekutCE(_cmd);
+            DataRowCollection _urunler = tools.ExecuteCE(_cmd);
             if (_urunler.Count == 0)
             {
                 MessageBox.Show("Ürün bulunamadı.", "Dikkat!", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
@@ -138,7 +138,7 @@ namespace ZaldeVel
             }
             DataRow _urun = _urunler[0];
             decimal _fiyat = Convert.ToDecimal(_urun[FiyatKolonu(_urun)]);
-            DataRowCollection _kdv = tools.EgzekutCE("SELECT kd_oran FROM tbkdv WHERE kd_no='" + (Alis ? _urun["ur_kdv"] : _urun["ur_satiskdv"]) + "'");
+            DataRowCollection _kdv = tools.ExecuteCE("SELECT kd_oran FROM tbkdv WHERE kd_no='" + (Alis ? _urun["ur_kdv"] : _urun["ur_satiskdv"]) + "'");
             decimal _iskonto = Convert.ToDecimal("0" + DataAccessLayer.Cari.GerekliBilgiler["cr_iskonto"]);
 
             DataRow _satir = sepet.NewRow();

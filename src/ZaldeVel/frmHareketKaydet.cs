@@ -71,7 +71,7 @@ namespace ZaldeVel
             lblKdv.Text = _kdv.ToString("0.00");
             lblToplam.Text = _toplam.ToString("0.00");
 
-            DataTable _odemeSekilleri = tools.EgzekutTableCE("SELECT os_id, os_adi FROM tbodemesekli ORDER BY os_adi");
+            DataTable _odemeSekilleri = tools.ExecuteTableCE("SELECT os_id, os_adi FROM tbodemesekli ORDER BY os_adi");
             cmbOdeme.DataSource = _odemeSekilleri;
             cmbOdeme.DisplayMember = "os_adi";
             cmbOdeme.ValueMember = "os_id";
@@ -86,7 +86,7 @@ namespace ZaldeVel
             }
             else if (Convert.ToBoolean(Registry.CurrentUser.CreateSubKey("Mobile " + DataAccessLayer.Diger.Provider).GetValue("OtomatikBelgeNo", false)))
             {
-                txtBelgeNo.Text = (Convert.ToInt32(tools.EgzekutSkalarCE("SELECT COUNT(*) FROM " + Tablo())) + 1).ToString();
+                txtBelgeNo.Text = (Convert.ToInt32(tools.ExecuteScalarCE("SELECT COUNT(*) FROM " + Tablo())) + 1).ToString();
             }
             mniKaydet.Enabled = !DataAccessLayer.Belge.Goruntule;
         }
@@ -133,50 +133,50 @@ namespace ZaldeVel
                 EskiBelgeyiGeriAl();
             }
 
-            tools.EgzekutNanKueriCE(Komut("INSERT INTO " + Tablo() + " (" + _onEk + "seribelgeno, " + _onEk + "belgeno, " + _onEk + "tarih, " + _onEk + "carino, " + _onEk + "carisube, " + _onEk + "tutar, " + _onEk + "kur, " + _onEk + "doviz, " + _onEk + "caritutar, " + _onEk + "carikur, " + _onEk + "caridoviz, " + _onEk + "altiskonto, " + _onEk + "opsiyon, " + _onEk + "personel, " + _onEk + "belgeturu, " + _onEk + "odeme, " + _onEk + "aciklama, " + _onEk + "muhonay, " + _onEk + "sevkiyat, " + _onEk + "sube" + (_tip == 2 ? "" : ", st_gonderim") + ") VALUES (@seri, @no, @tarih, @carino, @carisube, @tutar, 1, @doviz, @tutar, 1, @doviz, 0, @opsiyon, @personel, @belgeturu, @odeme, @aciklama, 'E', @tarih, @sube" + (_tip == 2 ? "" : ", @gonderim") + ")",
+            tools.ExecuteNonQueryCE(Komut("INSERT INTO " + Tablo() + " (" + _onEk + "seribelgeno, " + _onEk + "belgeno, " + _onEk + "tarih, " + _onEk + "carino, " + _onEk + "carisube, " + _onEk + "tutar, " + _onEk + "kur, " + _onEk + "doviz, " + _onEk + "caritutar, " + _onEk + "carikur, " + _onEk + "caridoviz, " + _onEk + "altiskonto, " + _onEk + "opsiyon, " + _onEk + "personel, " + _onEk + "belgeturu, " + _onEk + "odeme, " + _onEk + "aciklama, " + _onEk + "muhonay, " + _onEk + "sevkiyat, " + _onEk + "sube" + (_tip == 2 ? "" : ", st_gonderim") + ") VALUES (@seri, @no, @tarih, @carino, @carisube, @tutar, 1, @doviz, @tutar, 1, @doviz, 0, @opsiyon, @personel, @belgeturu, @odeme, @aciklama, 'E', @tarih, @sube" + (_tip == 2 ? "" : ", @gonderim") + ")",
                 "@seri", txtSeriNo.Text, "@no", txtBelgeNo.Text, "@tarih", _tarih, "@carino", _cariNo, "@carisube", _cariSube, "@tutar", _toplam, "@doviz", _doviz, "@opsiyon", _opsiyon,
                 "@personel", DataAccessLayer.Personel.No, "@belgeturu", _belgeTuru, "@odeme", _odeme, "@aciklama", txtAciklama.Text, "@sube", DataAccessLayer.Personel.Sube, "@gonderim", _gonderim));
-            _belgeID = tools.EgzekutSkalarCE("SELECT MAX(" + _onEk + "id) FROM " + Tablo());
+            _belgeID = tools.ExecuteScalarCE("SELECT MAX(" + _onEk + "id) FROM " + Tablo());
 
             foreach (DataRow _satir in _satirlar.Rows)
             {
-                tools.EgzekutNanKueriCE(Komut("INSERT INTO " + _sepetTablo + " (" + _sepetNo + ", " + _spOnEk + "urunno, " + _spOnEk + "urunkod, " + _spOnEk + "urunadi, " + _spOnEk + "maliyet, " + _spOnEk + "fiyat, " + _spOnEk + "kdv, " + _spOnEk + "adet, " + _spOnEk + "birim, " + _spOnEk + "tutar, " + _spOnEk + "urunparabirimi, " + _spOnEk + "urunfiyat, " + _spOnEk + "urunkur, " + _spOnEk + "iskonto, " + _spOnEk + "iskonto2, " + _spOnEk + "iskonto3, " + _spOnEk + "iskonto4, " + _spOnEk + "parabirimi, " + _spOnEk + "depo, " + _spOnEk + "urunsira) VALUES (@id, @urunno, @urunkod, @urunadi, @maliyet, @fiyat, @kdv, @adet, @birim, @tutar, @parabirimi, @fiyat, 1, @isk1, @isk2, @isk3, @isk4, @parabirimi, @depo, @sira)",
+                tools.ExecuteNonQueryCE(Komut("INSERT INTO " + _sepetTablo + " (" + _sepetNo + ", " + _spOnEk + "urunno, " + _spOnEk + "urunkod, " + _spOnEk + "urunadi, " + _spOnEk + "maliyet, " + _spOnEk + "fiyat, " + _spOnEk + "kdv, " + _spOnEk + "adet, " + _spOnEk + "birim, " + _spOnEk + "tutar, " + _spOnEk + "urunparabirimi, " + _spOnEk + "urunfiyat, " + _spOnEk + "urunkur, " + _spOnEk + "iskonto, " + _spOnEk + "iskonto2, " + _spOnEk + "iskonto3, " + _spOnEk + "iskonto4, " + _spOnEk + "parabirimi, " + _spOnEk + "depo, " + _spOnEk + "urunsira) VALUES (@id, @urunno, @urunkod, @urunadi, @maliyet, @fiyat, @kdv, @adet, @birim, @tutar, @parabirimi, @fiyat, 1, @isk1, @isk2, @isk3, @isk4, @parabirimi, @depo, @sira)",
                     "@id", _belgeID, "@urunno", _satir["UrunNo"], "@urunkod", _satir["UrunKodu"], "@urunadi", _satir["UrunAdi"], "@maliyet", Convert.ToDecimal(_satir["Maliyet"]), "@fiyat", Convert.ToDecimal(_satir["BirimFiyati"]),
                     "@kdv", Convert.ToDecimal(_satir["UrunKdv"]), "@adet", Convert.ToDecimal(_satir["UrunMiktari"]), "@birim", _satir["UrunBirim"], "@tutar", Convert.ToDecimal(_satir["UrunTutari"]), "@parabirimi", _satir["ParaBirimi"],
                     "@isk1", Convert.ToDecimal(_satir["iskonto"]), "@isk2", Convert.ToDecimal(_satir["iskonto2"]), "@isk3", Convert.ToDecimal(_satir["iskonto3"]), "@isk4", Convert.ToDecimal(_satir["iskonto4"]), "@depo", DataAccessLayer.Personel.Depo, "@sira", _satir["UrunSira"]));
                 if (_tip == 2) continue;
                 // Sales take the goods out of stock, purchases and returns bring them in.
-                tools.EgzekutNanKueriCE(Komut("INSERT INTO tbstok2008 (so_islemno, so_islemyeri, so_islem, so_adet, so_fiyatsatis, so_islemtarihi, so_urno, so_depo, so_izahat, so_sube) VALUES (@id, @yer, @islem, @adet, @fiyat, @tarih, @urno, @depo, @izahat, @sube)",
+                tools.ExecuteNonQueryCE(Komut("INSERT INTO tbstok2008 (so_islemno, so_islemyeri, so_islem, so_adet, so_fiyatsatis, so_islemtarihi, so_urno, so_depo, so_izahat, so_sube) VALUES (@id, @yer, @islem, @adet, @fiyat, @tarih, @urno, @depo, @izahat, @sube)",
                     "@id", _belgeID, "@yer", _tip == 1 ? "FATURA" : "ALIS", "@islem", _tip == 1 ? "C" : "G", "@adet", Convert.ToDecimal(_satir["UrunMiktari"]), "@fiyat", Convert.ToDecimal(_satir["BirimFiyati"]), "@tarih", _tarih,
                     "@urno", _satir["UrunNo"], "@depo", DataAccessLayer.Personel.Depo, "@izahat", _tip == 1 ? "Satış Fatura" : "Alış Fatura", "@sube", DataAccessLayer.Personel.Sube));
-                tools.EgzekutNanKueriCE(Komut("UPDATE tbstokmiktar SET stok_miktar=stok_miktar + @adet WHERE stok_urunno=@urno", "@adet", (_tip == 1 ? -1 : 1) * Convert.ToDecimal(_satir["UrunMiktari"]), "@urno", _satir["UrunNo"]));
+                tools.ExecuteNonQueryCE(Komut("UPDATE tbstokmiktar SET stok_miktar=stok_miktar + @adet WHERE stok_urunno=@urno", "@adet", (_tip == 1 ? -1 : 1) * Convert.ToDecimal(_satir["UrunMiktari"]), "@urno", _satir["UrunNo"]));
             }
 
             if (_tip == 1)
             {
-                tools.EgzekutNanKueriCE(Komut("INSERT INTO tbborc2008 (bc_no, bc_carino, bc_carisube, bc_satisno, bc_tutarcari, bc_tutarcaribirim, bc_tutarcarikur, bc_tutarodeme, bc_tutarodemebirim, bc_tutarodemekur, bc_istarih, bc_vadetarih, bc_islem, bc_izahat, bc_aciklama, bc_personel, bc_belgeno, bc_gonderim) VALUES (@bc, @carino, @carisube, @id, @tutar, @doviz, 1, @tutar, @doviz, 1, @tarih, @vade, 'C', 'Satış Fatura', @aciklama, @personel, @no, @gonderim)",
-                    "@bc", tools.EgzekutSkalarCE("SELECT COALESCE(MAX(bc_no)+1,1) FROM tbborc2008"), "@carino", _cariNo, "@carisube", _cariSube, "@id", _belgeID, "@tutar", _toplam, "@doviz", _doviz, "@tarih", _tarih, "@vade", Convert.ToDateTime(_tarih).AddDays(_opsiyon), "@aciklama", txtAciklama.Text, "@personel", DataAccessLayer.Personel.No, "@no", txtBelgeNo.Text, "@gonderim", _gonderim));
+                tools.ExecuteNonQueryCE(Komut("INSERT INTO tbborc2008 (bc_no, bc_carino, bc_carisube, bc_satisno, bc_tutarcari, bc_tutarcaribirim, bc_tutarcarikur, bc_tutarodeme, bc_tutarodemebirim, bc_tutarodemekur, bc_istarih, bc_vadetarih, bc_islem, bc_izahat, bc_aciklama, bc_personel, bc_belgeno, bc_gonderim) VALUES (@bc, @carino, @carisube, @id, @tutar, @doviz, 1, @tutar, @doviz, 1, @tarih, @vade, 'C', 'Satış Fatura', @aciklama, @personel, @no, @gonderim)",
+                    "@bc", tools.ExecuteScalarCE("SELECT COALESCE(MAX(bc_no)+1,1) FROM tbborc2008"), "@carino", _cariNo, "@carisube", _cariSube, "@id", _belgeID, "@tutar", _toplam, "@doviz", _doviz, "@tarih", _tarih, "@vade", Convert.ToDateTime(_tarih).AddDays(_opsiyon), "@aciklama", txtAciklama.Text, "@personel", DataAccessLayer.Personel.No, "@no", txtBelgeNo.Text, "@gonderim", _gonderim));
                 if (chkKapali.Checked)
                 {
                     // A closed invoice is paid at once: the same cash rows as a cash collection, tied to the invoice.
-                    string _nakitNo = tools.EgzekutSkalarCE("SELECT COALESCE(MAX(nk_no)+1,1) FROM tbnakit2008");
-                    tools.EgzekutNanKueriCE(Komut("INSERT INTO tbnakit2008 (nk_no, nk_satisno, nk_belgeno, nk_tutar, nk_tutarbirim, nk_tutarkur, nk_tutarson, nk_tutarsonbirim, nk_tutarsonkur, nk_islemtarih, nk_vadetarih, nk_odeyen, nk_carino, nk_carisube, nk_islem, nk_izahat, nk_aciklama, nk_personel) VALUES (@nk, @id, @no, @tutar, @doviz, 1, @tutar, @doviz, 1, @tarih, @tarih, '', @carino, @carisube, 'G', 'Satış Nakit Tahsilat', @aciklama, @personel)",
+                    string _nakitNo = tools.ExecuteScalarCE("SELECT COALESCE(MAX(nk_no)+1,1) FROM tbnakit2008");
+                    tools.ExecuteNonQueryCE(Komut("INSERT INTO tbnakit2008 (nk_no, nk_satisno, nk_belgeno, nk_tutar, nk_tutarbirim, nk_tutarkur, nk_tutarson, nk_tutarsonbirim, nk_tutarsonkur, nk_islemtarih, nk_vadetarih, nk_odeyen, nk_carino, nk_carisube, nk_islem, nk_izahat, nk_aciklama, nk_personel) VALUES (@nk, @id, @no, @tutar, @doviz, 1, @tutar, @doviz, 1, @tarih, @tarih, '', @carino, @carisube, 'G', 'Satış Nakit Tahsilat', @aciklama, @personel)",
                         "@nk", _nakitNo, "@id", _belgeID, "@no", txtBelgeNo.Text, "@tutar", _toplam, "@doviz", _doviz, "@tarih", _tarih, "@carino", _cariNo, "@carisube", _cariSube, "@aciklama", txtAciklama.Text, "@personel", DataAccessLayer.Personel.No));
-                    tools.EgzekutNanKueriCE(Komut("INSERT INTO tbodeme2008 (od_no, od_carino, od_carisube, od_satisno, od_istarih, od_vadetarih, od_tutarcari, od_tutarcaribirim, od_tutarcarikur, od_tutarodeme, od_tutarodemebirim, od_tutarodemekur, od_islem, od_izahat, od_aciklama, od_personel, od_belgeno, od_sube) VALUES (@od, @carino, @carisube, @nk, @tarih, @tarih, @tutar, @doviz, 1, @tutar, @doviz, 1, 'G', 'Satış Nakit Tahsilat', @aciklama, @personel, @no, @sube)",
-                        "@od", tools.EgzekutSkalarCE("SELECT COALESCE(MAX(od_no)+1,1) FROM tbodeme2008"), "@carino", _cariNo, "@carisube", _cariSube, "@nk", _nakitNo, "@tarih", _tarih, "@tutar", _toplam, "@doviz", _doviz, "@aciklama", txtAciklama.Text, "@personel", DataAccessLayer.Personel.No, "@no", txtBelgeNo.Text, "@sube", DataAccessLayer.Personel.Sube));
-                    tools.EgzekutNanKueriCE(Komut("INSERT INTO tbkasa2008 (ka_no, ka_id, ka_stno, ka_islemad, ka_tarih, ka_miktar, ka_durum, ka_yetkili, ka_aciklama, ka_parabirim, ka_kur, ka_izahat, ka_carino, ka_carisube, ka_sube) VALUES (@ka, @kasa, @nk, 'Satış Nakit Tahsilat', @tarih, @tutar, 'G', @personel, '', @doviz, 1, 'Nakit', @carino, @carisube, @sube)",
-                        "@ka", tools.EgzekutSkalarCE("SELECT COALESCE(MAX(ka_no)+1,1) FROM tbkasa2008"), "@kasa", DataAccessLayer.Personel.KasaNo, "@nk", _nakitNo, "@tarih", _tarih, "@tutar", _toplam, "@personel", DataAccessLayer.Personel.No, "@doviz", _doviz, "@carino", _cariNo, "@carisube", _cariSube, "@sube", DataAccessLayer.Personel.Sube));
+                    tools.ExecuteNonQueryCE(Komut("INSERT INTO tbodeme2008 (od_no, od_carino, od_carisube, od_satisno, od_istarih, od_vadetarih, od_tutarcari, od_tutarcaribirim, od_tutarcarikur, od_tutarodeme, od_tutarodemebirim, od_tutarodemekur, od_islem, od_izahat, od_aciklama, od_personel, od_belgeno, od_sube) VALUES (@od, @carino, @carisube, @nk, @tarih, @tarih, @tutar, @doviz, 1, @tutar, @doviz, 1, 'G', 'Satış Nakit Tahsilat', @aciklama, @personel, @no, @sube)",
+                        "@od", tools.ExecuteScalarCE("SELECT COALESCE(MAX(od_no)+1,1) FROM tbodeme2008"), "@carino", _cariNo, "@carisube", _cariSube, "@nk", _nakitNo, "@tarih", _tarih, "@tutar", _toplam, "@doviz", _doviz, "@aciklama", txtAciklama.Text, "@personel", DataAccessLayer.Personel.No, "@no", txtBelgeNo.Text, "@sube", DataAccessLayer.Personel.Sube));
+                    tools.ExecuteNonQueryCE(Komut("INSERT INTO tbkasa2008 (ka_no, ka_id, ka_stno, ka_islemad, ka_tarih, ka_miktar, ka_durum, ka_yetkili, ka_aciklama, ka_parabirim, ka_kur, ka_izahat, ka_carino, ka_carisube, ka_sube) VALUES (@ka, @kasa, @nk, 'Satış Nakit Tahsilat', @tarih, @tutar, 'G', @personel, '', @doviz, 1, 'Nakit', @carino, @carisube, @sube)",
+                        "@ka", tools.ExecuteScalarCE("SELECT COALESCE(MAX(ka_no)+1,1) FROM tbkasa2008"), "@kasa", DataAccessLayer.Personel.KasaNo, "@nk", _nakitNo, "@tarih", _tarih, "@tutar", _toplam, "@personel", DataAccessLayer.Personel.No, "@doviz", _doviz, "@carino", _cariNo, "@carisube", _cariSube, "@sube", DataAccessLayer.Personel.Sube));
                 }
                 else
                 {
-                    tools.EgzekutNanKueriCE(Komut("UPDATE tbbakiye SET bk_bakiye=bk_bakiye - @tutar WHERE bk_carino=@carino", "@tutar", _toplam, "@carino", _cariNo));
+                    tools.ExecuteNonQueryCE(Komut("UPDATE tbbakiye SET bk_bakiye=bk_bakiye - @tutar WHERE bk_carino=@carino", "@tutar", _toplam, "@carino", _cariNo));
                 }
             }
             else if (_tip != 2)
             {
-                tools.EgzekutNanKueriCE(Komut("INSERT INTO tbodeme2008 (od_no, od_carino, od_carisube, od_satisno, od_istarih, od_vadetarih, od_tutarcari, od_tutarcaribirim, od_tutarcarikur, od_tutarodeme, od_tutarodemebirim, od_tutarodemekur, od_islem, od_izahat, od_aciklama, od_personel, od_belgeno, od_sube) VALUES (@od, @carino, @carisube, @id, @tarih, @tarih, @tutar, @doviz, 1, @tutar, @doviz, 1, 'G', 'Alış Fatura', @aciklama, @personel, @no, @sube)",
-                    "@od", tools.EgzekutSkalarCE("SELECT COALESCE(MAX(od_no)+1,1) FROM tbodeme2008"), "@carino", _cariNo, "@carisube", _cariSube, "@id", _belgeID, "@tarih", _tarih, "@tutar", _toplam, "@doviz", _doviz, "@aciklama", txtAciklama.Text, "@personel", DataAccessLayer.Personel.No, "@no", txtBelgeNo.Text, "@sube", DataAccessLayer.Personel.Sube));
-                tools.EgzekutNanKueriCE(Komut("UPDATE tbbakiye SET bk_bakiye=bk_bakiye + @tutar WHERE bk_carino=@carino", "@tutar", _toplam, "@carino", _cariNo));
+                tools.ExecuteNonQueryCE(Komut("INSERT INTO tbodeme2008 (od_no, od_carino, od_carisube, od_satisno, od_istarih, od_vadetarih, od_tutarcari, od_tutarcaribirim, od_tutarcarikur, od_tutarodeme, od_tutarodemebirim, od_tutarodemekur, od_islem, od_izahat, od_aciklama, od_personel, od_belgeno, od_sube) VALUES (@od, @carino, @carisube, @id, @tarih, @tarih, @tutar, @doviz, 1, @tutar, @doviz, 1, 'G', 'Alış Fatura', @aciklama, @personel, @no, @sube)",
+                    "@od", tools.ExecuteScalarCE("SELECT COALESCE(MAX(od_no)+1,1) FROM tbodeme2008"), "@carino", _cariNo, "@carisube", _cariSube, "@id", _belgeID, "@tarih", _tarih, "@tutar", _toplam, "@doviz", _doviz, "@aciklama", txtAciklama.Text, "@personel", DataAccessLayer.Personel.No, "@no", txtBelgeNo.Text, "@sube", DataAccessLayer.Personel.Sube));
+                tools.ExecuteNonQueryCE(Komut("UPDATE tbbakiye SET bk_bakiye=bk_bakiye + @tutar WHERE bk_carino=@carino", "@tutar", _toplam, "@carino", _cariNo));
             }
 
             tools.CariIslemi(_tip == 1 ? "F" : _tip == 2 ? "S" : _tip == 3 ? "A" : "I");
@@ -205,38 +205,38 @@ namespace ZaldeVel
             string _id = DataAccessLayer.Belge.EskiBelgeID;
             if (_tip == 2)
             {
-                tools.EgzekutNanKueriCE(Komut("DELETE FROM tbsipsatsepet WHERE sipsatsp_satisno=@id", "@id", _id));
-                tools.EgzekutNanKueriCE(Komut("DELETE FROM tbsipsat WHERE sipsat_id=@id", "@id", _id));
+                tools.ExecuteNonQueryCE(Komut("DELETE FROM tbsipsatsepet WHERE sipsatsp_satisno=@id", "@id", _id));
+                tools.ExecuteNonQueryCE(Komut("DELETE FROM tbsipsat WHERE sipsat_id=@id", "@id", _id));
                 return;
             }
-            DataRow _eski = tools.EgzekutCE(Komut("SELECT st_tutar, st_gonderim, st_carino FROM " + Tablo() + " WHERE st_id=@id", "@id", _id))[0];
+            DataRow _eski = tools.ExecuteCE(Komut("SELECT st_tutar, st_gonderim, st_carino FROM " + Tablo() + " WHERE st_id=@id", "@id", _id))[0];
             if (_tip != 1 || _eski["st_gonderim"].ToString() == "H")
             {
-                tools.EgzekutNanKueriCE(Komut("UPDATE tbbakiye SET bk_bakiye=bk_bakiye + @tutar WHERE bk_carino=@carino", "@tutar", (_tip == 1 ? 1 : -1) * Convert.ToDecimal(_eski["st_tutar"]), "@carino", _eski["st_carino"]));
+                tools.ExecuteNonQueryCE(Komut("UPDATE tbbakiye SET bk_bakiye=bk_bakiye + @tutar WHERE bk_carino=@carino", "@tutar", (_tip == 1 ? 1 : -1) * Convert.ToDecimal(_eski["st_tutar"]), "@carino", _eski["st_carino"]));
             }
             string _yer = _tip == 1 ? "FATURA" : "ALIS";
-            foreach (DataRow _stok in tools.EgzekutCE(Komut("SELECT so_urno, so_adet FROM tbstok2008 WHERE so_islemno=@id AND so_islemyeri=@yer", "@id", _id, "@yer", _yer)))
+            foreach (DataRow _stok in tools.ExecuteCE(Komut("SELECT so_urno, so_adet FROM tbstok2008 WHERE so_islemno=@id AND so_islemyeri=@yer", "@id", _id, "@yer", _yer)))
             {
-                tools.EgzekutNanKueriCE(Komut("UPDATE tbstokmiktar SET stok_miktar=stok_miktar + @adet WHERE stok_urunno=@urno", "@adet", (_tip == 1 ? 1 : -1) * Convert.ToDecimal(_stok["so_adet"]), "@urno", _stok["so_urno"]));
+                tools.ExecuteNonQueryCE(Komut("UPDATE tbstokmiktar SET stok_miktar=stok_miktar + @adet WHERE stok_urunno=@urno", "@adet", (_tip == 1 ? 1 : -1) * Convert.ToDecimal(_stok["so_adet"]), "@urno", _stok["so_urno"]));
             }
-            tools.EgzekutNanKueriCE(Komut("DELETE FROM tbstok2008 WHERE so_islemno=@id AND so_islemyeri=@yer", "@id", _id, "@yer", _yer));
+            tools.ExecuteNonQueryCE(Komut("DELETE FROM tbstok2008 WHERE so_islemno=@id AND so_islemyeri=@yer", "@id", _id, "@yer", _yer));
             if (_tip == 1)
             {
-                tools.EgzekutNanKueriCE(Komut("DELETE FROM tbsepet2008 WHERE sp_satisno=@id", "@id", _id));
-                tools.EgzekutNanKueriCE(Komut("DELETE FROM tbborc2008 WHERE bc_satisno=@id AND bc_izahat='Satış Fatura'", "@id", _id));
-                foreach (DataRow _nakit in tools.EgzekutCE(Komut("SELECT nk_no FROM tbnakit2008 WHERE nk_satisno=@id AND nk_izahat='Satış Nakit Tahsilat'", "@id", _id)))
+                tools.ExecuteNonQueryCE(Komut("DELETE FROM tbsepet2008 WHERE sp_satisno=@id", "@id", _id));
+                tools.ExecuteNonQueryCE(Komut("DELETE FROM tbborc2008 WHERE bc_satisno=@id AND bc_izahat='Satış Fatura'", "@id", _id));
+                foreach (DataRow _nakit in tools.ExecuteCE(Komut("SELECT nk_no FROM tbnakit2008 WHERE nk_satisno=@id AND nk_izahat='Satış Nakit Tahsilat'", "@id", _id)))
                 {
-                    tools.EgzekutNanKueriCE(Komut("DELETE FROM tbodeme2008 WHERE od_satisno=@nk AND od_izahat='Satış Nakit Tahsilat'", "@nk", _nakit["nk_no"]));
-                    tools.EgzekutNanKueriCE(Komut("DELETE FROM tbkasa2008 WHERE ka_stno=@nk AND ka_islemad='Satış Nakit Tahsilat'", "@nk", _nakit["nk_no"]));
-                    tools.EgzekutNanKueriCE(Komut("DELETE FROM tbnakit2008 WHERE nk_no=@nk", "@nk", _nakit["nk_no"]));
+                    tools.ExecuteNonQueryCE(Komut("DELETE FROM tbodeme2008 WHERE od_satisno=@nk AND od_izahat='Satış Nakit Tahsilat'", "@nk", _nakit["nk_no"]));
+                    tools.ExecuteNonQueryCE(Komut("DELETE FROM tbkasa2008 WHERE ka_stno=@nk AND ka_islemad='Satış Nakit Tahsilat'", "@nk", _nakit["nk_no"]));
+                    tools.ExecuteNonQueryCE(Komut("DELETE FROM tbnakit2008 WHERE nk_no=@nk", "@nk", _nakit["nk_no"]));
                 }
-                tools.EgzekutNanKueriCE(Komut("DELETE FROM tbsatis2008 WHERE st_id=@id", "@id", _id));
+                tools.ExecuteNonQueryCE(Komut("DELETE FROM tbsatis2008 WHERE st_id=@id", "@id", _id));
             }
             else
             {
-                tools.EgzekutNanKueriCE(Komut("DELETE FROM tbasepet2008 WHERE sp_alisno=@id", "@id", _id));
-                tools.EgzekutNanKueriCE(Komut("DELETE FROM tbodeme2008 WHERE od_satisno=@id AND od_izahat='Alış Fatura'", "@id", _id));
-                tools.EgzekutNanKueriCE(Komut("DELETE FROM tbalis2008 WHERE st_id=@id", "@id", _id));
+                tools.ExecuteNonQueryCE(Komut("DELETE FROM tbasepet2008 WHERE sp_alisno=@id", "@id", _id));
+                tools.ExecuteNonQueryCE(Komut("DELETE FROM tbodeme2008 WHERE od_satisno=@id AND od_izahat='Alış Fatura'", "@id", _id));
+                tools.ExecuteNonQueryCE(Komut("DELETE FROM tbalis2008 WHERE st_id=@id", "@id", _id));
             }
         }
 

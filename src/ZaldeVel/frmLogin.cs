@@ -64,7 +64,7 @@ namespace ZaldeVel
             SqlCeCommand _cmd = new SqlCeCommand("SELECT ps_no, ps_adi, ps_sifre, ps_salt, ps_sube, ps_depo FROM tbpersonel WHERE ps_kulladi=@ps_kulladi AND ps_durum='A'");
             _cmd.Parameters.AddWithValue("@ps_kulladi", DataAccessLayer.Personel.KullaniciAdi);
             DataRow _personel = null;
-            foreach (DataRow _row in tools.EgzekutCE(_cmd))
+            foreach (DataRow _row in tools.ExecuteCE(_cmd))
             {
                 if (_row["ps_sifre"].ToString() == tools.EncodePassword(DataAccessLayer.Personel.Sifre + _row["ps_salt"]))
                 {
@@ -84,14 +84,14 @@ namespace ZaldeVel
             // The staff member's own till, else the default one.
             _cmd = new SqlCeCommand("SELECT kai_no FROM tbkasaisim WHERE kai_personel=@ps_no OR kai_varsay='E' ORDER BY CASE WHEN kai_personel=@ps_no THEN 0 ELSE 1 END");
             _cmd.Parameters.AddWithValue("@ps_no", DataAccessLayer.Personel.No);
-            DataRowCollection _kasalar = tools.EgzekutCE(_cmd);
+            DataRowCollection _kasalar = tools.ExecuteCE(_cmd);
             DataAccessLayer.Personel.KasaNo = 0;
             foreach (DataRow _row in _kasalar)
             {
                 DataAccessLayer.Personel.KasaNo = Convert.ToInt32(_row["kai_no"]);
                 break;
             }
-            DataAccessLayer.Diger.Yetkiler = tools.EgzekutSkalarCE("SELECT yt_kod FROM tbyetki, tbpersonel WHERE yt_no=ps_grup AND ps_no='" + DataAccessLayer.Personel.No + "'");
+            DataAccessLayer.Diger.Yetkiler = tools.ExecuteScalarCE("SELECT yt_kod FROM tbyetki, tbpersonel WHERE yt_no=ps_grup AND ps_no='" + DataAccessLayer.Personel.No + "'");
 
             DataAccessLayer.Diger.UsingCE = Convert.ToBoolean(_mobRegKey.GetValue("CEGorunumu", false));
             DataAccessLayer.Diger.KlavyeOtomatikAcilsin = Convert.ToBoolean(_mobRegKey.GetValue("KlavyeOtomatikCalissin", true));

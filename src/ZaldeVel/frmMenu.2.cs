@@ -61,7 +61,7 @@ namespace ZaldeVel
                     {
                         try
                         {
-                            tools._donem = tools.EgzekutSkalarCE("SELECT ay_degerstr FROM tbayarlar WHERE ay_alan='donem'");
+                            tools._donem = tools.ExecuteScalarCE("SELECT ay_degerstr FROM tbayarlar WHERE ay_alan='donem'");
                         }
                         catch
                         {
@@ -117,7 +117,7 @@ namespace ZaldeVel
                                           DataAccessLayer.modulYetki("765"));
 
                             if (!_isGetSettings &&
-                                tools.Egzekut("SELECT ps_rut FROM tbpersonel WHERE ps_no='" + ("" + DataAccessLayer.Personel.No).Replace("'", "''") + "'")[0][0].ToString() != tools.EgzekutSkalarCE("SELECT ps_rut FROM tbpersonel WHERE ps_no='" + ("" + DataAccessLayer.Personel.No).Replace("'", "''") + "'"))
+                                tools.Execute("SELECT ps_rut FROM tbpersonel WHERE ps_no='" + ("" + DataAccessLayer.Personel.No).Replace("'", "''") + "'")[0][0].ToString() != tools.ExecuteScalarCE("SELECT ps_rut FROM tbpersonel WHERE ps_no='" + ("" + DataAccessLayer.Personel.No).Replace("'", "''") + "'"))
                             {
                                 progressBar1.Value = 0;
                                 progressBar1.Visible = false;
@@ -173,13 +173,13 @@ namespace ZaldeVel
                                         Registry.CurrentUser.CreateSubKey("Mobile Beldelix").SetValue(
                                             "OndalikSifirlari",
                                             new StringBuilder().Append('0',
-                                                                       Convert.ToInt16(tools.EgzekutSkalarCE("SELECT ay_degerint FROM tbayarlar WHERE ay_alan='fiyat_ondalik'"))).
+                                                                       Convert.ToInt16(tools.ExecuteScalarCE("SELECT ay_degerint FROM tbayarlar WHERE ay_alan='fiyat_ondalik'"))).
                                                 ToString());
 
                                         Registry.CurrentUser.CreateSubKey("Mobile Beldelix").SetValue(
                                             "OndalikSifirlariBirim",
                                             new StringBuilder().Append('0',
-                                                                       Convert.ToInt16(tools.EgzekutSkalarCE("SELECT ay_degerint FROM tbayarlar WHERE ay_alan='stok_birim_ondalik'"))).
+                                                                       Convert.ToInt16(tools.ExecuteScalarCE("SELECT ay_degerint FROM tbayarlar WHERE ay_alan='stok_birim_ondalik'"))).
                                                 ToString());
                                     }
 
@@ -339,7 +339,7 @@ namespace ZaldeVel
                                     progressBar1.Value += 5;
                                     lblDurum.Text = "Cari Bilgileri Ayarlanıyor.";
                                     Application.DoEvents();
-                                    tools.EgzekutNanKueriCE("DELETE FROM tbcariislem");
+                                    tools.ExecuteNonQueryCE("DELETE FROM tbcariislem");
 
 
                                     #endregion
@@ -403,7 +403,7 @@ namespace ZaldeVel
                                     bool tGetSettings = false;
                                     try
                                     {
-                                        tGetSettings = tools.EgzekutSkalarCE("SELECT ay_degerstr FROM tbayarlar WHERE ay_alan='pda_kmkontrol'").ToLower() == "e";
+                                        tGetSettings = tools.ExecuteScalarCE("SELECT ay_degerstr FROM tbayarlar WHERE ay_alan='pda_kmkontrol'").ToLower() == "e";
                                     }
                                     catch
                                     {
@@ -411,7 +411,7 @@ namespace ZaldeVel
                                     }
                                     if (tGetSettings)
                                     {
-                                        bool IsKMGiris = tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbkilometre WHERE km_durum='Araç Açılış KM' AND km_islemtarihi>='" + DateTime.Now.ToString("dd.MM.yyyy") + " 00:00:00' AND km_islemtarihi<='" + DateTime.Now.ToString("dd.MM.yyyy") + " 23:59:59' AND km_perno=" + DataAccessLayer.Personel.No) == "0";
+                                        bool IsKMGiris = tools.ExecuteScalarCE("SELECT COUNT(*) FROM tbkilometre WHERE km_durum='Araç Açılış KM' AND km_islemtarihi>='" + DateTime.Now.ToString("dd.MM.yyyy") + " 00:00:00' AND km_islemtarihi<='" + DateTime.Now.ToString("dd.MM.yyyy") + " 23:59:59' AND km_perno=" + DataAccessLayer.Personel.No) == "0";
                                         if (IsKMGiris)
                                         {
                                             _KMGiris(true);

@@ -98,7 +98,7 @@ namespace ZaldeVel
             
             try
             {  //kilometre kontrolü yapılacaksa;
-                if (tools.EgzekutSkalarCE("SELECT ay_degerstr FROM tbayarlar WHERE ay_alan='pda_kmkontrol'").ToUpper() == "E")
+                if (tools.ExecuteScalarCE("SELECT ay_degerstr FROM tbayarlar WHERE ay_alan='pda_kmkontrol'").ToUpper() == "E")
                 {
                     // Opening-mileage gate. It counts today's "Araç Açılış KM" rows for this rep.
                     // The rep number is appended straight into the text, and the day bounds are
@@ -109,7 +109,7 @@ namespace ZaldeVel
                     cmd.Parameters.Add("@km_islemtarihi2", SqlDbType.DateTime).Value = DateTime.Now.ToString("dd.MM.yyyy") + " 23:59:59";
                     // A count of "0" means no opening mileage has been entered today, so the entry
                     // form opens before the menu finishes loading.
-                    if (tools.EgzekutSkalarCE(cmd) == "0")
+                    if (tools.ExecuteScalarCE(cmd) == "0")
                     {
                     _KMGiris(true);                 
                     Application.DoEvents();
@@ -300,7 +300,7 @@ namespace ZaldeVel
                 // before anything is uploaded, lowering the sending flag again; saving the reading
                 // starts the send anew. Any exception here is swallowed, so the send then goes
                 // ahead without the check.
-                if (tools.EgzekutSkalarCE("SELECT ay_degerstr FROM tbayarlar WHERE ay_alan='pda_kmkontrol'").ToLower() == "e" && tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbkilometre WHERE km_durum='Araç Kapanış KM' AND km_islemtarihi>='" + DateTime.Now.ToString("yyyy-MM-dd 00:00:00") + "' AND km_islemtarihi<'" + System.DateTime.Now.AddDays(1).ToString("yyyy-MM-dd 00:00:00") + "' AND km_perno=" + Personel.No) == "0")
+                if (tools.ExecuteScalarCE("SELECT ay_degerstr FROM tbayarlar WHERE ay_alan='pda_kmkontrol'").ToLower() == "e" && tools.ExecuteScalarCE("SELECT COUNT(*) FROM tbkilometre WHERE km_durum='Araç Kapanış KM' AND km_islemtarihi>='" + DateTime.Now.ToString("yyyy-MM-dd 00:00:00") + "' AND km_islemtarihi<'" + System.DateTime.Now.AddDays(1).ToString("yyyy-MM-dd 00:00:00") + "' AND km_perno=" + Personel.No) == "0")
                 {
                     Diger.IsDataSendingCurrently = false; Cursor.Current = Cursors.Default;
                     _KMGiris(false);
@@ -313,7 +313,7 @@ namespace ZaldeVel
             {
                 // The period comes from the local settings table. If that lookup throws, the
                 // current calendar year is used instead, e.g. "2024".
-                tools._donem = tools.EgzekutSkalarCE("SELECT ay_degerstr FROM tbayarlar WHERE ay_alan='donem'");
+                tools._donem = tools.ExecuteScalarCE("SELECT ay_degerstr FROM tbayarlar WHERE ay_alan='donem'");
             }
             catch
             {
@@ -447,7 +447,7 @@ namespace ZaldeVel
                 // The local tbcariislem rows are cleared only after wsUpCariAciklama returns. If
                 // the upload throws, the delete is skipped and the rows stay on the device for the
                 // next send.
-                tools.EgzekutNanKueriCE("DELETE FROM tbcariislem");
+                tools.ExecuteNonQueryCE("DELETE FROM tbcariislem");
                 progressBar1.Value = 93; addToListBox(tools.webServiceResult); tools.webServiceResult = "";
             }
             catch (Exception ex)

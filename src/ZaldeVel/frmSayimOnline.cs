@@ -371,7 +371,7 @@ namespace ZaldeVel
                 Cursor.Current = Cursors.WaitCursor;
                 DateTime startTime = DateTime.Now;
 
-                _tblImportedProducts = tools.EgzekutTableCE("SELECT DISTINCT(bi_barkod),ur_kod,ur_adi,ur_no,bi_birim,ur_doviz FROM tburunbirim,tburun WHERE bi_urno=ur_no AND bi_sube=" + DataAccessLayer.Personel.Sube + " AND ur_durum='A' ORDER BY bi_barkod ASC");
+                _tblImportedProducts = tools.ExecuteTableCE("SELECT DISTINCT(bi_barkod),ur_kod,ur_adi,ur_no,bi_birim,ur_doviz FROM tburunbirim,tburun WHERE bi_urno=ur_no AND bi_sube=" + DataAccessLayer.Personel.Sube + " AND ur_durum='A' ORDER BY bi_barkod ASC");
 
                 _tblImportedProducts.Select("bi_barkod=' '");
                 tools.wsDownDepo();
@@ -545,7 +545,7 @@ namespace ZaldeVel
                     // saved at once, to the line of this product's barcode and unit.
                     SqlCeCommand _komut = new SqlCeCommand("UPDATE tbstoksayimsp SET sysp_saymiktar=" + qty.ToString(System.Globalization.CultureInfo.InvariantCulture) + " WHERE sysp_stoksayimno='" + _aktifSayimNo + "' AND sysp_urno='" + _rowFoundProduct["ur_no"] + "' AND sysp_birim='" + _rowFoundProduct["bi_birim"] + "' AND sysp_bi_barkod=@barkod");
                     _komut.Parameters.AddWithValue("@barkod", _rowFoundProduct["bi_barkod"].ToString());
-                    tools.EgzekutNanKueriCE(_komut);
+                    tools.ExecuteNonQueryCE(_komut);
                 }
             }
             catch (Exception hata)
@@ -589,7 +589,7 @@ namespace ZaldeVel
                         // been appended to the table.
                         SqlCeCommand _komut = new SqlCeCommand("INSERT INTO tbstoksayimsp (sysp_stoksayimno,sysp_urno,sysp_saymiktar,sysp_mevmiktar,sysp_urfiyat,sysp_birim,sysp_doviz,sysp_bi_barkod) VALUES (" + _aktifSayimNo + "," + _tblSelectedProducts.Rows[_tblSelectedProducts.Rows.Count - 1]["Urun_No"] + "," + Convert.ToDecimal(_tblSelectedProducts.Rows[_tblSelectedProducts.Rows.Count - 1]["Sayilan"]).ToString(System.Globalization.CultureInfo.InvariantCulture) + ",0,0,'" + _tblSelectedProducts.Rows[_tblSelectedProducts.Rows.Count - 1]["Birim"] + "','" + _tblSelectedProducts.Rows[_tblSelectedProducts.Rows.Count - 1]["Doviz"] + "',@barkod)");
                         _komut.Parameters.AddWithValue("@barkod", _tblSelectedProducts.Rows[_tblSelectedProducts.Rows.Count - 1]["Barkod"].ToString());
-                        tools.EgzekutNanKueriCE(_komut);
+                        tools.ExecuteNonQueryCE(_komut);
                     }
                 }
                 catch (Exception ex)
@@ -615,7 +615,7 @@ namespace ZaldeVel
                         // point at the same line.
                         SqlCeCommand _komut = new SqlCeCommand("DELETE FROM tbstoksayimsp WHERE sysp_stoksayimno='" + _aktifSayimNo + "' AND sysp_urno='" + _satir["Urun_No"] + "' AND sysp_bi_barkod=@barkod");
                         _komut.Parameters.AddWithValue("@barkod", _satir["Barkod"].ToString());
-                        tools.EgzekutNanKueriCE(_komut);
+                        tools.ExecuteNonQueryCE(_komut);
                     }
                     _satir.Delete();
                 }
@@ -794,15 +794,15 @@ namespace ZaldeVel
                 _tblOldCount.Columns.Add("Depo");
                 _tblOldCount.Columns.Add("Personel");
                 dtgDataGrid.DataSource = _tblOldCount;
-                DataRowCollection dtrModel = tools.EgzekutCE(new SqlCeCommand("SELECT * FROM tbstoksayim ORDER BY stsy_tarih DESC"));
+                DataRowCollection dtrModel = tools.ExecuteCE(new SqlCeCommand("SELECT * FROM tbstoksayim ORDER BY stsy_tarih DESC"));
                 foreach (DataRow drSync in dtrModel)
                 {
                     DataRow newRow = _tblOldCount.NewRow();
                     newRow["Sayim_No"] = drSync["stsy_no"].ToString();
                     newRow["Tarih"] = drSync["stsy_tarih"].ToString();
                     newRow["Aciklama"] = drSync["stsy_aciklama"].ToString();
-                    newRow["Depo"] = tools.EgzekutSkalarCE("SELECT dp_adi FROM tbdepo WHERE dp_no='" + drSync["stsy_depo"].ToString() + "'");
-                    newRow["Personel"] = tools.EgzekutSkalarCE("SELECT ps_adi FROM tbpersonel WHERE ps_no='" + drSync["stsy_personel"].ToString() + "'");
+                    newRow["Depo"] = tools.ExecuteScalarCE("SELECT dp_adi FROM tbdepo WHERE dp_no='" + drSync["stsy_depo"].ToString() + "'");
+                    newRow["Personel"] = tools.ExecuteScalarCE("SELECT ps_adi FROM tbpersonel WHERE ps_no='" + drSync["stsy_personel"].ToString() + "'");
                     _tblOldCount.Rows.Add(newRow);
                 }
                 if (dtrModel.Count > 0)
@@ -863,7 +863,7 @@ namespace ZaldeVel
                 _oldCountNumber = dtgDataGrid[dtgDataGrid.CurrentCell.RowNumber, 0].ToString();
                 // Lines saved one by one go to the count being edited.
                 _aktifSayimNo = _oldCountNumber;
-                txtAciklama.Text = tools.EgzekutSkalarCE("SELECT stsy_aciklama FROM tbstoksayim WHERE stsy_no=" + dtgDataGrid[dtgDataGrid.CurrentCell.RowNumber, 0]);
+                txtAciklama.Text = tools.ExecuteScalarCE("SELECT stsy_aciklama FROM tbstoksayim WHERE stsy_no=" + dtgDataGrid[dtgDataGrid.CurrentCell.RowNumber, 0]);
             }
             else
             {
@@ -878,7 +878,7 @@ namespace ZaldeVel
                     _tblSelectedProducts.Rows.Clear();
                     // The saved lines are reloaded under the same column names the counting table
                     // uses, so the add, edit and save code works on them unchanged.
-                    _tblSelectedProducts = tools.EgzekutTableCE(new SqlCeCommand("SELECT sysp_ur_adi AS Urun_Adi,sysp_saymiktar AS Sayilan,sysp_birim AS Birim,sysp_doviz AS Doviz,sysp_bi_barkod AS Barkod,sysp_ur_kod AS Stok_Kodu,sysp_urno AS Urun_No,'1' AS Sira FROM tbstoksayimsp WHERE sysp_stoksayimno='" + _oldCountNumber + "'"));
+                    _tblSelectedProducts = tools.ExecuteTableCE(new SqlCeCommand("SELECT sysp_ur_adi AS Urun_Adi,sysp_saymiktar AS Sayilan,sysp_birim AS Birim,sysp_doviz AS Doviz,sysp_bi_barkod AS Barkod,sysp_ur_kod AS Stok_Kodu,sysp_urno AS Urun_No,'1' AS Sira FROM tbstoksayimsp WHERE sysp_stoksayimno='" + _oldCountNumber + "'"));
                     dtgDataGrid.DataSource = _tblSelectedProducts;
                     //## Satırları sırala..
                     for (int i = _tblSelectedProducts.Rows.Count - 1; i >= 0; i--)
@@ -906,8 +906,8 @@ namespace ZaldeVel
             {
                 // In save-every-line mode, a header row is created at once, so per-line inserts
                 // have a count number to refer to. Kaydet then replaces this count, not adds one.
-                tools.EgzekutNanKueriCE("INSERT INTO tbstoksayim (stsy_tarih,stsy_depo,stsy_personel,stsy_aciklama,stsy_uygula,stsy_sube) VALUES ('" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "','" + DataAccessLayer.Personel.Depo + "','" + DataAccessLayer.Personel.No+"','PDA STOK SAYIM','H','"+DataAccessLayer.Personel.Sube+"')");
-                _aktifSayimNo = tools.EgzekutSkalarCE("SELECT MAX(stsy_no) FROM tbstoksayim");
+                tools.ExecuteNonQueryCE("INSERT INTO tbstoksayim (stsy_tarih,stsy_depo,stsy_personel,stsy_aciklama,stsy_uygula,stsy_sube) VALUES ('" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "','" + DataAccessLayer.Personel.Depo + "','" + DataAccessLayer.Personel.No+"','PDA STOK SAYIM','H','"+DataAccessLayer.Personel.Sube+"')");
+                _aktifSayimNo = tools.ExecuteScalarCE("SELECT MAX(stsy_no) FROM tbstoksayim");
                 _oldCountNumber = _aktifSayimNo;
             }
             txtAciklama.Text = "";

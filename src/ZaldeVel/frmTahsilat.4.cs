@@ -306,7 +306,7 @@ namespace ZaldeVel
                 DataTable table = new DataTable();
                 // Only plans whose start date has passed and whose end date is still ahead are
                 // listed. Quotes in the card id are doubled before the id is placed in the query.
-                table = tools.EgzekutTableCE("SELECT bkp_id, bkp_adi FROM tbbankakredikartiplan WHERE bkp_bastarih<='" + DateTime.Now.ToString("yyyy.MM.dd HH:mm:ss") + "' AND bkp_bittarih>'" + DateTime.Now.ToString("yyyy.MM.dd HH:mm:ss") + "' AND bkp_kartid='" + Convert.ToString(cbKK.SelectedValue).Replace("'", "''") + "' ORDER BY bkp_adi");
+                table = tools.ExecuteTableCE("SELECT bkp_id, bkp_adi FROM tbbankakredikartiplan WHERE bkp_bastarih<='" + DateTime.Now.ToString("yyyy.MM.dd HH:mm:ss") + "' AND bkp_bittarih>'" + DateTime.Now.ToString("yyyy.MM.dd HH:mm:ss") + "' AND bkp_kartid='" + Convert.ToString(cbKK.SelectedValue).Replace("'", "''") + "' ORDER BY bkp_adi");
 
                 if (table.Rows.Count > 0)
                 {

@@ -493,7 +493,7 @@ private bool kontrol=false;
         public void yukleKrediKartlari()
         {
             DataTable dtKart = new DataTable();
-            dtKart = tools.EgzekutTableCE("SELECT bn_id, kk_adi, kk_no FROM tbbanka, tbbankaisim, tbbankakredikarti WHERE bn_bankano=bnisim_id AND bn_id=kk_bankaid AND kk_tur='pos'");
+            dtKart = tools.ExecuteTableCE("SELECT bn_id, kk_adi, kk_no FROM tbbanka, tbbankaisim, tbbankakredikarti WHERE bn_bankano=bnisim_id AND bn_id=kk_bankaid AND kk_tur='pos'");
             if (dtKart.Rows.Count > 0)
             {
                 cbKK.DataSource = dtKart.DefaultView;

@@ -98,7 +98,7 @@ public class AyarlarTests : IDisposable
         frmMenu menu = StartTests.AyarlarAlinmis("J48");
         frmEtiket etiket = Etiket(menu);
         TreeView agac = Formlar.Alan<TreeView>(etiket, "twUrun");
-        tools.EgzekutNanKueriCE("UPDATE tbstokmiktar SET stok_miktar=4.5 WHERE stok_urunno=1");
+        tools.ExecuteNonQueryCE("UPDATE tbstokmiktar SET stok_miktar=4.5 WHERE stok_urunno=1");
         Sunucu.Kayit.SetValue("US-IlgiliFiyat", true);
         try { agac.Nodes[0].Expand(); }
         finally { Sunucu.Kayit.SetValue("US-IlgiliFiyat", false); }
@@ -118,12 +118,12 @@ public class AyarlarTests : IDisposable
 
         Assert.Equal(new[] { "Ürün listeye eklendi." }, Mesajlar.Cevapla(() => Formlar.Cagir(etiket, "menuItem1_Click")));
         Assert.Equal(new[] { "Seçtiğiniz ürün zaten listede var" }, Mesajlar.Cevapla(() => Formlar.Cagir(etiket, "menuItem1_Click")));
-        Assert.Equal("1", tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbtopluduzenleme"));
+        Assert.Equal("1", tools.ExecuteScalarCE("SELECT COUNT(*) FROM tbtopluduzenleme"));
 
         menu = StartTests.YeniMenu();
         StartTests.VeriGonder(menu);
-        Assert.Equal("U1", Sunucu.Skalar("SELECT td_ur_kod FROM tbtopluduzenleme"));
-        Assert.Equal("0", tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbtopluduzenleme"));
+        Assert.Equal("U1", Sunucu.Scalar("SELECT td_ur_kod FROM tbtopluduzenleme"));
+        Assert.Equal("0", tools.ExecuteScalarCE("SELECT COUNT(*) FROM tbtopluduzenleme"));
     }
 
     [Fact]

@@ -33,21 +33,21 @@ public class BelgeTests : IDisposable
         return mesajlar;
     }
 
-    static decimal Ondalik(string sql) { return Convert.ToDecimal(tools.EgzekutSkalarCE(sql)); }
+    static decimal Ondalik(string sql) { return Convert.ToDecimal(tools.ExecuteScalarCE(sql)); }
 
     [Fact]
     public void SalesInvoiceWritesLinesStockBalanceAndDebt()
     {
         frmMenu menu = StartTests.AyarlarAlinmis("J1");
         Assert.Equal("Belge kaydedildi.", Kaydet(menu, "pcbSatisFaturasi")[0]);
-        DataRow fatura = tools.EgzekutCE("SELECT st_id, st_tutar, st_belgeturu, st_gonderim FROM tbsatis2008")[0];
+        DataRow fatura = tools.ExecuteCE("SELECT st_id, st_tutar, st_belgeturu, st_gonderim FROM tbsatis2008")[0];
         Assert.Equal("PDA SATIŞ FATURASI", fatura["st_belgeturu"]);
         Assert.Equal(59m, fatura["st_tutar"]);
-        Assert.Equal("2", tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbsepet2008 WHERE sp_satisno=" + fatura["st_id"]));
+        Assert.Equal("2", tools.ExecuteScalarCE("SELECT COUNT(*) FROM tbsepet2008 WHERE sp_satisno=" + fatura["st_id"]));
         Assert.Equal(4m, Ondalik("SELECT stok_miktar FROM tbstokmiktar WHERE stok_urunno=1"));
         Assert.Equal(5m, Ondalik("SELECT stok_miktar FROM tbstokmiktar WHERE stok_urunno=2"));
         Assert.Equal(-59m, Ondalik("SELECT bk_bakiye FROM tbbakiye WHERE bk_carino=1"));
-        Assert.Equal("1", tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbborc2008 WHERE bc_izahat='Satış Fatura'"));
+        Assert.Equal("1", tools.ExecuteScalarCE("SELECT COUNT(*) FROM tbborc2008 WHERE bc_izahat='Satış Fatura'"));
         Assert.NotNull(Formlar.Acik<frmTahsilat>());
     }
 
@@ -56,8 +56,8 @@ public class BelgeTests : IDisposable
     {
         frmMenu menu = StartTests.AyarlarAlinmis("J2");
         Kaydet(menu, "pcbSatisSiparisi");
-        Assert.Equal("PDA SATIŞ SİPARİŞİ", tools.EgzekutSkalarCE("SELECT sipsat_belgeturu FROM tbsipsat"));
-        Assert.Equal("2", tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbsipsatsepet"));
+        Assert.Equal("PDA SATIŞ SİPARİŞİ", tools.ExecuteScalarCE("SELECT sipsat_belgeturu FROM tbsipsat"));
+        Assert.Equal("2", tools.ExecuteScalarCE("SELECT COUNT(*) FROM tbsipsatsepet"));
         Assert.Equal(5m, Ondalik("SELECT stok_miktar FROM tbstokmiktar WHERE stok_urunno=1"));
         Assert.Equal(0m, Ondalik("SELECT bk_bakiye FROM tbbakiye WHERE bk_carino=1"));
     }
@@ -67,23 +67,23 @@ public class BelgeTests : IDisposable
     {
         frmMenu menu = StartTests.AyarlarAlinmis("J3");
         Kaydet(menu, "pcbIadeFaturasi");
-        Assert.Equal("PDA SATIŞTAN İADE", tools.EgzekutSkalarCE("SELECT st_belgeturu FROM tbalis2008"));
+        Assert.Equal("PDA SATIŞTAN İADE", tools.ExecuteScalarCE("SELECT st_belgeturu FROM tbalis2008"));
         Assert.Equal(6m, Ondalik("SELECT stok_miktar FROM tbstokmiktar WHERE stok_urunno=1"));
         Assert.Equal(59m, Ondalik("SELECT bk_bakiye FROM tbbakiye WHERE bk_carino=1"));
 
         Kaydet(menu, "pcbAlisFaturasi");
-        DataRow alis = tools.EgzekutCE("SELECT st_tutar FROM tbalis2008 WHERE st_belgeturu='PDA ALIŞ FATURASI'")[0];
+        DataRow alis = tools.ExecuteCE("SELECT st_tutar FROM tbalis2008 WHERE st_belgeturu='PDA ALIŞ FATURASI'")[0];
         Assert.Equal(44.84m, alis["st_tutar"]);
         Assert.Equal(7m, Ondalik("SELECT stok_miktar FROM tbstokmiktar WHERE stok_urunno=1"));
-        Assert.Equal("2", tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbodeme2008 WHERE od_izahat='Alış Fatura'"));
-        Assert.Equal("1", tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbcariislem WHERE ci_islem='A'"));
+        Assert.Equal("2", tools.ExecuteScalarCE("SELECT COUNT(*) FROM tbodeme2008 WHERE od_izahat='Alış Fatura'"));
+        Assert.Equal("1", tools.ExecuteScalarCE("SELECT COUNT(*) FROM tbcariislem WHERE ci_islem='A'"));
     }
 
     [Fact]
     public void AnEmptyBasketIsRefused()
     {
         frmMenu menu = StartTests.AyarlarAlinmis("J1B");
-        DataAccessLayer.Cari.GerekliBilgiler = tools.EgzekutCE("SELECT cr_adi, cr_kod, cr_no, cr_iskonto, cr_doviz, 0 AS carisube_id FROM tbcari")[0];
+        DataAccessLayer.Cari.GerekliBilgiler = tools.ExecuteCE("SELECT cr_adi, cr_kod, cr_no, cr_iskonto, cr_doviz, 0 AS carisube_id FROM tbcari")[0];
         tools.NewDocument(1);
         List<string> mesajlar = Mesajlar.Cevapla(() => Formlar.Cagir(Formlar.Acik<frmHareketBaslangic>(), "mniDevam_Click"));
         Assert.Equal(new[] { "Sepette ürün bulunmamaktadır." }, mesajlar);
@@ -106,8 +106,8 @@ public class BelgeTests : IDisposable
         Formlar.Cagir(sepet, "mniDevam_Click");
         Mesajlar.Cevapla(() => Formlar.Cagir(Formlar.Acik<frmHareketKaydet>(), "mniKaydet_Click"));
 
-        Assert.Equal("1", tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbsatis2008"));
-        Assert.Equal("3", tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbsepet2008"));
+        Assert.Equal("1", tools.ExecuteScalarCE("SELECT COUNT(*) FROM tbsatis2008"));
+        Assert.Equal("3", tools.ExecuteScalarCE("SELECT COUNT(*) FROM tbsepet2008"));
         Assert.Equal(4m, Ondalik("SELECT stok_miktar FROM tbstokmiktar WHERE stok_urunno=2"));
         Assert.Equal(-82.6m, Ondalik("SELECT bk_bakiye FROM tbbakiye WHERE bk_carino=1"));
 
@@ -118,7 +118,7 @@ public class BelgeTests : IDisposable
         Assert.Equal("82,60", Formlar.Alan<Label>(goruntu, "lblToplam").Text);
 
         // An invoice whose lines are gone is refused, and the list stays open.
-        tools.EgzekutNanKueriCE("DELETE FROM tbsepet2008");
+        tools.ExecuteNonQueryCE("DELETE FROM tbsepet2008");
         belgeler = Belgeler(StartTests.YeniMenu());
         Assert.Equal(new[] { "Belgenin ürün kalemleri bulunamadı." }, Mesajlar.Cevapla(() => Formlar.Cagir(belgeler, "mniBelgeyiGoruntule_Click")));
         Assert.True(belgeler.Visible);
@@ -141,12 +141,12 @@ public class BelgeTests : IDisposable
         frmMenu menu = StartTests.AyarlarAlinmis("J11B");
         foreach (string tile in new[] { "pcbSatisFaturasi", "pcbSatisSiparisi", "pcbIadeFaturasi", "pcbAlisFaturasi" }) Kaydet(menu, tile);
         StartTests.VeriGonder(menu);
-        Assert.Equal("PDA SATIŞ FATURASI", Sunucu.Skalar("SELECT st_belgeturu FROM imp_satis"));
-        Assert.Equal("2", Sunucu.Skalar("SELECT COUNT(*) FROM imp_alis"));
-        Assert.Equal("1", Sunucu.Skalar("SELECT COUNT(*) FROM imp_siparis"));
-        Assert.Equal("2", Sunucu.Skalar("SELECT COUNT(*) FROM imp_siparis_kalem"));
-        Assert.Equal("0", tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbsatis2008"));
-        Assert.Equal("0", tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbsipsat"));
+        Assert.Equal("PDA SATIŞ FATURASI", Sunucu.Scalar("SELECT st_belgeturu FROM imp_satis"));
+        Assert.Equal("2", Sunucu.Scalar("SELECT COUNT(*) FROM imp_alis"));
+        Assert.Equal("1", Sunucu.Scalar("SELECT COUNT(*) FROM imp_siparis"));
+        Assert.Equal("2", Sunucu.Scalar("SELECT COUNT(*) FROM imp_siparis_kalem"));
+        Assert.Equal("0", tools.ExecuteScalarCE("SELECT COUNT(*) FROM tbsatis2008"));
+        Assert.Equal("0", tools.ExecuteScalarCE("SELECT COUNT(*) FROM tbsipsat"));
     }
 
     [Fact]
@@ -187,7 +187,7 @@ public class BelgeTests : IDisposable
             Assert.Matches("\n {48}Nakli Yekun: +10,00", fis);
             Assert.Matches(" 70,00\\s+12,60\\s+82,60", fis);
             Assert.Contains("Yalniz seksen iki TL. altmis Kr.", fis);
-            Assert.Contains(Convert.ToDateTime(tools.EgzekutSkalarCE("SELECT st_tarih FROM tbsatis2008")).ToShortTimeString(), fis);
+            Assert.Contains(Convert.ToDateTime(tools.ExecuteScalarCE("SELECT st_tarih FROM tbsatis2008")).ToShortTimeString(), fis);
             Assert.Contains("SATIS 1", fis);
             Assert.Equal("yüz bir bin beş yüz ", tools.oku("101500"));
 

@@ -33,7 +33,7 @@ public class BelgelerTests : IDisposable
         return belgeler;
     }
 
-    static decimal Ondalik(string sql) { return Convert.ToDecimal(tools.EgzekutSkalarCE(sql)); }
+    static decimal Ondalik(string sql) { return Convert.ToDecimal(tools.ExecuteScalarCE(sql)); }
 
     [Fact]
     public void TheFocusLeavesTheFirstGridAndTheListStaysOpen()
@@ -56,10 +56,10 @@ public class BelgelerTests : IDisposable
         BelgeTests.Kaydet(menu, "pcbSatisFaturasi");
         frmBelgeler belgeler = Liste(menu, 1, "dgSatis");
         Assert.Equal("Belge iptal edildi.", Mesajlar.Cevapla(() => Formlar.Cagir(belgeler, "mniBelgeyiIptalEt_Click"), DialogResult.Yes, DialogResult.OK)[1]);
-        Assert.Equal("Fatura İptal", tools.EgzekutSkalarCE("SELECT st_aciklama FROM tbsatis2008"));
+        Assert.Equal("Fatura İptal", tools.ExecuteScalarCE("SELECT st_aciklama FROM tbsatis2008"));
         Assert.Equal(5m, Ondalik("SELECT stok_miktar FROM tbstokmiktar WHERE stok_urunno=1"));
         Assert.Equal(0m, Ondalik("SELECT bk_bakiye FROM tbbakiye WHERE bk_carino=1"));
-        Assert.Equal("0", tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbborc2008"));
+        Assert.Equal("0", tools.ExecuteScalarCE("SELECT COUNT(*) FROM tbborc2008"));
         DataTable liste = (DataTable)Formlar.Alan<DataGrid>(belgeler, "dgSatis").DataSource;
         Assert.True(Convert.ToInt32(liste.Rows[0]["st_id"]) < 0);
 
@@ -76,10 +76,10 @@ public class BelgelerTests : IDisposable
         BelgeTests.Kaydet(menu, "pcbAlisFaturasi");
         menu = StartTests.YeniMenu();
         Mesajlar.Cevapla(() => Formlar.Cagir(Liste(menu, 0, "dgSiparis"), "mniBelgeyiIptalEt_Click"), DialogResult.Yes, DialogResult.OK);
-        Assert.Equal("Sipariş İptal", tools.EgzekutSkalarCE("SELECT sipsat_aciklama FROM tbsipsat"));
+        Assert.Equal("Sipariş İptal", tools.ExecuteScalarCE("SELECT sipsat_aciklama FROM tbsipsat"));
         menu = StartTests.YeniMenu();
         Mesajlar.Cevapla(() => Formlar.Cagir(Liste(menu, 2, "dgSatis"), "mniBelgeyiIptalEt_Click"), DialogResult.Yes, DialogResult.OK);
-        Assert.Equal("Fatura İptal", tools.EgzekutSkalarCE("SELECT st_aciklama FROM tbalis2008"));
+        Assert.Equal("Fatura İptal", tools.ExecuteScalarCE("SELECT st_aciklama FROM tbalis2008"));
         Assert.Equal(5m, Ondalik("SELECT stok_miktar FROM tbstokmiktar WHERE stok_urunno=1"));
         Assert.Equal(0m, Ondalik("SELECT bk_bakiye FROM tbbakiye WHERE bk_carino=1"));
     }
@@ -91,8 +91,8 @@ public class BelgelerTests : IDisposable
         BelgeTests.Kaydet(menu, "pcbSatisFaturasi");
         menu = StartTests.YeniMenu();
         Mesajlar.Cevapla(() => Formlar.Cagir(Liste(menu, 1, "dgSatis"), "mniBelgeyiSil_Click"), DialogResult.Yes, DialogResult.OK);
-        Assert.Equal("0", tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbsatis2008"));
-        Assert.Equal("0", tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbsepet2008"));
+        Assert.Equal("0", tools.ExecuteScalarCE("SELECT COUNT(*) FROM tbsatis2008"));
+        Assert.Equal("0", tools.ExecuteScalarCE("SELECT COUNT(*) FROM tbsepet2008"));
         Assert.Equal(5m, Ondalik("SELECT stok_miktar FROM tbstokmiktar WHERE stok_urunno=1"));
 
         frmTahsilat tahsilat = TahsilatTests.Ac(menu);
@@ -100,16 +100,16 @@ public class BelgelerTests : IDisposable
         Mesajlar.Cevapla(() => Formlar.Cagir(tahsilat, "mniKaydet_Click"));
         menu = StartTests.YeniMenu();
         Mesajlar.Cevapla(() => Formlar.Cagir(Liste(menu, 4, "dgNakit"), "mniBelgeyiSil_Click"), DialogResult.Yes, DialogResult.OK);
-        Assert.Equal("0", tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbnakit2008"));
-        Assert.Equal("0", tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbkasa2008"));
+        Assert.Equal("0", tools.ExecuteScalarCE("SELECT COUNT(*) FROM tbnakit2008"));
+        Assert.Equal("0", tools.ExecuteScalarCE("SELECT COUNT(*) FROM tbkasa2008"));
         Assert.Equal(0m, Ondalik("SELECT bk_bakiye FROM tbbakiye WHERE bk_carino=1"));
 
-        tools.EgzekutNanKueriCE("INSERT INTO tbnakit2008 (nk_no, nk_satisno, nk_belgeno, nk_tutar, nk_tutarbirim, nk_tutarson, nk_tutarsonbirim, nk_tutarsonkur, nk_islemtarih, nk_vadetarih, nk_odeyen, nk_carino, nk_carisube, nk_izahat) VALUES (1, 1, '', 10, 'TL', 10, 'TL', 1, '2025-01-10 10:00:00', '2025-01-10 10:00:00', '', 1, 0, 'Satış Nakit Tahsilat')");
-        tools.EgzekutNanKueriCE("INSERT INTO tbodeme2008 (od_no, od_carino, od_satisno, od_istarih, od_tutarcari, od_tutarodeme, od_tutarodemekur, od_izahat, od_sube) VALUES (1, 1, 1, '2025-01-10 10:00:00', 10, 10, 1, 'Satış Nakit Tahsilat', 1)");
+        tools.ExecuteNonQueryCE("INSERT INTO tbnakit2008 (nk_no, nk_satisno, nk_belgeno, nk_tutar, nk_tutarbirim, nk_tutarson, nk_tutarsonbirim, nk_tutarsonkur, nk_islemtarih, nk_vadetarih, nk_odeyen, nk_carino, nk_carisube, nk_izahat) VALUES (1, 1, '', 10, 'TL', 10, 'TL', 1, '2025-01-10 10:00:00', '2025-01-10 10:00:00', '', 1, 0, 'Satış Nakit Tahsilat')");
+        tools.ExecuteNonQueryCE("INSERT INTO tbodeme2008 (od_no, od_carino, od_satisno, od_istarih, od_tutarcari, od_tutarodeme, od_tutarodemekur, od_izahat, od_sube) VALUES (1, 1, 1, '2025-01-10 10:00:00', 10, 10, 1, 'Satış Nakit Tahsilat', 1)");
         menu = StartTests.YeniMenu();
         List<string> mesajlar = Mesajlar.Cevapla(() => Formlar.Cagir(Liste(menu, 4, "dgNakit"), "mniBelgeyiSil_Click"), DialogResult.Yes, DialogResult.OK);
         Assert.Contains("Bu nakit ödeme bir satış tahsilatıdır, silemezsiniz.", mesajlar);
-        Assert.Equal("1", tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbnakit2008"));
+        Assert.Equal("1", tools.ExecuteScalarCE("SELECT COUNT(*) FROM tbnakit2008"));
     }
 
     [Fact]
@@ -130,7 +130,7 @@ public class BelgelerTests : IDisposable
         Assert.Equal("350,00", Formlar.Alan<Label>(belgeler, "lblTop").Text);
 
         Mesajlar.Cevapla(() => Formlar.Cagir(belgeler, "mniBelgeyiSil_Click"), DialogResult.Yes, DialogResult.OK);
-        Assert.Equal("1", tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbnakit2008"));
+        Assert.Equal("1", tools.ExecuteScalarCE("SELECT COUNT(*) FROM tbnakit2008"));
         Assert.Single(((DataTable)nakit.DataSource).Rows);
         Assert.Equal(Ondalik("SELECT nk_tutar FROM tbnakit2008"), Convert.ToDecimal(((DataTable)nakit.DataSource).Rows[0]["od_tutarcari"]));
     }

@@ -69,7 +69,7 @@ public class CariTests : IDisposable
             Assert.Single(Tablo(liste).Rows);
             liste.Close();
 
-            tools.EgzekutNanKueriCE("UPDATE tbcari SET cr_rutgunu=''");
+            tools.ExecuteNonQueryCE("UPDATE tbcari SET cr_rutgunu=''");
             Mesajlar.Cevapla(() => Formlar.Cagir(menu, "pcbTahsilat_Click", Formlar.Alan<PictureBox>(menu, "pcbTahsilat")));
             liste = Formlar.Acik<frmCariListesi>();
             List<string> mesajlar = Mesajlar.Cevapla(() => Formlar.Etkin(liste));
@@ -79,7 +79,7 @@ public class CariTests : IDisposable
             liste.Close();
 
             // A database without the route column: the filter says so once and switches itself off.
-            tools.EgzekutNanKueriCE("ALTER TABLE tbcari RENAME COLUMN cr_rutgunu TO cr_rutgunu_eski");
+            tools.ExecuteNonQueryCE("ALTER TABLE tbcari RENAME COLUMN cr_rutgunu TO cr_rutgunu_eski");
             Mesajlar.Cevapla(() => Formlar.Cagir(menu, "pcbTahsilat_Click", Formlar.Alan<PictureBox>(menu, "pcbTahsilat")));
             liste = Formlar.Acik<frmCariListesi>();
             Assert.Contains("cr_rutgunu alanı bulunamadı", Mesajlar.Cevapla(() => Formlar.Etkin(liste))[0]);
@@ -104,10 +104,10 @@ public class CariTests : IDisposable
             Formlar.Alan<TextBox>(liste, "txtCariKodu").Text = "c3";
             Mesajlar.Cevapla(() => Formlar.Cagir(liste, "btnYeniCariKaydet_Click"));
 
-            Assert.Equal("YENİ", tools.EgzekutSkalarCE("SELECT cr_adi FROM tbcari WHERE cr_kod='C3'"));
-            Assert.Equal("0", tools.EgzekutSkalarCE("SELECT bk_bakiye FROM tbbakiye, tbcari WHERE bk_carino=cr_no AND cr_kod='C3'").Substring(0, 1));
-            Assert.Equal("YENİ", Sunucu.Skalar("SELECT cr_adi FROM tbcari WHERE cr_kod='C3'"));
-            Assert.Equal("", tools.EgzekutSkalarCE("SELECT cr_semt FROM tbcari WHERE cr_kod='C3'"));
+            Assert.Equal("YENİ", tools.ExecuteScalarCE("SELECT cr_adi FROM tbcari WHERE cr_kod='C3'"));
+            Assert.Equal("0", tools.ExecuteScalarCE("SELECT bk_bakiye FROM tbbakiye, tbcari WHERE bk_carino=cr_no AND cr_kod='C3'").Substring(0, 1));
+            Assert.Equal("YENİ", Sunucu.Scalar("SELECT cr_adi FROM tbcari WHERE cr_kod='C3'"));
+            Assert.Equal("", tools.ExecuteScalarCE("SELECT cr_semt FROM tbcari WHERE cr_kod='C3'"));
         }
         finally { Sunucu.Kayit.SetValue("OnLineCalisiliyor", false); }
     }
@@ -126,14 +126,14 @@ public class CariTests : IDisposable
         Formlar.Alan<ComboBox>(liste, "cmbDurum").SelectedIndex = 0;
         Formlar.Alan<TextBox>(liste, "txtAciklama").Text = "kapalıydı";
         Formlar.Cagir(liste, "btnZiyaretKaydet_Click");
-        Assert.Equal("1", tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbcariaciklama"));
-        Assert.Equal("Z", tools.EgzekutSkalarCE("SELECT ci_islem FROM tbcariislem"));
+        Assert.Equal("1", tools.ExecuteScalarCE("SELECT COUNT(*) FROM tbcariaciklama"));
+        Assert.Equal("Z", tools.ExecuteScalarCE("SELECT ci_islem FROM tbcariislem"));
 
         menu = StartTests.YeniMenu();
         StartTests.VeriGonder(menu);
-        Assert.Equal("kapalıydı", Sunucu.Skalar("SELECT ca_aciklama FROM tbcariaciklama"));
-        Assert.Equal("0", tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbcariaciklama"));
-        Assert.Equal("0", tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbcariislem"));
+        Assert.Equal("kapalıydı", Sunucu.Scalar("SELECT ca_aciklama FROM tbcariaciklama"));
+        Assert.Equal("0", tools.ExecuteScalarCE("SELECT COUNT(*) FROM tbcariaciklama"));
+        Assert.Equal("0", tools.ExecuteScalarCE("SELECT COUNT(*) FROM tbcariislem"));
     }
 
     [Fact]

@@ -33,26 +33,26 @@ public class DepoTests : IDisposable
         return Mesajlar.Cevapla(() => Formlar.Cagir(depo, "mniDevam_Click"));
     }
 
-    static decimal Stok(int urno) { return Convert.ToDecimal(tools.EgzekutSkalarCE("SELECT stok_miktar FROM tbstokmiktar WHERE stok_urunno=" + urno)); }
+    static decimal Stok(int urno) { return Convert.ToDecimal(tools.ExecuteScalarCE("SELECT stok_miktar FROM tbstokmiktar WHERE stok_urunno=" + urno)); }
 
     [Fact]
     public void LoadingAndUnloadingMoveTheVehicleStock()
     {
         frmMenu menu = StartTests.AyarlarAlinmis("J7");
         Assert.Equal(new[] { "Depo hareketi kaydedildi." }, Kaydet(menu, "pcbAracYukleme", 2, null, "8690000000001", "2", "U2", "3"));
-        DataRow hareket = tools.EgzekutCE("SELECT dh_no, dh_cikisdepo, dh_girisdepo, dh_tutar, dh_belgeturu FROM tbdepohareket")[0];
+        DataRow hareket = tools.ExecuteCE("SELECT dh_no, dh_cikisdepo, dh_girisdepo, dh_tutar, dh_belgeturu FROM tbdepohareket")[0];
         Assert.Equal("ARAÇ YÜKLEME", hareket["dh_belgeturu"]);
         Assert.Equal((short)2, hareket["dh_cikisdepo"]);
         Assert.Equal((short)1, hareket["dh_girisdepo"]);
         Assert.Equal(80m, hareket["dh_tutar"]);
-        Assert.Equal("2", tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbdeposepet WHERE so_hareketno=" + hareket["dh_no"]));
-        Assert.Equal("4", tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbstok2008 WHERE so_izahat='Depo Hareket Fişi'"));
+        Assert.Equal("2", tools.ExecuteScalarCE("SELECT COUNT(*) FROM tbdeposepet WHERE so_hareketno=" + hareket["dh_no"]));
+        Assert.Equal("4", tools.ExecuteScalarCE("SELECT COUNT(*) FROM tbstok2008 WHERE so_izahat='Depo Hareket Fişi'"));
         Assert.Equal(7m, Stok(1));
         Assert.Equal(10m, Stok(2));
 
         Kaydet(menu, "pcbAracBosaltma", null, 3, "8690000000001", "1");
         Assert.Equal(6m, Stok(1));
-        Assert.Equal("ARAÇ BOŞALTMA", tools.EgzekutSkalarCE("SELECT dh_belgeturu FROM tbdepohareket WHERE dh_girisdepo=3"));
+        Assert.Equal("ARAÇ BOŞALTMA", tools.ExecuteScalarCE("SELECT dh_belgeturu FROM tbdepohareket WHERE dh_girisdepo=3"));
 
         Mesajlar.Cevapla(() => Formlar.Cagir(menu, "pcbAracStok_Click", Formlar.Alan<PictureBox>(menu, "pcbAracStok")));
         DataView arac = (DataView)Formlar.Alan<DataGrid>(Formlar.Acik<frmAracStok>(), "dataGrid1").DataSource;
@@ -67,14 +67,14 @@ public class DepoTests : IDisposable
         Assert.Equal(new[] { "Çıkış ve giriş deposu aynı olamaz." }, Kaydet(menu, "pcbDepoHareketi", 2, 2, "U1", "1"));
         Formlar.Acik<frmDepoHareket>().Close();
         Kaydet(menu, "pcbDepoHareketi", 2, 3, "U1", "1");
-        Assert.Equal("DEPO TRANSFERİ", tools.EgzekutSkalarCE("SELECT dh_belgeturu FROM tbdepohareket"));
+        Assert.Equal("DEPO TRANSFERİ", tools.ExecuteScalarCE("SELECT dh_belgeturu FROM tbdepohareket"));
         Assert.Equal(5m, Stok(1));
 
         menu = StartTests.YeniMenu();
         StartTests.VeriGonder(menu);
-        Assert.Equal("DEPO TRANSFERİ", Sunucu.Skalar("SELECT dh_belgeturu FROM imp_depohareket"));
-        Assert.Equal("1", Sunucu.Skalar("SELECT COUNT(*) FROM imp_depohareket_kalem"));
-        Assert.Equal("0", tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbdepohareket"));
+        Assert.Equal("DEPO TRANSFERİ", Sunucu.Scalar("SELECT dh_belgeturu FROM imp_depohareket"));
+        Assert.Equal("1", Sunucu.Scalar("SELECT COUNT(*) FROM imp_depohareket_kalem"));
+        Assert.Equal("0", tools.ExecuteScalarCE("SELECT COUNT(*) FROM tbdepohareket"));
     }
 
     [Fact]
@@ -107,8 +107,8 @@ public class DepoTests : IDisposable
             Assert.Matches(" 94,40\\s+80,00", fis);
 
             Mesajlar.Cevapla(() => Formlar.Acik<frmDepoHareket>().Close());
-            Assert.Equal("3", Sunucu.Skalar("SELECT COUNT(*) FROM imp_depohareket_kalem"));
-            Assert.Equal("0", tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbdepohareket"));
+            Assert.Equal("3", Sunucu.Scalar("SELECT COUNT(*) FROM imp_depohareket_kalem"));
+            Assert.Equal("0", tools.ExecuteScalarCE("SELECT COUNT(*) FROM tbdepohareket"));
         }
         finally
         {

@@ -75,7 +75,7 @@ public static class Sunucu
         }
     }
 
-    public static string Skalar(string sql)
+    public static string Scalar(string sql)
     {
         using (MySqlConnector.MySqlConnection c = new MySqlConnector.MySqlConnection(Db))
         {

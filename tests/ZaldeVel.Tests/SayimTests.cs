@@ -39,7 +39,7 @@ public class SayimTests : IDisposable
         return Mesajlar.Cevapla(() => Formlar.Alan<MenuItem>(sayim, "mniKaydet").PerformClick(), DialogResult.OK);
     }
 
-    static decimal Miktar(string urno) { return Convert.ToDecimal(tools.EgzekutSkalarCE("SELECT sysp_saymiktar FROM tbstoksayimsp WHERE sysp_urno=" + urno)); }
+    static decimal Miktar(string urno) { return Convert.ToDecimal(tools.ExecuteScalarCE("SELECT sysp_saymiktar FROM tbstoksayimsp WHERE sysp_urno=" + urno)); }
 
     [Fact]
     public void OnlineCountIsSavedListedReopenedChangedAndSent()
@@ -54,12 +54,12 @@ public class SayimTests : IDisposable
         Formlar.Alan<TextBox>(sayim, "txtMiktar").Text = "0";
         Formlar.Cagir(sayim, "btnTamam_Click");
         Assert.Equal(new[] { "Listenizde miktar girilmemiş olan ürün(ler) var. Lütfen kontrol edin." }, Mesajlar.Cevapla(() => Formlar.Cagir(sayim, "mniKaydet_Click")));
-        Assert.Equal("0", tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbstoksayim"));
+        Assert.Equal("0", tools.ExecuteScalarCE("SELECT COUNT(*) FROM tbstoksayim"));
         menu = StartTests.YeniMenu();
         sayim = Ac<frmSayimOnline>(menu, "pcbSayimOnline", "pcbSayimOnline_Click");
 
         Assert.Equal("Sayım başarıyla kaydedildi.", Say(sayim)[0]);
-        Assert.Equal("PDA STOK SAYIM", tools.EgzekutSkalarCE("SELECT stsy_aciklama FROM tbstoksayim"));
+        Assert.Equal("PDA STOK SAYIM", tools.ExecuteScalarCE("SELECT stsy_aciklama FROM tbstoksayim"));
         Assert.Equal(3m, Miktar("1"));
         Assert.Equal(1.234m, Miktar("3"));
 
@@ -75,15 +75,15 @@ public class SayimTests : IDisposable
         Formlar.Cagir(sayim, "btnTamam_Click");
         Formlar.Alan<TextBox>(sayim, "txtAciklama").Text = "Raf & Depo <A>";
         Mesajlar.Cevapla(() => Formlar.Cagir(sayim, "mniKaydet_Click"));
-        Assert.Equal("1", tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbstoksayim"));
-        Assert.Equal("1", tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbstoksayimsp"));
+        Assert.Equal("1", tools.ExecuteScalarCE("SELECT COUNT(*) FROM tbstoksayim"));
+        Assert.Equal("1", tools.ExecuteScalarCE("SELECT COUNT(*) FROM tbstoksayimsp"));
         Assert.Equal(5m, Miktar("1"));
 
         menu = StartTests.YeniMenu();
         StartTests.VeriGonder(menu);
-        Assert.Equal("5", Sunucu.Skalar("SELECT sysp_saymiktar FROM imp_stoksayimi_kalem").Substring(0, 1));
-        Assert.Equal("Raf & Depo <A>", Sunucu.Skalar("SELECT stsy_aciklama FROM imp_stoksayimi"));
-        Assert.Equal("0", tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbstoksayim"));
+        Assert.Equal("5", Sunucu.Scalar("SELECT sysp_saymiktar FROM imp_stoksayimi_kalem").Substring(0, 1));
+        Assert.Equal("Raf & Depo <A>", Sunucu.Scalar("SELECT stsy_aciklama FROM imp_stoksayimi"));
+        Assert.Equal("0", tools.ExecuteScalarCE("SELECT COUNT(*) FROM tbstoksayim"));
     }
 
     static void Oku(frmSayimOnline sayim, string barkod, string miktar)
@@ -97,7 +97,7 @@ public class SayimTests : IDisposable
     static string Satirlar(string sayimNo)
     {
         List<string> satirlar = new List<string>();
-        foreach (DataRow r in tools.EgzekutCE("SELECT sysp_bi_barkod, sysp_saymiktar FROM tbstoksayimsp WHERE sysp_stoksayimno=" + sayimNo + " ORDER BY sysp_bi_barkod"))
+        foreach (DataRow r in tools.ExecuteCE("SELECT sysp_bi_barkod, sysp_saymiktar FROM tbstoksayimsp WHERE sysp_stoksayimno=" + sayimNo + " ORDER BY sysp_bi_barkod"))
             satirlar.Add(r[0] + "=" + Convert.ToDecimal(r[1]).ToString("0.###"));
         return string.Join("|", satirlar);
     }
@@ -111,21 +111,21 @@ public class SayimTests : IDisposable
         {
             frmSayimOnline sayim = Ac<frmSayimOnline>(StartTests.AyarlarAlinmis("J16K"), "pcbSayimOnline", "pcbSayimOnline_Click");
             Formlar.Cagir(sayim, "mniYeniSayim_Click");
-            string a = tools.EgzekutSkalarCE("SELECT MAX(stsy_no) FROM tbstoksayim");
+            string a = tools.ExecuteScalarCE("SELECT MAX(stsy_no) FROM tbstoksayim");
             Oku(sayim, "8690000000001", "3");
             Oku(sayim, "8690000000009", "2");
             Oku(sayim, "8690000000001", "1");
             Assert.Equal("8690000000001=4|8690000000009=2", Satirlar(a));
             Mesajlar.Cevapla(() => Formlar.Cagir(sayim, "mniKaydet_Click"));
-            Assert.Equal("1", tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbstoksayim"));
-            a = tools.EgzekutSkalarCE("SELECT MAX(stsy_no) FROM tbstoksayim");
+            Assert.Equal("1", tools.ExecuteScalarCE("SELECT COUNT(*) FROM tbstoksayim"));
+            a = tools.ExecuteScalarCE("SELECT MAX(stsy_no) FROM tbstoksayim");
             Assert.Equal("8690000000001=4|8690000000009=2", Satirlar(a));
-            tools.EgzekutNanKueriCE("UPDATE tbstoksayim SET stsy_tarih='2020-01-01 00:00:00'");
+            tools.ExecuteNonQueryCE("UPDATE tbstoksayim SET stsy_tarih='2020-01-01 00:00:00'");
 
             Formlar.Cagir(sayim, "mniYeniSayim_Click");
             Oku(sayim, "8690000000002", "1");
             Mesajlar.Cevapla(() => Formlar.Cagir(sayim, "mniKaydet_Click"));
-            string b = tools.EgzekutSkalarCE("SELECT MAX(stsy_no) FROM tbstoksayim");
+            string b = tools.ExecuteScalarCE("SELECT MAX(stsy_no) FROM tbstoksayim");
 
             // The older count, second in the list, is edited: a new line and a deleted one touch only its lines.
             DataGrid grid = Formlar.Alan<DataGrid>(sayim, "dtgDataGrid");
@@ -145,7 +145,7 @@ public class SayimTests : IDisposable
     {
         frmSayimKontrollu sayim = Ac<frmSayimKontrollu>(StartTests.AyarlarAlinmis("J15"), "pcbSayimKontrollu", "pcbSayimKontrollu_Click");
         Say(sayim);
-        DataRow satir = tools.EgzekutCE("SELECT sysp_mevmiktar, sysp_urfiyat FROM tbstoksayimsp WHERE sysp_urno=1")[0];
+        DataRow satir = tools.ExecuteCE("SELECT sysp_mevmiktar, sysp_urfiyat FROM tbstoksayimsp WHERE sysp_urno=1")[0];
         Assert.Equal(5m, satir["sysp_mevmiktar"]);
         Assert.Equal(8m, satir["sysp_urfiyat"]);
     }
@@ -156,6 +156,6 @@ public class SayimTests : IDisposable
         frmSayimKontrolsuz sayim = Ac<frmSayimKontrolsuz>(StartTests.AyarlarAlinmis("J14"), "pcbSayimKontrolsuz", "pcbSayimKontrolsuz_Click");
         Say(sayim);
         Assert.Equal(3m, Miktar("1"));
-        Assert.Equal(0m, Convert.ToDecimal(tools.EgzekutSkalarCE("SELECT sysp_mevmiktar FROM tbstoksayimsp WHERE sysp_urno=1")));
+        Assert.Equal(0m, Convert.ToDecimal(tools.ExecuteScalarCE("SELECT sysp_mevmiktar FROM tbstoksayimsp WHERE sysp_urno=1")));
     }
 }

@@ -28,12 +28,12 @@ public class ServerTests
     public void DownloadFillsTheLocalTable()
     {
         Veritabani.Yeni("indir");
-        tools.EgzekutNanKueriCE("CREATE TABLE tbkurlar (kr_no int NOT NULL CONSTRAINT PK_tbkurlar PRIMARY KEY, kr_adi NVARCHAR(5) NOT NULL DEFAULT (''), kr_tamadi NVARCHAR(40) NOT NULL DEFAULT (''), kr_simge NVARCHAR(4) NOT NULL DEFAULT (''), kr_birim SMALLINT NOT NULL DEFAULT ('1'), kr_kaydet nchar(1) NOT NULL DEFAULT ('N'), kr_arttirmayuzdesi TINYINT DEFAULT ('0'))");
+        tools.ExecuteNonQueryCE("CREATE TABLE tbkurlar (kr_no int NOT NULL CONSTRAINT PK_tbkurlar PRIMARY KEY, kr_adi NVARCHAR(5) NOT NULL DEFAULT (''), kr_tamadi NVARCHAR(40) NOT NULL DEFAULT (''), kr_simge NVARCHAR(4) NOT NULL DEFAULT (''), kr_birim SMALLINT NOT NULL DEFAULT ('1'), kr_kaydet nchar(1) NOT NULL DEFAULT ('N'), kr_arttirmayuzdesi TINYINT DEFAULT ('0'))");
         Sunucu.Sql("INSERT INTO tbkurlar (kr_no, kr_adi, kr_simge) VALUES (2, 'USD', '$')");
         tools._isTruncateTable = true;
 
         Assert.Equal(2, tools.wsDownData("kr_no, kr_adi, kr_simge, kr_kaydet", "kr_no, kr_adi, kr_simge, kr_kaydet", "ORDER BY kr_no", "tbkurlar", "tbkurlar"));
-        DataRowCollection rows = tools.EgzekutCE("SELECT kr_no, kr_adi, kr_kaydet FROM tbkurlar ORDER BY kr_no");
+        DataRowCollection rows = tools.ExecuteCE("SELECT kr_no, kr_adi, kr_kaydet FROM tbkurlar ORDER BY kr_no");
         Assert.Equal(2, rows.Count);
         Assert.Equal("USD", rows[1]["kr_adi"]);
         Assert.Equal("Y", rows[0]["kr_kaydet"]);
@@ -43,9 +43,9 @@ public class ServerTests
     public void SqlIsRunOnTheServerAndItsErrorsComeBack()
     {
         Assert.True(tools.GetToken());
-        Assert.Equal("", tools.wsEgzekutNanKueri("INSERT INTO tbkilometre (km_perno, km_deger, km_islemtarihi, km_durum, km_aciklama) VALUES('1', '1000', '2025-01-10 9:5:7', 'Araç Açılış KM', '')"));
-        Assert.Equal("1000", Sunucu.Skalar("SELECT km_deger FROM tbkilometre WHERE km_perno=1"));
-        Assert.Contains("tbyok", tools.wsEgzekutNanKueri("INSERT INTO tbyok (a) VALUES (1)"));
+        Assert.Equal("", tools.wsExecuteNonQuery("INSERT INTO tbkilometre (km_perno, km_deger, km_islemtarihi, km_durum, km_aciklama) VALUES('1', '1000', '2025-01-10 9:5:7', 'Araç Açılış KM', '')"));
+        Assert.Equal("1000", Sunucu.Scalar("SELECT km_deger FROM tbkilometre WHERE km_perno=1"));
+        Assert.Contains("tbyok", tools.wsExecuteNonQuery("INSERT INTO tbyok (a) VALUES (1)"));
     }
 
     [Fact]
@@ -60,11 +60,11 @@ public class ServerTests
         Assert.True(tools.wsSendCash(t.Rows));
         Assert.Contains("<transferreds><client_id>5</client_id></transferreds>", tools.webServiceResult);
         Assert.Contains("<transposeds></transposeds>", tools.webServiceResult);
-        Assert.Equal("A & B <x>", Sunucu.Skalar("SELECT nk_aciklama FROM imp_nakit"));
+        Assert.Equal("A & B <x>", Sunucu.Scalar("SELECT nk_aciklama FROM imp_nakit"));
 
         Assert.True(tools.wsSendCash(t.Rows));
         Assert.Contains("<duplicates><client_id>5</client_id></duplicates>", tools.webServiceResult);
-        Assert.Equal("1", Sunucu.Skalar("SELECT COUNT(*) FROM imp_nakit"));
+        Assert.Equal("1", Sunucu.Scalar("SELECT COUNT(*) FROM imp_nakit"));
     }
 
     [Fact]

@@ -39,7 +39,7 @@ public class StartTests : IDisposable
         Assert.Equal("SATIŞ 1", DataAccessLayer.Personel.Adi);
         Assert.Equal(700, DataAccessLayer.Diger.Yetkiler.Length);
         Assert.NotNull(Formlar.Acik<frmMenu>());
-        Assert.Equal("1", tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbyetki"));
+        Assert.Equal("1", tools.ExecuteScalarCE("SELECT COUNT(*) FROM tbyetki"));
     }
 
     /// <summary>Logs in with a fresh database and runs Ayarları Al (J12), as a new device does first.</summary>
@@ -88,13 +88,13 @@ public class StartTests : IDisposable
         frmMenu menu = AyarlarAlinmis("J12");
         Assert.Equal("True", Sunucu.Kayit.GetValue("VeriAlYapildi").ToString());
         Assert.Equal("2", Sunucu.Kayit.GetValue("OndalikSifirlari").ToString().Length.ToString());
-        Assert.Equal("C7", tools.EgzekutSkalarCE("SELECT cr_kod FROM tbcari"));
+        Assert.Equal("C7", tools.ExecuteScalarCE("SELECT cr_kod FROM tbcari"));
 
         Sunucu.Sql("INSERT INTO tbcari (cr_no, cr_kod, cr_adi, cr_kayittar) VALUES (8, 'C8', 'SEKİZ', NOW())");
         List<string> mesajlar = Mesajlar.Cevapla(() => Formlar.Cagir(menu, "pcbVeriAl_Click", Formlar.Alan<PictureBox>(menu, "pcbVeriAl")), DialogResult.Yes);
         Assert.Equal("Veri alma işlemi başlatılsın mı?", mesajlar[0]);
         Assert.Equal("True", Sunucu.Kayit.GetValue("VeriAlYapildi").ToString());
-        Assert.Equal("2", tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbcari"));
+        Assert.Equal("2", tools.ExecuteScalarCE("SELECT COUNT(*) FROM tbcari"));
         Assert.Single(mesajlar);
     }
 
@@ -113,7 +113,7 @@ public class StartTests : IDisposable
         Assert.Equal("True", Sunucu.Kayit.GetValue("VeriAlYapildi").ToString());
         Sunucu.Sql("INSERT INTO tbcari (cr_no, cr_kod, cr_adi, cr_kayittar) VALUES (7, 'C7', 'YEDİ', NOW())");
         Mesajlar.Cevapla(() => Formlar.Cagir(menu, "pcbVeriAl_Click", Formlar.Alan<PictureBox>(menu, "pcbVeriAl")), DialogResult.Yes);
-        Assert.Equal("2", tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbcari"));
+        Assert.Equal("2", tools.ExecuteScalarCE("SELECT COUNT(*) FROM tbcari"));
 
         DataAccessLayer.Personel.Sifre = "yanlis";
         Mesajlar.Cevapla(() => Formlar.Cagir(menu, "pcbAyarlariAl_Click", Formlar.Alan<PictureBox>(menu, "pcbAyarlariAl")));
@@ -127,16 +127,16 @@ public class StartTests : IDisposable
     public void SendUploadsPendingRowsAndWritesTheReport()
     {
         frmMenu menu = AyarlarAlinmis("J11");
-        tools.EgzekutNanKueriCE("INSERT INTO tbcari (cr_no, cr_kod, cr_adi, cr_semt, cr_sube, cr_kayittar) VALUES (50, 'YENI', 'YENİ MÜŞTERİ', '*', 1, '" + DateTime.Now.ToString("dd.MM.yyyy HH:mm:ss") + "')");
-        tools.EgzekutNanKueriCE("INSERT INTO tbkilometre (km_perno, km_deger, km_islemtarihi, km_durum, km_aciklama) VALUES (1, '1500', '" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "', 'Araç Açılış KM', '')");
+        tools.ExecuteNonQueryCE("INSERT INTO tbcari (cr_no, cr_kod, cr_adi, cr_semt, cr_sube, cr_kayittar) VALUES (50, 'YENI', 'YENİ MÜŞTERİ', '*', 1, '" + DateTime.Now.ToString("dd.MM.yyyy HH:mm:ss") + "')");
+        tools.ExecuteNonQueryCE("INSERT INTO tbkilometre (km_perno, km_deger, km_islemtarihi, km_durum, km_aciklama) VALUES (1, '1500', '" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "', 'Araç Açılış KM', '')");
         File.Delete("\\VeriGonderRaporu.txt");
 
         StartTests.VeriGonder(menu);
 
-        Assert.Equal("YENİ MÜŞTERİ", Sunucu.Skalar("SELECT cr_adi FROM tbcari WHERE cr_kod='YENI'"));
-        Assert.Equal("", tools.EgzekutSkalarCE("SELECT cr_semt FROM tbcari WHERE cr_kod='YENI'"));
-        Assert.Equal("1500", Sunucu.Skalar("SELECT km_deger FROM tbkilometre"));
-        Assert.Equal("0", tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbkilometre"));
+        Assert.Equal("YENİ MÜŞTERİ", Sunucu.Scalar("SELECT cr_adi FROM tbcari WHERE cr_kod='YENI'"));
+        Assert.Equal("", tools.ExecuteScalarCE("SELECT cr_semt FROM tbcari WHERE cr_kod='YENI'"));
+        Assert.Equal("1500", Sunucu.Scalar("SELECT km_deger FROM tbkilometre"));
+        Assert.Equal("0", tools.ExecuteScalarCE("SELECT COUNT(*) FROM tbkilometre"));
         Assert.Contains("VERİ GÖNDERME BAŞLATILDI", File.ReadAllText("\\VeriGonderRaporu.txt"));
     }
 
@@ -155,7 +155,7 @@ public class StartTests : IDisposable
         Mesajlar.Cevapla(() => Formlar.Cagir(menu, "btnEkle_Click"));
 
         Assert.False(Formlar.Alan<Panel>(menu, "pnlKM").Visible);
-        DataRow km = tools.EgzekutCE("SELECT km_perno, km_deger, km_durum FROM tbkilometre")[0];
+        DataRow km = tools.ExecuteCE("SELECT km_perno, km_deger, km_durum FROM tbkilometre")[0];
         Assert.Equal("1200", km["km_deger"]);
         Assert.Equal("Araç Açılış KM", km["km_durum"]);
 
@@ -165,7 +165,7 @@ public class StartTests : IDisposable
         Assert.False(DataAccessLayer.Diger.IsDataSendingCurrently);
         Formlar.Alan<TextBox>(menu, "txtKM").Text = "";
         Assert.Equal(new[] { "Lütfen geçerli bir kilometre verisi girin." }, Mesajlar.Cevapla(() => Formlar.Cagir(menu, "btnEkle_Click")));
-        Assert.Equal("1", tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbkilometre"));
+        Assert.Equal("1", tools.ExecuteScalarCE("SELECT COUNT(*) FROM tbkilometre"));
     }
 
     [Fact]
@@ -176,10 +176,10 @@ public class StartTests : IDisposable
         Sunucu.Sql("INSERT INTO tbduzen (dz_alan, dz_sol, dz_ust, dz_subeno, dz_dizaynismi, dz_dizaynno) SELECT CONCAT('bos', seq), 1, seq, 1, d, 3 FROM seq_1_to_501, "
             + "(SELECT 'Satış Faturası' AS d UNION SELECT 'Depo Hareket Fişi') AS t");
         AyarlarAlinmis("J12P");
-        Assert.Equal("500", tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbozelkodcari"));
+        Assert.Equal("500", tools.ExecuteScalarCE("SELECT COUNT(*) FROM tbozelkodcari"));
         Assert.Equal("True", Sunucu.Kayit.GetValue("KosulVarMi").ToString());
-        Assert.Equal("501", tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbduzenfatura3"));
-        Assert.Equal("501", tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbduzen"));
+        Assert.Equal("501", tools.ExecuteScalarCE("SELECT COUNT(*) FROM tbduzenfatura3"));
+        Assert.Equal("501", tools.ExecuteScalarCE("SELECT COUNT(*) FROM tbduzen"));
     }
 
     [Fact]

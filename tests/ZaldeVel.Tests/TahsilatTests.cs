@@ -27,10 +27,10 @@ public class TahsilatTests : IDisposable
         Formlar.Cagir(tahsilat, "txtOdenen_GotFocus");
         foreach (string tus in new[] { "btn1", "btn2", "btn5", "btnDot", "btn5", "btn0", "btnOK" }) Formlar.Alan<Button>(tahsilat, tus).PerformClick();
         Mesajlar.Cevapla(() => Formlar.Cagir(tahsilat, "mniKaydet_Click"));
-        DataRow nakit = tools.EgzekutCE("SELECT nk_tutar, nk_izahat, nk_carino FROM tbnakit2008")[0];
+        DataRow nakit = tools.ExecuteCE("SELECT nk_tutar, nk_izahat, nk_carino FROM tbnakit2008")[0];
         Assert.Equal(125.5m, Convert.ToDecimal(nakit["nk_tutar"]));
         Assert.Equal("Nakit Tahsilat", nakit["nk_izahat"]);
-        Assert.Equal(125.5m, Convert.ToDecimal(tools.EgzekutSkalarCE("SELECT bk_bakiye FROM tbbakiye WHERE bk_carino=1")));
+        Assert.Equal(125.5m, Convert.ToDecimal(tools.ExecuteScalarCE("SELECT bk_bakiye FROM tbbakiye WHERE bk_carino=1")));
     }
 
     [Fact]
@@ -44,35 +44,35 @@ public class TahsilatTests : IDisposable
         Assert.Equal("TEK ÇEKİM", Formlar.Alan<ComboBox>(tahsilat, "cmbOdemePlani").Text);
         tahsilat.txtKTutar.Text = "50";
         Mesajlar.Cevapla(() => Formlar.Cagir(tahsilat, "mniKaydet_Click"));
-        DataRow kart = tools.EgzekutCE("SELECT kk_tutar, kk_planid, kk_izahat FROM tbkredikart2008")[0];
+        DataRow kart = tools.ExecuteCE("SELECT kk_tutar, kk_planid, kk_izahat FROM tbkredikart2008")[0];
         Assert.Equal(50m, Convert.ToDecimal(kart["kk_tutar"]));
         Assert.Equal("Kredi Kartı Tahsilat", kart["kk_izahat"]);
-        Assert.Equal("1", tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbbankahareket2008"));
+        Assert.Equal("1", tools.ExecuteScalarCE("SELECT COUNT(*) FROM tbbankahareket2008"));
 
         tahsilat = Ac(menu);
         tahsilat.txtCOdenen.Text = "30";
         Formlar.Alan<ComboBox>(tahsilat, "cbBanka").SelectedIndex = 0;
         Formlar.Alan<TextBox>(tahsilat, "txtCekNo").Text = "123";
         Mesajlar.Cevapla(() => Formlar.Cagir(tahsilat, "mniKaydet_Click"));
-        Assert.Equal("Çek Tahsilat", tools.EgzekutSkalarCE("SELECT ck_durum FROM tbcek"));
-        Assert.Equal("1", tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbcekhareket"));
+        Assert.Equal("Çek Tahsilat", tools.ExecuteScalarCE("SELECT ck_durum FROM tbcek"));
+        Assert.Equal("1", tools.ExecuteScalarCE("SELECT COUNT(*) FROM tbcekhareket"));
 
         tahsilat = Ac(menu);
         tahsilat.txtSOdenen.Text = "20";
         Mesajlar.Cevapla(() => Formlar.Cagir(tahsilat, "mniKaydet_Click"));
-        Assert.Equal("Senet Tahsilat", tools.EgzekutSkalarCE("SELECT sn_durum FROM tbsenet"));
-        Assert.Equal("1", tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbsenethareket"));
-        Assert.Equal(100m, Convert.ToDecimal(tools.EgzekutSkalarCE("SELECT bk_bakiye FROM tbbakiye WHERE bk_carino=1")));
+        Assert.Equal("Senet Tahsilat", tools.ExecuteScalarCE("SELECT sn_durum FROM tbsenet"));
+        Assert.Equal("1", tools.ExecuteScalarCE("SELECT COUNT(*) FROM tbsenethareket"));
+        Assert.Equal(100m, Convert.ToDecimal(tools.ExecuteScalarCE("SELECT bk_bakiye FROM tbbakiye WHERE bk_carino=1")));
 
         // A dollar note keeps the dollar rate while the cheque stays in lira.
         tahsilat = Ac(menu);
         Formlar.Alan<ComboBox>(tahsilat, "cbSKur").SelectedIndex = 1;
         tahsilat.txtSOdenen.Text = "2";
         Mesajlar.Cevapla(() => Formlar.Cagir(tahsilat, "mniKaydet_Click"));
-        Assert.Equal(30m, Convert.ToDecimal(tools.EgzekutSkalarCE("SELECT sn_tutarsonkur FROM tbsenet WHERE sn_tutarsonbirim='USD'")));
+        Assert.Equal(30m, Convert.ToDecimal(tools.ExecuteScalarCE("SELECT sn_tutarsonkur FROM tbsenet WHERE sn_tutarsonbirim='USD'")));
 
         StartTests.VeriGonder(StartTests.YeniMenu());
-        Assert.Equal("0", tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbkasa2008 WHERE ka_islemad='Kredi Kartı Tahsilat'"));
+        Assert.Equal("0", tools.ExecuteScalarCE("SELECT COUNT(*) FROM tbkasa2008 WHERE ka_islemad='Kredi Kartı Tahsilat'"));
 
     }
 
@@ -88,7 +88,7 @@ public class TahsilatTests : IDisposable
         tahsilat.txtOdenen.Text = ",";
         tahsilat.txtCOdenen.Text = ",,";
         tahsilat.txtSOdenen.Text = ",";
-        Assert.Equal("0", tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbcek"));
+        Assert.Equal("0", tools.ExecuteScalarCE("SELECT COUNT(*) FROM tbcek"));
         Assert.True(tahsilat.Visible);
     }
 
@@ -104,15 +104,15 @@ public class TahsilatTests : IDisposable
             tahsilat.txtOdenen.Text = "75";
             Formlar.Alan<TextBox>(tahsilat, "txtNAciklama").Text = "Ayran & Su <2 kasa>";
             Mesajlar.Cevapla(() => Formlar.Cagir(tahsilat, "mniKaydet_Click"));
-            Assert.Equal("75,0000", Sunucu.Skalar("SELECT nk_tutarson FROM imp_nakit"));
-            Assert.Equal("Ayran & Su <2 kasa>", Sunucu.Skalar("SELECT nk_aciklama FROM imp_nakit"));
-            Assert.Equal("0", tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbnakit2008"));
+            Assert.Equal("75,0000", Sunucu.Scalar("SELECT nk_tutarson FROM imp_nakit"));
+            Assert.Equal("Ayran & Su <2 kasa>", Sunucu.Scalar("SELECT nk_aciklama FROM imp_nakit"));
+            Assert.Equal("0", tools.ExecuteScalarCE("SELECT COUNT(*) FROM tbnakit2008"));
 
             // The next collection gets number 1 again; it still reaches the server.
             tahsilat = Ac(menu);
             tahsilat.txtOdenen.Text = "70";
             Mesajlar.Cevapla(() => Formlar.Cagir(tahsilat, "mniKaydet_Click"));
-            Assert.Equal("75,0000|70,0000", Sunucu.Skalar("SELECT GROUP_CONCAT(nk_tutarson ORDER BY id SEPARATOR '|') FROM imp_nakit"));
+            Assert.Equal("75,0000|70,0000", Sunucu.Scalar("SELECT GROUP_CONCAT(nk_tutarson ORDER BY id SEPARATOR '|') FROM imp_nakit"));
         }
         finally { Sunucu.Kayit.SetValue("OnLineCalisiliyor", false); }
     }
@@ -166,11 +166,11 @@ public class TahsilatTests : IDisposable
 
         tahsilat.txtOdenen.Text = "150";
         Mesajlar.Cevapla(() => Formlar.Cagir(tahsilat, "mniKaydet_Click"));
-        DataRowCollection nakit = tools.EgzekutCE("SELECT nk_tutar FROM tbnakit2008");
+        DataRowCollection nakit = tools.ExecuteCE("SELECT nk_tutar FROM tbnakit2008");
         Assert.Single(nakit);
         Assert.Equal(150m, Convert.ToDecimal(nakit[0]["nk_tutar"]));
-        Assert.Equal("1", tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbkasa2008"));
-        Assert.Equal(150m, Convert.ToDecimal(tools.EgzekutSkalarCE("SELECT bk_bakiye FROM tbbakiye WHERE bk_carino=1")));
+        Assert.Equal("1", tools.ExecuteScalarCE("SELECT COUNT(*) FROM tbkasa2008"));
+        Assert.Equal(150m, Convert.ToDecimal(tools.ExecuteScalarCE("SELECT bk_bakiye FROM tbbakiye WHERE bk_carino=1")));
     }
 
     [Fact]
@@ -194,7 +194,7 @@ public class TahsilatTests : IDisposable
         Formlar.Cagir(tahsilat, "cbKK_SelectedIndexChanged");
         tahsilat.txtKTutar.Text = "50";
         Mesajlar.Cevapla(() => Formlar.Cagir(tahsilat, "mniKaydet_Click"));
-        Assert.Equal("1", tools.EgzekutSkalarCE("SELECT COUNT(*) FROM tbnakit2008 WHERE nk_tutar=40"));
+        Assert.Equal("1", tools.ExecuteScalarCE("SELECT COUNT(*) FROM tbnakit2008 WHERE nk_tutar=40"));
 
         // The card collection is edited: its payment row is replaced.
         belgeler = BelgelerTests.Liste(StartTests.YeniMenu(), 4, "dgNakit");
@@ -205,6 +205,6 @@ public class TahsilatTests : IDisposable
         Assert.NotNull(tahsilat);
         tahsilat.txtKTutar.Text = "60";
         Mesajlar.Cevapla(() => Formlar.Cagir(tahsilat, "mniKaydet_Click"));
-        Assert.Equal(60m, Convert.ToDecimal(tools.EgzekutSkalarCE("SELECT SUM(od_tutarcari) FROM tbodeme2008 WHERE od_izahat='Kredi Kartı Tahsilat'")));
+        Assert.Equal(60m, Convert.ToDecimal(tools.ExecuteScalarCE("SELECT SUM(od_tutarcari) FROM tbodeme2008 WHERE od_izahat='Kredi Kartı Tahsilat'")));
     }
 }
