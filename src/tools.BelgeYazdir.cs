@@ -115,7 +115,7 @@ public partial class tools
                 "SELECT dz_alan, CEILING(dz_sol/" + yaprak_eni + ") AS dz_sol, CEILING(dz_ust/" + yaprak_boyu +
                 ") AS satir,dz_ust, CEILING(dz_genislik/" + yaprak_eni + ") AS genislik, dz_hizalama" +
                 " FROM " + dizaynTablosu + " WHERE dz_tablo='" + sepetDizayni + "' AND dz_sol>0 AND dz_ust>0" +
-                " AND dz_subeno='" + sqlMetni(DataAccessLayer.Personel.Sube) + "'" +
+                " AND dz_subeno='" + SqlMetni(DataAccessLayer.Personel.Sube) + "'" +
                 " ORDER BY dz_ust, dz_sol");
         }
         catch
@@ -192,7 +192,7 @@ public partial class tools
                 tipi + "',";
         }
         scriptYaz = scriptYaz.TrimEnd(',') + " FROM " + belgeTablosu + "," + sepetTablosu +
-        " WHERE " + belgeIdAlani + "='" + sqlMetni(_belgeID) + "'" +
+        " WHERE " + belgeIdAlani + "='" + SqlMetni(_belgeID) + "'" +
         " AND " + belgeIdAlani + "=" + sepetBagAlani;
         DataRowCollection dr_urunler;
         try
@@ -217,7 +217,7 @@ public partial class tools
             ") AS dz_ust, CEILING(dz_genislik/" + yaprak_eni + ") AS dz_genislik, dz_tablo, dz_aciklama, dz_hizalama" +
             " FROM " + dizaynTablosu + " WHERE dz_tablo<>'" + sepetDizayni + "' AND dz_sol>0 AND dz_alan<>'si_logo'" +
             " AND dz_ust>0 AND dz_ust<=" + yaSatirSayisi +
-            " AND dz_subeno='" + sqlMetni(DataAccessLayer.Personel.Sube) + "'" +
+            " AND dz_subeno='" + SqlMetni(DataAccessLayer.Personel.Sube) + "'" +
             " ORDER BY dz_ust, dz_sol");
         scriptYaz = "SELECT ";
         foreach (DataRow row in dr_digerler)
@@ -231,32 +231,32 @@ public partial class tools
            
             if (alan.Substring(0,3) == "bos")
             {
-                scriptYaz += "'" + sqlMetni(row["dz_aciklama"]) + "' AS " + alan + ",";
+                scriptYaz += "'" + SqlMetni(row["dz_aciklama"]) + "' AS " + alan + ",";
                 continue;
             }
             switch (alan)
             {
                 case "irs_tarih":
-                    scriptYaz += "'" + sqlMetni(Microsoft.Win32.Registry.CurrentUser.CreateSubKey("Mobile Beldelix").
+                    scriptYaz += "'" + SqlMetni(Microsoft.Win32.Registry.CurrentUser.CreateSubKey("Mobile Beldelix").
                         GetValue("IrsaliyeTarihi", "")) + "' AS irs_tarih,";
                     break;
                 case "irs_no":
-                    scriptYaz += "'" + sqlMetni(Microsoft.Win32.Registry.CurrentUser.CreateSubKey("Mobile Beldelix").
+                    scriptYaz += "'" + SqlMetni(Microsoft.Win32.Registry.CurrentUser.CreateSubKey("Mobile Beldelix").
                         GetValue("IrsaliyeNo", "")) + "' AS irs_no,";
                     break;
                 case "ps_adi":
-                    scriptYaz += "'" + sqlMetni(DataAccessLayer.Personel.Adi) + "' AS ps_adi,";
+                    scriptYaz += "'" + SqlMetni(DataAccessLayer.Personel.Adi) + "' AS ps_adi,";
                     break;
                 case "sipsat_saat":
                     scriptYaz += "'" + Convert.ToDateTime(
-                        ExecuteScalarCE("SELECT " + belgeOnEki + "tarih FROM " + belgeTablosu + " WHERE " + belgeIdAlani + "='" + sqlMetni(_belgeID) + "'"))
+                        ExecuteScalarCE("SELECT " + belgeOnEki + "tarih FROM " + belgeTablosu + " WHERE " + belgeIdAlani + "='" + SqlMetni(_belgeID) + "'"))
                         .ToShortTimeString() + "' AS " + alan + ",";
                     break;
                 case "st_saat":
                     goto case "sipsat_saat";
                 case "sipsat_tarih":
                     scriptYaz += "'" + Convert.ToDateTime(
-                        ExecuteScalarCE("SELECT " + alan + " FROM " + belgeTablosu + " WHERE " + belgeIdAlani + "='" + sqlMetni(_belgeID) + "'"))
+                        ExecuteScalarCE("SELECT " + alan + " FROM " + belgeTablosu + " WHERE " + belgeIdAlani + "='" + SqlMetni(_belgeID) + "'"))
                         .ToShortDateString() + "' AS " + alan + ",";
                     break;
                 case "st_tarih":
@@ -264,14 +264,14 @@ public partial class tools
                 case "sipsat_sevkiyattarihi":
                     scriptYaz += "'" + Convert.ToDateTime(
                         ExecuteScalarCE("SELECT " + belgeOnEki + "sevkiyat FROM " + belgeTablosu +
-                            " WHERE " + belgeIdAlani + "='" + sqlMetni(_belgeID) + "'"))
+                            " WHERE " + belgeIdAlani + "='" + SqlMetni(_belgeID) + "'"))
                         .ToShortDateString() + "' AS " + alan + ",";
                     break;
                 case "cs_sube":
                     string cs_sube = "''";
                     try
                     {
-                        cs_sube = sqlMetni(ExecuteScalarCE("SELECT cs_sube FROM tbcarisube WHERE cs_id='" + sqlMetni(DataAccessLayer.Cari.GerekliBilgiler["carisube_id"]) + "'"));
+                        cs_sube = SqlMetni(ExecuteScalarCE("SELECT cs_sube FROM tbcarisube WHERE cs_id='" + SqlMetni(DataAccessLayer.Cari.GerekliBilgiler["carisube_id"]) + "'"));
                     }
                     catch { }
                     scriptYaz += "'" + cs_sube + "' AS " + alan + ",";
@@ -280,7 +280,7 @@ public partial class tools
                     string cs_kod = "''";
                     try
                     {
-                        cs_kod = sqlMetni(ExecuteScalarCE("SELECT cs_kod FROM tbcarisube WHERE cs_id='" + sqlMetni(DataAccessLayer.Cari.GerekliBilgiler["carisube_id"]) + "'"));
+                        cs_kod = SqlMetni(ExecuteScalarCE("SELECT cs_kod FROM tbcarisube WHERE cs_id='" + SqlMetni(DataAccessLayer.Cari.GerekliBilgiler["carisube_id"]) + "'"));
                     }
                     catch { }
                     scriptYaz += "'" + cs_kod + "' AS " + alan + ",";
@@ -290,7 +290,7 @@ public partial class tools
                     try
                     {
                        
-                        cs_adres = "'" + sqlMetni(ExecuteScalarCE("SELECT cs_adres FROM tbcarisube WHERE cs_id='" + sqlMetni(DataAccessLayer.Cari.GerekliBilgiler["carisube_id"]) + "'")) + "'";
+                        cs_adres = "'" + SqlMetni(ExecuteScalarCE("SELECT cs_adres FROM tbcarisube WHERE cs_id='" + SqlMetni(DataAccessLayer.Cari.GerekliBilgiler["carisube_id"]) + "'")) + "'";
                     }
                     catch { }
                     scriptYaz += cs_adres + " AS " + alan + ",";
@@ -300,7 +300,7 @@ public partial class tools
                 case "sipsat_sevkiyatsaati":
                     scriptYaz += "'" + Convert.ToDateTime(
                         ExecuteScalarCE("SELECT " + belgeOnEki + "sevkiyat FROM " + belgeTablosu +
-                            " WHERE " + belgeIdAlani + "='" + sqlMetni(_belgeID) + "'"))
+                            " WHERE " + belgeIdAlani + "='" + SqlMetni(_belgeID) + "'"))
                         .ToShortTimeString() + "' AS " + alan + ",";
                     break;
                 case "cari önceki bakiye":
@@ -309,7 +309,7 @@ public partial class tools
                     {
                         cr_bakiye = Convert.ToDouble(
                             ExecuteScalarCE("SELECT bk_bakiye FROM tbbakiye WHERE bk_carino='" +
-                            sqlMetni(DataAccessLayer.Cari.GerekliBilgiler["cr_no"].ToString()) + "'"));
+                            SqlMetni(DataAccessLayer.Cari.GerekliBilgiler["cr_no"].ToString()) + "'"));
                     }
                     catch { }
                     if (!_faturaKapali)
@@ -337,7 +337,7 @@ public partial class tools
                     goto case "cari önceki bakiye";
                 case "bakiye":
                     decimal inebkhf = Math.Round(Convert.ToDecimal(ExecuteScalarCE("SELECT bk_bakiye FROM tbbakiye" +
-                       " WHERE bk_carino='" + sqlMetni(_cariID) + "'")), 2);
+                       " WHERE bk_carino='" + SqlMetni(_cariID) + "'")), 2);
                     if (inebkhf >= 0)
                     {
                         scriptYaz += "'A (Alacak):" + Math.Abs(inebkhf).ToString("#,0.00") + "' AS [" + alan + "],";
@@ -353,7 +353,7 @@ public partial class tools
             }
         }
         scriptYaz += belgeIdAlani + ",os_adi FROM " + belgeTablosu + "," + sepetTablosu +
-            ",tbcari,tbodemesekli,tbsirket WHERE " + belgeIdAlani + "='" + sqlMetni(_belgeID) +
+            ",tbcari,tbodemesekli,tbsirket WHERE " + belgeIdAlani + "='" + SqlMetni(_belgeID) +
             "' AND cr_no=" + belgeOnEki + "carino AND " + belgeIdAlani + "=" + sepetBagAlani +
             " AND " + belgeOnEki + "odeme=os_id";
         DataRowCollection dr_ustVeriler;
@@ -375,7 +375,7 @@ public partial class tools
             "SELECT dz_alan, CEILING(dz_sol/" + yaprak_eni + ") AS dz_sol, CEILING(dz_ust/" + yaprak_boyu +
             ") AS dz_ust, CEILING(dz_genislik/" + yaprak_eni + ") AS dz_genislik, dz_tablo, dz_aciklama, dz_hizalama" +
             " FROM " + dizaynTablosu + " WHERE dz_tablo<>'" + sepetDizayni + "' AND dz_sol>0 AND dz_alan<>'si_logo' AND dz_ust>" + yaSatirSayisi +
-            " AND dz_subeno='" + sqlMetni(DataAccessLayer.Personel.Sube) + "'" +
+            " AND dz_subeno='" + SqlMetni(DataAccessLayer.Personel.Sube) + "'" +
             " ORDER BY dz_ust, dz_sol");
         scriptYaz = "SELECT ";
         string bilgi = "";
@@ -384,10 +384,10 @@ public partial class tools
             alan = row["dz_alan"].ToString();
             if (alan.Substring(0,3) == "bos")
             {
-                scriptYaz += "'" + sqlMetni(row["dz_aciklama"]) + "' AS " + alan + ",";
+                scriptYaz += "'" + SqlMetni(row["dz_aciklama"]) + "' AS " + alan + ",";
                 continue;
             }
-            bilgi = "0" + ExecuteScalarCE("SELECT " + belgeOnEki + "tutar FROM " + belgeTablosu + " WHERE " + belgeIdAlani + "='" + sqlMetni(_belgeID) + "'");
+            bilgi = "0" + ExecuteScalarCE("SELECT " + belgeOnEki + "tutar FROM " + belgeTablosu + " WHERE " + belgeIdAlani + "='" + SqlMetni(_belgeID) + "'");
             bilgi = Convert.ToDecimal(bilgi).ToString();
             switch (alan)
             {
@@ -464,7 +464,7 @@ public partial class tools
                     string cs_sube = "''";
                     try
                     {
-                        cs_sube = sqlMetni(ExecuteScalarCE("SELECT cs_sube FROM tbcarisube WHERE cs_id='" + sqlMetni(DataAccessLayer.Cari.GerekliBilgiler["carisube_id"]) + "'"));
+                        cs_sube = SqlMetni(ExecuteScalarCE("SELECT cs_sube FROM tbcarisube WHERE cs_id='" + SqlMetni(DataAccessLayer.Cari.GerekliBilgiler["carisube_id"]) + "'"));
                     }
                     catch { }
                     scriptYaz += "'" + cs_sube + "' AS [" + alan + "],";
@@ -473,7 +473,7 @@ public partial class tools
                     string cs_kod = "''";
                     try
                     {
-                        cs_kod = sqlMetni(ExecuteScalarCE("SELECT cs_kod FROM tbcarisube WHERE cs_id='" + sqlMetni(DataAccessLayer.Cari.GerekliBilgiler["carisube_id"]) + "'"));
+                        cs_kod = SqlMetni(ExecuteScalarCE("SELECT cs_kod FROM tbcarisube WHERE cs_id='" + SqlMetni(DataAccessLayer.Cari.GerekliBilgiler["carisube_id"]) + "'"));
                     }
                     catch { }
                     scriptYaz += "'" + cs_kod + "' AS [" + alan + "],";
@@ -483,7 +483,7 @@ public partial class tools
                     try
                     {
 
-                        cs_adres = "'" + sqlMetni(ExecuteScalarCE("SELECT cs_adres FROM tbcarisube WHERE cs_id='" + sqlMetni(DataAccessLayer.Cari.GerekliBilgiler["carisube_id"]) + "'")) + "'";
+                        cs_adres = "'" + SqlMetni(ExecuteScalarCE("SELECT cs_adres FROM tbcarisube WHERE cs_id='" + SqlMetni(DataAccessLayer.Cari.GerekliBilgiler["carisube_id"]) + "'")) + "'";
                     }
                     catch { }
                     scriptYaz += cs_adres + " AS [" + alan + "],";
@@ -504,7 +504,7 @@ public partial class tools
                     {
                         cr_bakiye = Convert.ToDouble(
                             ExecuteScalarCE("SELECT bk_bakiye FROM tbbakiye WHERE bk_carino='" +
-                            sqlMetni(DataAccessLayer.Cari.GerekliBilgiler["cr_no"].ToString()) + "'"));
+                            SqlMetni(DataAccessLayer.Cari.GerekliBilgiler["cr_no"].ToString()) + "'"));
                     }
                     catch { }
                     if (!_faturaKapali)
@@ -566,7 +566,7 @@ public partial class tools
                     break;
                 case "cr_bakiye":
                     decimal bkhf = Math.Round(Convert.ToDecimal(ExecuteScalarCE("SELECT bk_bakiye FROM tbbakiye" +
-                       " WHERE bk_carino='" + sqlMetni(_cariID) + "'")), 2);
+                       " WHERE bk_carino='" + SqlMetni(_cariID) + "'")), 2);
                     if (bkhf >= 0)
                     {
                         scriptYaz += "'A (Alacak):" + Math.Abs(bkhf).ToString("#,0.00") + "' AS [" + alan + "],";
@@ -584,7 +584,7 @@ public partial class tools
                     goto case "st_saat";
                 case "st_saat":
                     scriptYaz += "'" + Convert.ToDateTime(
-                        ExecuteScalarCE("SELECT " + belgeOnEki + "tarih FROM " + belgeTablosu + " WHERE " + belgeIdAlani + "='" + sqlMetni(_belgeID) + "'"))
+                        ExecuteScalarCE("SELECT " + belgeOnEki + "tarih FROM " + belgeTablosu + " WHERE " + belgeIdAlani + "='" + SqlMetni(_belgeID) + "'"))
                         .ToLongTimeString() + "' AS [" + alan + "],";
                     break;
                 case "OdemeSekli":
@@ -600,7 +600,7 @@ public partial class tools
                     scriptYaz += "(" + belgeOnEki + "tarih+" + belgeOnEki + "opsiyon) AS [" + alan + "],";
                     break;
                 case "st_satici":
-                    scriptYaz += "'" + sqlMetni(DataAccessLayer.Personel.Adi) + "' AS [" + alan + "],";
+                    scriptYaz += "'" + SqlMetni(DataAccessLayer.Personel.Adi) + "' AS [" + alan + "],";
                     break;
                 case "st_odemegunu" :
                     goto case "sipsat_odemegunu";
@@ -610,7 +610,7 @@ public partial class tools
             }
         }
         scriptYaz += belgeIdAlani + ",os_adi FROM " + sepetTablosu + "," + belgeTablosu +
-            ",tbcari,tbodemesekli,tbsirket WHERE " + belgeIdAlani + "='" + sqlMetni(_belgeID) +
+            ",tbcari,tbodemesekli,tbsirket WHERE " + belgeIdAlani + "='" + SqlMetni(_belgeID) +
             "' AND cr_no=" + belgeOnEki + "carino AND " + sepetBagAlani + "=" + belgeIdAlani +
             " AND " + belgeOnEki + "odeme=os_id";
         DataRowCollection dr_altVeriler;
@@ -734,10 +734,5 @@ public partial class tools
         DataAccessLayer.Belge.Yazdir = _printListBox(yaprak_icerigi, satir_yuksekligi, belgeTipi, _termalYazdir);
         _rowsSepettekiUrunler = null;
         return DataAccessLayer.Belge.Yazdir;
-    }
-
-    private static string sqlMetni(object deger)
-    {
-        return Convert.ToString(deger).Replace("'", "''");
     }
 }

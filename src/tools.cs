@@ -174,11 +174,6 @@ public partial class tools
         }
     }
 
-    private static string _sqlMetin(object _deger)
-    {
-        return Convert.ToString(_deger).Replace("'", "''");
-    }
-
     public static bool _depoHareketYazdir(string _belgeID, string _dizaynNo, string _belgeTuru, string _donem)
     {
         _belgeID = _belgeID == null ? null : _belgeID.Replace("'", "''");
@@ -225,12 +220,12 @@ public partial class tools
 
         #region "Header'ın/satırın boyutları - 1"
 
-        string _str = "SELECT TOP(1) CEILING(dz_ust/" + _satirAraligi + ") FROM tbduzen WHERE dz_dizaynismi='Depo Hareket Fişi' AND dz_subeno='" + _sqlMetin(DataAccessLayer.Personel.Sube) + "' AND dz_dizaynno='" + _dizaynNo + "' AND dz_tablo = 'sepet' AND dz_sol>0 AND dz_ust>0 ORDER BY dz_ust";
+        string _str = "SELECT TOP(1) CEILING(dz_ust/" + _satirAraligi + ") FROM tbduzen WHERE dz_dizaynismi='Depo Hareket Fişi' AND dz_subeno='" + SqlMetni(DataAccessLayer.Personel.Sube) + "' AND dz_dizaynno='" + _dizaynNo + "' AND dz_tablo = 'sepet' AND dz_sol>0 AND dz_ust>0 ORDER BY dz_ust";
 
         string _stringSatirSayisi = tools.ExecuteScalarCE(_str);
 
         _str = ""; //Sıfırlandı
-        _str = "SELECT dz_alan, CEILING(dz_sol/" + _satirGenisligi + ") AS dz_sol, CEILING(dz_ust/" + _satirAraligi + ") AS satir,dz_ust, CEILING(dz_genislik/" + _satirGenisligi + ") AS genislik, dz_hizalama FROM tbduzen WHERE dz_dizaynismi='Depo Hareket Fişi' AND dz_subeno='" + _sqlMetin(DataAccessLayer.Personel.Sube) + "' AND dz_dizaynno='" + _dizaynNo + "' AND dz_sol>0 AND CEILING(dz_ust/" + _satirAraligi + ")='" + _sqlMetin(_stringSatirSayisi) + "' ORDER BY dz_ust, dz_sol";
+        _str = "SELECT dz_alan, CEILING(dz_sol/" + _satirGenisligi + ") AS dz_sol, CEILING(dz_ust/" + _satirAraligi + ") AS satir,dz_ust, CEILING(dz_genislik/" + _satirGenisligi + ") AS genislik, dz_hizalama FROM tbduzen WHERE dz_dizaynismi='Depo Hareket Fişi' AND dz_subeno='" + SqlMetni(DataAccessLayer.Personel.Sube) + "' AND dz_dizaynno='" + _dizaynNo + "' AND dz_sol>0 AND CEILING(dz_ust/" + _satirAraligi + ")='" + SqlMetni(_stringSatirSayisi) + "' ORDER BY dz_ust, dz_sol";
 
         DataRowCollection _dzTableHeader = tools.ExecuteCE(_str);
         int _headDrakSatirNo = Convert.ToInt16(_dzTableHeader[0]["satir"]);
@@ -243,9 +238,9 @@ public partial class tools
         {
             if (_drHeader["dz_alan"].ToString() == "ur_kod") { _drHeader["dz_alan"] = "so_urkod AS ur_kod"; }
             else if (_drHeader["dz_alan"].ToString() == "ur_adi") { _drHeader["dz_alan"] = "so_uradi AS ur_adi"; }
-            else if (_drHeader["dz_alan"].ToString() == "dp_adi") { _drHeader["dz_alan"] = "'" + _sqlMetin(tools.ExecuteScalarCE("SELECT dp_adi FROM tbdepo WHERE dp_no=" + tools.ExecuteScalarCE("SELECT dh_cikisdepo FROM tbdepohareket WHERE dh_no='" + _belgeID + "'"))) + "' AS dp_adi"; }
-            else if (_drHeader["dz_alan"].ToString() == "dh_cikisdepo") { _drHeader["dz_alan"] = "'" + _sqlMetin(tools.ExecuteScalarCE("SELECT dp_adi FROM tbdepo WHERE dp_no=" + tools.ExecuteScalarCE("SELECT dh_cikisdepo FROM tbdepohareket WHERE dh_no='" + _belgeID + "'"))) + "' AS dh_cikisdepo"; }
-            else if (_drHeader["dz_alan"].ToString() == "dh_girisdepo") { _drHeader["dz_alan"] = "'" + _sqlMetin(tools.ExecuteScalarCE("SELECT dp_adi FROM tbdepo WHERE dp_no=" + tools.ExecuteScalarCE("SELECT dh_girisdepo FROM tbdepohareket WHERE dh_no='" + _belgeID + "'"))) + "' AS dh_girisdepo"; }
+            else if (_drHeader["dz_alan"].ToString() == "dp_adi") { _drHeader["dz_alan"] = "'" + SqlMetni(tools.ExecuteScalarCE("SELECT dp_adi FROM tbdepo WHERE dp_no=" + tools.ExecuteScalarCE("SELECT dh_cikisdepo FROM tbdepohareket WHERE dh_no='" + _belgeID + "'"))) + "' AS dp_adi"; }
+            else if (_drHeader["dz_alan"].ToString() == "dh_cikisdepo") { _drHeader["dz_alan"] = "'" + SqlMetni(tools.ExecuteScalarCE("SELECT dp_adi FROM tbdepo WHERE dp_no=" + tools.ExecuteScalarCE("SELECT dh_cikisdepo FROM tbdepohareket WHERE dh_no='" + _belgeID + "'"))) + "' AS dh_cikisdepo"; }
+            else if (_drHeader["dz_alan"].ToString() == "dh_girisdepo") { _drHeader["dz_alan"] = "'" + SqlMetni(tools.ExecuteScalarCE("SELECT dp_adi FROM tbdepo WHERE dp_no=" + tools.ExecuteScalarCE("SELECT dh_girisdepo FROM tbdepohareket WHERE dh_no='" + _belgeID + "'"))) + "' AS dh_girisdepo"; }
             else if (_drHeader["dz_alan"].ToString() == "dh_adet")
                 _AyrilacakeyYeri_ilk = _OndalikSayilarininOnlugu;
             else if (_drHeader["dz_alan"].ToString().IndexOf("miktar") > -1)
@@ -262,7 +257,7 @@ public partial class tools
             else
                 _AyrilacakeyYeri_ilk = ".00";  // kuruş ile belirtilmesini isteyen sayı alanlarının hangilerin olduğunu belirtildi
 
-            _str += _drHeader["dz_alan"].ToString() + "," + _drHeader["dz_sol"].ToString() + "," + _drHeader["genislik"].ToString() + ",'" + _sqlMetin(_drHeader["dz_hizalama"]) + "','" + _sqlMetin(_drHeader["satir"]) + "','" + _sqlMetin(_AyrilacakeyYeri_ilk) + "',";
+            _str += _drHeader["dz_alan"].ToString() + "," + _drHeader["dz_sol"].ToString() + "," + _drHeader["genislik"].ToString() + ",'" + SqlMetni(_drHeader["dz_hizalama"]) + "','" + SqlMetni(_drHeader["satir"]) + "','" + SqlMetni(_AyrilacakeyYeri_ilk) + "',";
         }
 
         _str = _str.TrimEnd(',') + " FROM tbdeposepet,tbdepohareket WHERE dh_no='" + _belgeID + "' AND so_hareketno=dh_no";
@@ -284,7 +279,7 @@ public partial class tools
         _stringSatirSayisi = _dzTableHeader[0]["dz_ust"].ToString();
 
         _str = ""; //Sıfırlandı
-        _str = "SELECT dz_alan, CEILING(dz_sol/" + _satirGenisligi + ") AS dz_sol, CEILING(dz_ust/" + _satirAraligi + ") AS dz_ust, CEILING(dz_genislik/" + _satirGenisligi + ") AS dz_genislik, dz_tablo, dz_aciklama, dz_hizalama FROM tbduzen WHERE dz_dizaynismi='Depo Hareket Fişi' AND dz_subeno='" + _sqlMetin(DataAccessLayer.Personel.Sube) + "' AND dz_dizaynno='" + _dizaynNo + "' AND dz_sol>0 AND dz_ust>0 AND dz_alan<>'si_logo' AND dz_ust<=" + _stringSatirSayisi + " ORDER BY dz_ust, dz_sol";
+        _str = "SELECT dz_alan, CEILING(dz_sol/" + _satirGenisligi + ") AS dz_sol, CEILING(dz_ust/" + _satirAraligi + ") AS dz_ust, CEILING(dz_genislik/" + _satirGenisligi + ") AS dz_genislik, dz_tablo, dz_aciklama, dz_hizalama FROM tbduzen WHERE dz_dizaynismi='Depo Hareket Fişi' AND dz_subeno='" + SqlMetni(DataAccessLayer.Personel.Sube) + "' AND dz_dizaynno='" + _dizaynNo + "' AND dz_sol>0 AND dz_ust>0 AND dz_alan<>'si_logo' AND dz_ust<=" + _stringSatirSayisi + " ORDER BY dz_ust, dz_sol";
 
         DataRowCollection _drTableContent = tools.ExecuteCE(_str);
 
@@ -297,20 +292,20 @@ public partial class tools
 
             if (_tableRow.ToLower().Substring(0, 3) == "bos")
             {
-                _str += "'" + _sqlMetin(_dr["dz_aciklama"]) + "' AS " + _tableRow + ",";
+                _str += "'" + SqlMetni(_dr["dz_aciklama"]) + "' AS " + _tableRow + ",";
             }
             else
             {
                 switch (_tableRow)
                 {
                     case "so_fiyattutar": _str += "(so_adet * so_fiyatsatis) AS so_fiyattutar,"; break;
-                    case "dh_personel": _str += "'" + _sqlMetin(tools.ExecuteScalarCE("SELECT ps_adi FROM tbpersonel WHERE ps_no='" + _sqlMetin(tools.ExecuteScalarCE("SELECT dh_personel FROM tbdepohareket WHERE dh_no='" + _belgeID + "'")) + "'")) + "' AS dh_personel,"; break;
+                    case "dh_personel": _str += "'" + SqlMetni(tools.ExecuteScalarCE("SELECT ps_adi FROM tbpersonel WHERE ps_no='" + SqlMetni(tools.ExecuteScalarCE("SELECT dh_personel FROM tbdepohareket WHERE dh_no='" + _belgeID + "'")) + "'")) + "' AS dh_personel,"; break;
                     case "geneltoplam": _str += "'" + (_geneltoplam + Convert.ToDouble(tools.ExecuteScalarCE("SELECT SUM(so_fiyatsatis * so_adet * so_kdv / 100) FROM tbdeposepet WHERE so_hareketno='" + _belgeID + "'"))).ToString("#,0.00") + "' AS geneltoplam,"; break;
                     case "genelkdv": _str += "'" + Convert.ToDouble(tools.ExecuteScalarCE("SELECT SUM(so_fiyatsatis * so_adet * so_kdv / 100) FROM tbdeposepet WHERE so_hareketno='" + _belgeID + "'")).ToString("#,0.00") + "' AS genelkdv,"; break;
                     case "geneltutar": _str += "'" + _geneltoplam.ToString("#,0.00") + "' AS geneltutar,"; break;
-                    case "dp_adi": _str += "'" + _sqlMetin(tools.ExecuteScalarCE("SELECT dp_adi FROM tbdepo WHERE dp_no=" + tools.ExecuteScalarCE("SELECT dh_cikisdepo FROM tbdepohareket WHERE dh_no='" + _belgeID + "'"))) + "' AS dp_adi,"; break;
-                    case "dh_girisdepo": _str += "'" + _sqlMetin(tools.ExecuteScalarCE("SELECT dp_adi FROM tbdepo WHERE dp_no=" + tools.ExecuteScalarCE("SELECT dh_girisdepo FROM tbdepohareket WHERE dh_no='" + _belgeID + "'"))) + "' AS dh_girisdepo,"; break;
-                    case "dh_cikisdepo": _str += "'" + _sqlMetin(tools.ExecuteScalarCE("SELECT dp_adi FROM tbdepo WHERE dp_no=" + tools.ExecuteScalarCE("SELECT dh_cikisdepo FROM tbdepohareket WHERE dh_no='" + _belgeID + "'"))) + "' AS dh_cikisdepo,"; break;
+                    case "dp_adi": _str += "'" + SqlMetni(tools.ExecuteScalarCE("SELECT dp_adi FROM tbdepo WHERE dp_no=" + tools.ExecuteScalarCE("SELECT dh_cikisdepo FROM tbdepohareket WHERE dh_no='" + _belgeID + "'"))) + "' AS dp_adi,"; break;
+                    case "dh_girisdepo": _str += "'" + SqlMetni(tools.ExecuteScalarCE("SELECT dp_adi FROM tbdepo WHERE dp_no=" + tools.ExecuteScalarCE("SELECT dh_girisdepo FROM tbdepohareket WHERE dh_no='" + _belgeID + "'"))) + "' AS dh_girisdepo,"; break;
+                    case "dh_cikisdepo": _str += "'" + SqlMetni(tools.ExecuteScalarCE("SELECT dp_adi FROM tbdepo WHERE dp_no=" + tools.ExecuteScalarCE("SELECT dh_cikisdepo FROM tbdepohareket WHERE dh_no='" + _belgeID + "'"))) + "' AS dh_cikisdepo,"; break;
                     case "date_format(dh_tarih,\"%d.%m.%y\")": _str += "dh_tarih,"; _dr["dz_alan"] = "dh_tarih"; break;
                     case "date_format(dh_tarih,_%d.%m.%y_)": _str += "dh_tarih,"; _dr["dz_alan"] = "dh_tarih"; break;
                     default: _str += _dr["dz_alan"].ToString() + ","; break;
@@ -333,7 +328,7 @@ public partial class tools
         #endregion
 
         #region "Tablonun footer'ıinin boyutları bool(ismi kafa karıştıracak şekilde)-3"
-        _str = "SELECT dz_alan, CEILING(dz_sol/" + _satirGenisligi + ") AS dz_sol, CEILING(dz_ust/" + _satirAraligi + ") AS dz_ust, CEILING(dz_genislik/" + _satirGenisligi + ") AS dz_genislik, dz_tablo, dz_aciklama, dz_hizalama FROM tbduzen WHERE dz_dizaynismi='Depo Hareket Fişi' AND dz_subeno='" + _sqlMetin(DataAccessLayer.Personel.Sube) + "' AND dz_dizaynno='" + _dizaynNo + "' AND dz_sol>0 AND dz_ust>0 AND dz_alan<>'si_logo' AND dz_ust>" + _stringSatirSayisi + " ORDER BY dz_ust, dz_sol";
+        _str = "SELECT dz_alan, CEILING(dz_sol/" + _satirGenisligi + ") AS dz_sol, CEILING(dz_ust/" + _satirAraligi + ") AS dz_ust, CEILING(dz_genislik/" + _satirGenisligi + ") AS dz_genislik, dz_tablo, dz_aciklama, dz_hizalama FROM tbduzen WHERE dz_dizaynismi='Depo Hareket Fişi' AND dz_subeno='" + SqlMetni(DataAccessLayer.Personel.Sube) + "' AND dz_dizaynno='" + _dizaynNo + "' AND dz_sol>0 AND dz_ust>0 AND dz_alan<>'si_logo' AND dz_ust>" + _stringSatirSayisi + " ORDER BY dz_ust, dz_sol";
         DataRowCollection _drContentFooter = tools.ExecuteCE(_str);
         _str = "SELECT ";
         foreach (DataRow _dr in _drContentFooter)
@@ -342,17 +337,17 @@ public partial class tools
 
             if (_tableRow.Substring(0, 3) == "bos")
             {
-                _str += "'" + _sqlMetin(_dr["dz_aciklama"]) + "' AS " + _tableRow + ",";
+                _str += "'" + SqlMetni(_dr["dz_aciklama"]) + "' AS " + _tableRow + ",";
             }
             else
             {
                 switch (_tableRow)
                 {
-                    case "dh_personel": _str += "'" + _sqlMetin(tools.ExecuteScalarCE("SELECT ps_adi FROM tbpersonel WHERE ps_no='" + _sqlMetin(tools.ExecuteScalarCE("SELECT dh_personel FROM tbdepohareket WHERE dh_no='" + _belgeID + "'")) + "'")) + "' AS dh_personel,"; break;
-                    case "dh_girisdepo": _str += "'" + _sqlMetin(tools.ExecuteScalarCE("SELECT dp_adi FROM tbdepo WHERE dp_no=" + tools.ExecuteScalarCE("SELECT dh_girisdepo FROM tbdepohareket WHERE dh_no='" + _belgeID + "'"))) + "' AS dh_girisdepo,"; break;
-                    case "dh_cikisdepo": _str += "'" + _sqlMetin(tools.ExecuteScalarCE("SELECT dp_adi FROM tbdepo WHERE dp_no=" + tools.ExecuteScalarCE("SELECT dh_cikisdepo FROM tbdepohareket WHERE dh_no='" + _belgeID + "'"))) + "' AS dh_cikisdepo,"; break;
+                    case "dh_personel": _str += "'" + SqlMetni(tools.ExecuteScalarCE("SELECT ps_adi FROM tbpersonel WHERE ps_no='" + SqlMetni(tools.ExecuteScalarCE("SELECT dh_personel FROM tbdepohareket WHERE dh_no='" + _belgeID + "'")) + "'")) + "' AS dh_personel,"; break;
+                    case "dh_girisdepo": _str += "'" + SqlMetni(tools.ExecuteScalarCE("SELECT dp_adi FROM tbdepo WHERE dp_no=" + tools.ExecuteScalarCE("SELECT dh_girisdepo FROM tbdepohareket WHERE dh_no='" + _belgeID + "'"))) + "' AS dh_girisdepo,"; break;
+                    case "dh_cikisdepo": _str += "'" + SqlMetni(tools.ExecuteScalarCE("SELECT dp_adi FROM tbdepo WHERE dp_no=" + tools.ExecuteScalarCE("SELECT dh_cikisdepo FROM tbdepohareket WHERE dh_no='" + _belgeID + "'"))) + "' AS dh_cikisdepo,"; break;
                     case "so_fiyattutar": _str += "(so_adet * so_fiyatsatis) AS so_fiyattutar,"; break;
-                    case "dp_adi": _str += "'" + _sqlMetin(tools.ExecuteScalarCE("SELECT dp_adi FROM tbdepo WHERE dp_no=" + tools.ExecuteScalarCE("SELECT dh_cikisdepo FROM tbdepohareket WHERE dh_no='" + _belgeID + "'"))) + "' AS dp_adi,"; break;
+                    case "dp_adi": _str += "'" + SqlMetni(tools.ExecuteScalarCE("SELECT dp_adi FROM tbdepo WHERE dp_no=" + tools.ExecuteScalarCE("SELECT dh_cikisdepo FROM tbdepohareket WHERE dh_no='" + _belgeID + "'"))) + "' AS dp_adi,"; break;
                     case "geneltoplam": _str += "'" + (Convert.ToDouble(tools.ExecuteScalarCE("SELECT SUM(so_fiyatsatis * so_adet * so_kdv / 100) FROM tbdeposepet WHERE so_hareketno='" + _belgeID + "'")) + _geneltoplam).ToString("#,0.00") + "' AS geneltoplam,"; break;
                     case "genelkdv": _str += "'" + tools.ExecuteScalarCE("SELECT SUM(so_fiyatsatis * so_adet * so_kdv / 100) FROM tbdeposepet WHERE so_hareketno='" + _belgeID + "'") + "' AS genelkdv,"; break;
                     case "geneltutar": _str += "'" + _geneltoplam.ToString("#,0.00") + "' AS geneltutar,"; break;
