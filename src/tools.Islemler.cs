@@ -625,7 +625,7 @@ public partial class tools
         public M3PosDllNet.M3PosMsrNet dllMsr;
 
         [DllImport("Coredll.dll", CharSet = CharSet.Auto)]
-        static extern int PlaySound(byte[] pszSound, IntPtr hmod, SND falgs);
+        static extern int PlaySound(byte[] pszSound, IntPtr hmod, SND flags);
 
         private MsgWindow MsgWin;
 
@@ -679,8 +679,7 @@ public partial class tools
 
         public long OnPrinterMessage(int wParam, int lParam)
         {
-            int EventID = wParam;
-            switch (EventID)
+            switch (wParam)
             {
                 case 4:
                     if (lParam == 1)

@@ -22,10 +22,7 @@ public partial class tools
 
         protected override void WndProc(ref Message msg)
         {
-            int i;
-
-            i = msg.Msg;
-            switch (i)
+            switch (msg.Msg)
             {
                 case WM_PRINTER:
                     // The casts truncate WParam and LParam to 32 bits before the form sees them.

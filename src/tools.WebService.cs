@@ -157,7 +157,7 @@ public partial class tools
         else if (_ds.Tables.Count > 0) { if (_ds.Tables[0].Rows.Count == 0) { return 0; } }
 
         System.Data.SqlServerCe.SqlCeCommand _scmdInsert = new System.Data.SqlServerCe.SqlCeCommand("", DataAccessLayer.Connection());
-        string[] _sourceFieldListSplit = _targetFieldList.Replace(" ", "").Replace(" ", "").Split(',');
+        string[] _sourceFieldListSplit = _targetFieldList.Replace(" ", "").Split(',');
 
         if (_isTruncateTable)
         {
@@ -165,7 +165,7 @@ public partial class tools
         }
         else
         {
-            if ((string)Microsoft.Win32.Registry.CurrentUser.CreateSubKey("Mobile Beldelix").GetValue("IlkVeriAlYapildi", false).ToString().ToLower() == "true")
+            if (Microsoft.Win32.Registry.CurrentUser.CreateSubKey("Mobile Beldelix").GetValue("IlkVeriAlYapildi", false).ToString().ToLower() == "true")
             {
                 string _whereIns = "";
 

@@ -29,11 +29,11 @@ using Bluebird.Printer;
 		public static void wsDownPersonel() {
 			bool truncateFlag		= _isTruncateTable;
 
-			int SendRecordsPerPage	= 500; // sayfa baþýndaki kayýt sayýsý
+			int SendRecordsPerPage	= 500; // sayfa başındaki kayıt sayısı
 			int countRecordsPerPage	= 0;
 			int CurrPage			= 0;
 
-			bool WybrDeleteFlag		= false;
+			bool rowsParked		= false;
 
 			try {
 				// Negating every key parks the old rows in the negative range, so fresh rows from
@@ -42,7 +42,7 @@ using Bluebird.Printer;
 				ExecuteNonQueryCE("UPDATE tbpersonel SET ps_no=-ps_no");
 				// From this point the table holds negated rows, so a failure must restore them.
 				// Before it nothing has changed and the catch leaves the table alone.
-				WybrDeleteFlag = true;
+				rowsParked = true;
 				// No page may empty the table now: the parked rows are the backup, and they are
 				// removed once the download succeeds.
 				_isTruncateTable = false;
@@ -68,7 +68,7 @@ using Bluebird.Printer;
 				ExecuteNonQueryCE("DELETE FROM tbpersonel WHERE ps_no<0");
 			} catch {
 				_isTruncateTable = truncateFlag;
-				if (WybrDeleteFlag) {
+				if (rowsParked) {
 					// On failure any partly downloaded positive rows are removed first. The old
 					// rows are then turned back to positive keys, which returns the table to its
 					// state before the call.
@@ -153,28 +153,28 @@ using Bluebird.Printer;
 
 		public static void wsUpAlisSatis(bool _satisMi) {
 			// Satis ozellikleri
-			string			aaCIK				= "";
-			string			AATableName			= "tbasepet2008";
+			string			gonderimAlani				= "";
+			string			SepetTableName			= "tbasepet2008";
 			string			AlSatTableName		= "Alis";
 			string			AlSatDescription	= "Alış";
-			string			notClause			= "";
+			string			extraFields			= "";
 			if (_satisMi) {
 				// The trailing comma is part of the fragment, so the column list stays valid
 				// whether or not it is added.
-				aaCIK								= "st_gonderim,";
-				AATableName							= "tbsepet2008";
+				gonderimAlani								= "st_gonderim,";
+				SepetTableName							= "tbsepet2008";
 				AlSatTableName						= "satis";
 				AlSatDescription					= "Satış";
-				notClause							= ", st_var, st_var1, st_var2";
+				extraFields							= ", st_var, st_var1, st_var2";
 			}
 			// Gives "tbsatis2008" for sales and "tbAlis2008" for purchases.
-			string	AATableNameSub		= "tb" + AlSatTableName + "2008";
+			string	BelgeTableName		= "tb" + AlSatTableName + "2008";
 
 			DataRowCollection drc = ExecuteCE(
 				"SELECT st_id, st_doviz, st_odeme, st_kur, st_seribelgeno, st_belgeno, st_belgeturu, st_tarih, st_carino, st_carisube, st_tutar, st_opsiyon, st_aciklama,"
-					+ aaCIK		
-				+ " st_muhonay, cr_kod" + notClause
-				+ " FROM " + AATableNameSub + ", tbcari WHERE st_id IN (SELECT DISTINCT sp_" + AlSatTableName + "no FROM " + AATableName
+					+ gonderimAlani		
+				+ " st_muhonay, cr_kod" + extraFields
+				+ " FROM " + BelgeTableName + ", tbcari WHERE st_id IN (SELECT DISTINCT sp_" + AlSatTableName + "no FROM " + SepetTableName
 				+ ") AND cr_no=st_carino");
 
 			if (drc.Count == 0) {
@@ -212,24 +212,24 @@ using Bluebird.Printer;
 			if (SilinecekAlisSatisNolari != "") {
 				try {
 					ExecuteNonQueryCE("DELETE FROM tb" + AlSatTableName + "2008 WHERE st_id IN (" + SilinecekAlisSatisNolari + ")");
-					ExecuteNonQueryCE("DELETE FROM " + AATableName + " WHERE sp_" + AlSatTableName + "no IN (" + SilinecekAlisSatisNolari + ")");
+					ExecuteNonQueryCE("DELETE FROM " + SepetTableName + " WHERE sp_" + AlSatTableName + "no IN (" + SilinecekAlisSatisNolari + ")");
 
 					// The cash rows' own nk_no values are collected first, because tbodeme2008 and
 					// tbkasa2008 point at nk_no, not at the invoice id. This must run before
 					// tbnakit2008 is cleared below, or the links would be lost.
-					DataRowCollection drAAN = ExecuteCE("SELECT nk_no FROM tbnakit2008 WHERE nk_satisno IN (" + SilinecekAlisSatisNolari + ")");
-					string SilinecekAAN = "";
-					foreach (DataRow dr in drAAN) {
-						SilinecekAAN = SilinecekAAN + dr["nk_no"].ToString() + ",";
+					DataRowCollection drNakitNolari = ExecuteCE("SELECT nk_no FROM tbnakit2008 WHERE nk_satisno IN (" + SilinecekAlisSatisNolari + ")");
+					string SilinecekNakitNolari = "";
+					foreach (DataRow dr in drNakitNolari) {
+						SilinecekNakitNolari = SilinecekNakitNolari + dr["nk_no"].ToString() + ",";
 					}
-					SilinecekAAN = SilinecekAAN.TrimEnd(',');
+					SilinecekNakitNolari = SilinecekNakitNolari.TrimEnd(',');
 
-					if (SilinecekAAN.Length > 0) {
+					if (SilinecekNakitNolari.Length > 0) {
 						// LIKE with the prefix ("Satış%" or "Alış%") limits the delete to payment
 						// rows of this invoice kind, so rows of the other kind with the same
 						// number are kept.
-						ExecuteNonQueryCE("DELETE FROM tbodeme2008 WHERE od_satisno IN (" + SilinecekAAN + ") AND od_izahat LIKE '" + AlSatDescription + "%'");
-						ExecuteNonQueryCE("DELETE FROM tbkasa2008  WHERE ka_stno     IN (" + SilinecekAAN + ") AND ka_islemad='" + AlSatDescription + " Nakit Tahsilat'");
+						ExecuteNonQueryCE("DELETE FROM tbodeme2008 WHERE od_satisno IN (" + SilinecekNakitNolari + ") AND od_izahat LIKE '" + AlSatDescription + "%'");
+						ExecuteNonQueryCE("DELETE FROM tbkasa2008  WHERE ka_stno     IN (" + SilinecekNakitNolari + ") AND ka_islemad='" + AlSatDescription + " Nakit Tahsilat'");
 					}
 					// Each ledger delete is also filtered by its description text. Other kinds of
 					// record in these tables can share the same numbers.
@@ -246,14 +246,14 @@ using Bluebird.Printer;
 		}
 
 		public static void wsUpStokSayim() {
-			DataRowCollection drStkSym = ExecuteCE(
+			DataRowCollection drStokSayim = ExecuteCE(
 				"SELECT stsy_no, stsy_tarih, stsy_depo, stsy_personel, stsy_aciklama FROM tbstoksayim");
-			if (drStkSym.Count == 0) {
+			if (drStokSayim.Count == 0) {
 				LogaYaz(DateTime.Now.ToString(), "Stok Sayımları Aktarımı", "Stok sayımı bulunamadı.");
 				return;
 			}
 
-			if (!wsSendStockCounts(drStkSym)) {
+			if (!wsSendStockCounts(drStokSayim)) {
 				MessageBox.Show("Sayımlar gönderilemedi.\n\n" + webServiceResult, "Hata!", MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
 				return;
 			}
