@@ -677,12 +677,11 @@ public partial class tools
                         satir_icerigi.Append(yaprak_icerigi.Items[toplamUzunluk]);
                         try
                         {
-                                string sfrGnd = "";
-                                sfrGnd = dr[sifir_gonder_yoksay + 5].ToString();
+                                string sifirGonder = dr[sifir_gonder_yoksay + 5].ToString();
                                 satir_icerigi.Replace(
                                     satir_icerigi.ToString().Substring(Convert.ToInt32(dr[sifir_gonder_yoksay + 1].ToString()), Convert.ToInt32(dr[sifir_gonder_yoksay + 2].ToString())),
                                     setString(dr[sifir_gonder_yoksay].ToString(), Convert.ToInt32(dr[sifir_gonder_yoksay + 2].ToString()),
-                                        agir_kontrol, true, sfrGnd), Convert.ToInt32(dr[sifir_gonder_yoksay + 1].ToString()), Convert.ToInt32(dr[sifir_gonder_yoksay + 2].ToString()));
+                                        agir_kontrol, true, sifirGonder), Convert.ToInt32(dr[sifir_gonder_yoksay + 1].ToString()), Convert.ToInt32(dr[sifir_gonder_yoksay + 2].ToString()));
                         }
                         catch { }
                         yaprak_icerigi.Items[toplamUzunluk] = satir_icerigi.ToString();

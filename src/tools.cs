@@ -224,13 +224,12 @@ public partial class tools
 
         string _stringSatirSayisi = tools.ExecuteScalarCE(_str);
 
-        _str = ""; //Sıfırlandı
         _str = "SELECT dz_alan, CEILING(dz_sol/" + _satirGenisligi + ") AS dz_sol, CEILING(dz_ust/" + _satirAraligi + ") AS satir,dz_ust, CEILING(dz_genislik/" + _satirGenisligi + ") AS genislik, dz_hizalama FROM tbduzen WHERE dz_dizaynismi='Depo Hareket Fişi' AND dz_subeno='" + SqlMetni(DataAccessLayer.Personel.Sube) + "' AND dz_dizaynno='" + _dizaynNo + "' AND dz_sol>0 AND CEILING(dz_ust/" + _satirAraligi + ")='" + SqlMetni(_stringSatirSayisi) + "' ORDER BY dz_ust, dz_sol";
 
         DataRowCollection _dzTableHeader = tools.ExecuteCE(_str);
-        int _headDrakSatirNo = Convert.ToInt16(_dzTableHeader[0]["satir"]);
+        int _headerSatirNo = Convert.ToInt16(_dzTableHeader[0]["satir"]);
 
-        string _AyrilacakeyYeri_ilk = ".00";
+        string _ondalikBicimi = ".00";
 
         _str = "SELECT ";
 
@@ -242,22 +241,22 @@ public partial class tools
             else if (_drHeader["dz_alan"].ToString() == "dh_cikisdepo") { _drHeader["dz_alan"] = "'" + SqlMetni(tools.ExecuteScalarCE("SELECT dp_adi FROM tbdepo WHERE dp_no=" + tools.ExecuteScalarCE("SELECT dh_cikisdepo FROM tbdepohareket WHERE dh_no='" + _belgeID + "'"))) + "' AS dh_cikisdepo"; }
             else if (_drHeader["dz_alan"].ToString() == "dh_girisdepo") { _drHeader["dz_alan"] = "'" + SqlMetni(tools.ExecuteScalarCE("SELECT dp_adi FROM tbdepo WHERE dp_no=" + tools.ExecuteScalarCE("SELECT dh_girisdepo FROM tbdepohareket WHERE dh_no='" + _belgeID + "'"))) + "' AS dh_girisdepo"; }
             else if (_drHeader["dz_alan"].ToString() == "dh_adet")
-                _AyrilacakeyYeri_ilk = _OndalikSayilarininOnlugu;
+                _ondalikBicimi = _OndalikSayilarininOnlugu;
             else if (_drHeader["dz_alan"].ToString().IndexOf("miktar") > -1)
-                _AyrilacakeyYeri_ilk = _OndalikSayilarininOnlugu;
+                _ondalikBicimi = _OndalikSayilarininOnlugu;
             else if (_drHeader["dz_alan"].ToString().IndexOf("adet") > -1)
-                _AyrilacakeyYeri_ilk = _OndalikSayilarininOnlugu;
+                _ondalikBicimi = _OndalikSayilarininOnlugu;
             else if (_drHeader["dz_alan"].ToString() == "so_fiyattutar")
             {
                 _drHeader["dz_alan"] = "(so_adet * so_fiyatsatis) AS so_fiyattutar";
-                _AyrilacakeyYeri_ilk = ".00";
+                _ondalikBicimi = ".00";
             }
             else if (_drHeader["dz_alan"].ToString().ToLower() == "date_format(dh_tarih,\"%d.%m.%y\")")
                 _drHeader["dz_alan"] = "dh_tarih";
             else
-                _AyrilacakeyYeri_ilk = ".00";  // kuruş ile belirtilmesini isteyen sayı alanlarının hangilerin olduğunu belirtildi
+                _ondalikBicimi = ".00";  // kuruş ile belirtilmesini isteyen sayı alanlarının hangilerin olduğunu belirtildi
 
-            _str += _drHeader["dz_alan"].ToString() + "," + _drHeader["dz_sol"].ToString() + "," + _drHeader["genislik"].ToString() + ",'" + SqlMetni(_drHeader["dz_hizalama"]) + "','" + SqlMetni(_drHeader["satir"]) + "','" + SqlMetni(_AyrilacakeyYeri_ilk) + "',";
+            _str += _drHeader["dz_alan"].ToString() + "," + _drHeader["dz_sol"].ToString() + "," + _drHeader["genislik"].ToString() + ",'" + SqlMetni(_drHeader["dz_hizalama"]) + "','" + SqlMetni(_drHeader["satir"]) + "','" + SqlMetni(_ondalikBicimi) + "',";
         }
 
         _str = _str.TrimEnd(',') + " FROM tbdeposepet,tbdepohareket WHERE dh_no='" + _belgeID + "' AND so_hareketno=dh_no";
@@ -278,7 +277,6 @@ public partial class tools
         pageSatirAd = Convert.ToInt16(Math.Ceiling(Convert.ToDouble(_dtHeader.Count) / Convert.ToDouble(_satirCharSayisi)));
         _stringSatirSayisi = _dzTableHeader[0]["dz_ust"].ToString();
 
-        _str = ""; //Sıfırlandı
         _str = "SELECT dz_alan, CEILING(dz_sol/" + _satirGenisligi + ") AS dz_sol, CEILING(dz_ust/" + _satirAraligi + ") AS dz_ust, CEILING(dz_genislik/" + _satirGenisligi + ") AS dz_genislik, dz_tablo, dz_aciklama, dz_hizalama FROM tbduzen WHERE dz_dizaynismi='Depo Hareket Fişi' AND dz_subeno='" + SqlMetni(DataAccessLayer.Personel.Sube) + "' AND dz_dizaynno='" + _dizaynNo + "' AND dz_sol>0 AND dz_ust>0 AND dz_alan<>'si_logo' AND dz_ust<=" + _stringSatirSayisi + " ORDER BY dz_ust, dz_sol";
 
         DataRowCollection _drTableContent = tools.ExecuteCE(_str);
@@ -396,7 +394,7 @@ public partial class tools
                 _listBox.Items[Convert.ToInt16(_header["dz_ust"])] = _strBuilderSatir.ToString();
             }
 
-            int _drSatirKacinci = _headDrakSatirNo;
+            int _drSatirKacinci = _headerSatirNo;
             int _maxSatirSayisi = _pageSatirAd * _satirCharSayisi + _satirCharSayisi;
             for (int i = _pageSatirAd * _satirCharSayisi; i < _maxSatirSayisi; i++)
             {
@@ -450,10 +448,10 @@ public partial class tools
 
 
 
-                #region Header(üst) geçici - Satırların temizlnmeye  başlandı
-                int intByte = _listBox.Items.Count;
+                #region Header(üst) geçici - Satırların temizlenmeye başlandı
+                int _satirAdedi = _listBox.Items.Count;
 
-                for (int i = 0; i < intByte; i++)
+                for (int i = 0; i < _satirAdedi; i++)
                 {
                     _listBox.Items.RemoveAt(0);
                 }
@@ -486,7 +484,7 @@ public partial class tools
             }
             catch { };
             _listBox.Items[Convert.ToInt16(_FHeader["dz_ust"])] = _strBuilderSatir.ToString();
-        }   // Footerdeki var olan detaylarm_i döngüsü
+        }   // Footerdeki alanların döngüsü
         #endregion
 
         #region YAZDIRMA ile alakalı KISIM 
