@@ -600,10 +600,9 @@ namespace ZaldeVel
         public static bool SunucuBaglantisiVarMi()
         {
             Uri myUri = new Uri("http://www.mobilsatis.example/downloads/pda/version.txt");
-            WebRequest myWebRequest = null;
             // Created outside the try, so an error building the request reaches the caller instead
             // of returning false.
-            myWebRequest = WebRequest.Create(myUri);
+            WebRequest myWebRequest = WebRequest.Create(myUri);
             WebResponse myWebResponse = null;
             try
             {

@@ -5,9 +5,6 @@ namespace ZaldeVel
 {
     public class TrustAllCertificatePolicy : System.Net.ICertificatePolicy
     {
-        public TrustAllCertificatePolicy()
-        { }
-
         /// <summary>
         /// Accepts a certificate only when the platform reports no problem (code 0).
         /// </summary>
