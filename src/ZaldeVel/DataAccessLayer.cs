@@ -802,7 +802,7 @@ namespace ZaldeVel
             // Get a handle to the device context.
             IntPtr _imeButtonDC = GetDC(_sipWindowHandle);
             // Get the oroginal color of the pixel.
-            Int32 _oroginalPixel = GetPixel(_imeButtonDC, 2, 2);
+            Int32 _originalPixel = GetPixel(_imeButtonDC, 2, 2);
             // Set the color of a pixel to change the view.
             // BGR -> SystemColors.Window
             Int32 _pixel = ((SystemColors.Window.R << 0) | (SystemColors.Window.G << 8) | SystemColors.Window.B << 16);
@@ -813,10 +813,10 @@ namespace ZaldeVel
             // Get the new color of pixel
             Int32 _newPixel = GetPixel(_imeButtonDC, 2, 2);
             // Reset the Keyboard
-            SetPixel(_imeButtonDC, 2, 2, _oroginalPixel);
+            SetPixel(_imeButtonDC, 2, 2, _originalPixel);
 
             // This compares against the original colour, not the colour that was written.
-            if (_oroginalPixel == _newPixel)
+            if (_originalPixel == _newPixel)
             {
                 // Send messages to Sip Window to Hide and show to realign the keyboard.
                 Microsoft.WindowsCE.Forms.Message ShowMessage =
@@ -846,7 +846,7 @@ namespace ZaldeVel
             // Get a handle to the device context.
             IntPtr _imeButtonDC = GetDC(_sipWindowHandle);
             // Get the oroginal color of the pixel.
-            Int32 _oroginalPixel = GetPixel(_imeButtonDC, 2, 2);
+            Int32 _originalPixel = GetPixel(_imeButtonDC, 2, 2);
             // Set the color of a pixel to change the view.
             // BGR -> SystemColors.WindowText
             Int32 _pixel = ((SystemColors.WindowText.R << 0) | (SystemColors.WindowText.G << 8) | SystemColors.WindowText.B << 16);
@@ -855,9 +855,9 @@ namespace ZaldeVel
             // Get the new color of pixel
             Int32 _newPixel = GetPixel(_imeButtonDC, 2, 2);
             // Reset the Keyboard
-            SetPixel(_imeButtonDC, 2, 2, _oroginalPixel);
+            SetPixel(_imeButtonDC, 2, 2, _originalPixel);
 
-            if (_oroginalPixel == _newPixel)
+            if (_originalPixel == _newPixel)
             {
                 // Send messages to Sip Window to Hide and show to realign the keyboard.
                 Microsoft.WindowsCE.Forms.Message ShowMessage =
@@ -911,11 +911,11 @@ namespace ZaldeVel
 
                     break;
                 case "o":
-                    SqlCeDataAdapter _daAykSekli = new SqlCeDataAdapter("SELECT os_gun FROM tbodemesekli WHERE os_id=@os_id", DataAccessLayer.Connection());
-                    _daAykSekli.SelectCommand.Parameters.AddWithValue("@os_id", Convert.ToInt32(_odemeSekliSelectedValue));
+                    SqlCeDataAdapter _daOdemeSekli = new SqlCeDataAdapter("SELECT os_gun FROM tbodemesekli WHERE os_id=@os_id", DataAccessLayer.Connection());
+                    _daOdemeSekli.SelectCommand.Parameters.AddWithValue("@os_id", Convert.ToInt32(_odemeSekliSelectedValue));
                     DataSet _dsOdemeSekli = new DataSet();
-                    _daAykSekli.Fill(_dsOdemeSekli);
-                    _daAykSekli.Dispose();
+                    _daOdemeSekli.Fill(_dsOdemeSekli);
+                    _daOdemeSekli.Dispose();
                     DataRow _drOdemeSekliOpsiyonu = _dsOdemeSekli.Tables[0].Rows[0];
                     // DBNull is never null, but its ToString() is empty, so a NULL os_gun adds no
                     // days. os_gun is text, so a non-numeric value throws when converted.
