@@ -24,9 +24,7 @@ namespace ZaldeVel
             string _gelen = ((PictureBox)sender).Tag.ToString();
             string _veri = Registry.CurrentUser.CreateSubKey("Mobile Beldelix").GetValue("Favoriler", _defaults).ToString();
 
-            string _deneme = _veri;
-
-            string[] _parcaladik = _deneme.Split(',');
+            string[] _parcaladik = _veri.Split(',');
             
             // With 9 or more entries already stored, a tenth is refused. An empty stored string
             // splits into one element, so it does not count as full.
@@ -644,7 +642,7 @@ namespace ZaldeVel
                 return;
             }
 
-            Cursor.Current = Cursors.WaitCursor; // Cursory Wait Cursor yapıılıyor
+            Cursor.Current = Cursors.WaitCursor; // Cursor Wait Cursor yapılıyor
 
             // An empty waybill number also clears the stored waybill date.
             if (txtIrsaliyeNo.Text.Length == 0)

@@ -107,7 +107,7 @@ namespace ZaldeVel
                         {
                             tools._sonVeriAlmaZamani =
                                 Convert.ToDateTime(Registry.CurrentUser.CreateSubKey("Mobile Beldelix")
-                                                          .GetValue("SonVeriAlmaZamani", (object) "01-01-2000 00:00:00")).
+                                                          .GetValue("SonVeriAlmaZamani", "01-01-2000 00:00:00")).
                                     AddDays(-1).ToString("yyyy-MM-dd") + " 23:59:59";
 
                             DataAccessLayer.Diger.IsDataSendingCurrently = true;

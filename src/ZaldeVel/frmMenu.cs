@@ -231,8 +231,7 @@ namespace ZaldeVel
         {
             tools.SetWSURL();
             if (!tools.GetToken()) { return; }
-            string s = "";
-            s = tools._ws.exportDataXML(tools.Token, "SELECT YEAR(CURDATE())");
+            string s = tools._ws.exportDataXML(tools.Token, "SELECT YEAR(CURDATE())");
             // The server returns its year wrapped in a one-row XML table. Stripping the fixed
             // wrapper leaves the bare year, e.g. "2024", which is compared with the device's year.
             // Any other reply shape also counts as a mismatch.
