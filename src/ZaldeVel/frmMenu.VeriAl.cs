@@ -400,16 +400,16 @@ namespace ZaldeVel
 
                                     DataAccessLayer.Beep(5);
 
-                                    bool tGetSettings = false;
+                                    bool kmKontrol = false;
                                     try
                                     {
-                                        tGetSettings = tools.ExecuteScalarCE("SELECT ay_degerstr FROM tbayarlar WHERE ay_alan='pda_kmkontrol'").ToLower() == "e";
+                                        kmKontrol = tools.ExecuteScalarCE("SELECT ay_degerstr FROM tbayarlar WHERE ay_alan='pda_kmkontrol'").ToLower() == "e";
                                     }
                                     catch
                                     {
-                                        tGetSettings = false;
+                                        kmKontrol = false;
                                     }
-                                    if (tGetSettings)
+                                    if (kmKontrol)
                                     {
                                         bool IsKMGiris = tools.ExecuteScalarCE("SELECT COUNT(*) FROM tbkilometre WHERE km_durum='Araç Açılış KM' AND km_islemtarihi>='" + DateTime.Now.ToString("dd.MM.yyyy") + " 00:00:00' AND km_islemtarihi<='" + DateTime.Now.ToString("dd.MM.yyyy") + " 23:59:59' AND km_perno=" + DataAccessLayer.Personel.No) == "0";
                                         if (IsKMGiris)
