@@ -104,7 +104,7 @@ namespace ZaldeVel
             switch (islemtipi)
             {
                 case "Siparişler":
-                    decimal toplam3 = 0;
+                    decimal siparisToplam = 0;
                     islem = islemtipi;
                     dgSiparis.BringToFront();
                     // Cancelled orders come back with a negated id. The total loop skips them and
@@ -185,9 +185,9 @@ namespace ZaldeVel
                             // Only positive ids are summed, so cancelled orders are listed but do
                             // not count toward the total.
                             if (Convert.ToInt32(dtSiparisler.Rows[i]["sipsat_id"]) > 0)
-                                toplam3 += Convert.ToDecimal(dtSiparisler.Rows[i]["sipsat_caritutar"]);
+                                siparisToplam += Convert.ToDecimal(dtSiparisler.Rows[i]["sipsat_caritutar"]);
                         }
-                        lblTop.Text = toplam3.ToString("0.00");
+                        lblTop.Text = siparisToplam.ToString("0.00");
                     }
                     else
                     {
@@ -364,7 +364,7 @@ namespace ZaldeVel
         /// read through the static dtSipSat. The column names here must match those filled in
         /// BelgeGuncelleVeyaGoruntule.
         /// </summary>
-        private void frmSiparisListesi_Load(object sender, System.EventArgs e)
+        private void frmBelgeler_Load(object sender, System.EventArgs e)
         {
             tools.CariBilgileriSifirla();
             panel1.Visible = false;
@@ -443,7 +443,7 @@ namespace ZaldeVel
             string urunOnEk = "";
             string tabloAdiBelgeler = "";
             string tabloAdiSepet = "";
-            string duzenIcon3 = "st_gonderim";
+            string gonderimAlani = "st_gonderim";
             string satisAlis = "satis";
             // BelgeTipNo picks the header table, the line table, and their column prefixes: 1 sale
             // invoice, 2 sales order, 3 purchase, 4 return from sale. Types 3 and 4 share tables
@@ -466,7 +466,7 @@ namespace ZaldeVel
                     // The order table has no gonderim column, so a literal single space is
                     // selected under the expected name. Its first character is then not "E", which
                     // makes OdemeKapali false for orders.
-                    duzenIcon3 = "' ' AS sipsat_gonderim";
+                    gonderimAlani = "' ' AS sipsat_gonderim";
                     break;
                 case 3:
                     belgeturu = "PDA ALIŞ FATURASI";
@@ -510,7 +510,7 @@ namespace ZaldeVel
                             onEk + "aciklama, " +
                             urunOnEk + "urunparabirimi, " +
                             onEk + "odeme, " +
-                            duzenIcon3 + ", " +
+                            gonderimAlani + ", " +
                             onEk + "tarih, " +
                             onEk + "muhonay, " +
                             onEk + "carisube" +
@@ -747,12 +747,12 @@ namespace ZaldeVel
 
             tools.ExecuteNonQueryCE("DELETE FROM tbborc2008 WHERE bc_izahat='Satış Fatura' AND bc_satisno='" + satisno + "'");
 
-            var toplam = tools.ExecuteCE("SELECT so_urno, so_adet FROM tbstok2008 WHERE so_islemno='" + satisno + "' AND so_islemyeri='FATURA'");
-            for (var index = 0; index < toplam.Count; index++)
+            var stokHareketleri = tools.ExecuteCE("SELECT so_urno, so_adet FROM tbstok2008 WHERE so_islemno='" + satisno + "' AND so_islemyeri='FATURA'");
+            for (var index = 0; index < stokHareketleri.Count; index++)
             {
                 // Quantities sold are added back to stock, one update per stock movement, before
                 // the movements themselves are deleted.
-                tools.ExecuteNonQueryCE("UPDATE tbstokmiktar SET stok_miktar=stok_miktar + " + toplam[index]["so_adet"] + " WHERE stok_urunno='" + toplam[index]["so_urno"] + "'");
+                tools.ExecuteNonQueryCE("UPDATE tbstokmiktar SET stok_miktar=stok_miktar + " + stokHareketleri[index]["so_adet"] + " WHERE stok_urunno='" + stokHareketleri[index]["so_urno"] + "'");
             }
 
             tools.ExecuteNonQueryCE("DELETE FROM tbstok2008 WHERE so_islemno='" + satisno + "' AND so_islemyeri='FATURA'");
@@ -805,12 +805,12 @@ namespace ZaldeVel
 
             tools.ExecuteNonQueryCE("DELETE FROM tbodeme2008 WHERE od_izahat='Alış Fatura' AND od_satisno='" + satisno + "'");
 
-            var toplam = tools.ExecuteCE("SELECT so_urno, so_adet FROM tbstok2008 WHERE so_islemno=" + satisno + " AND so_islemyeri='ALIS'");
-            for (var index = 0; index < toplam.Count; index++)
+            var stokHareketleri = tools.ExecuteCE("SELECT so_urno, so_adet FROM tbstok2008 WHERE so_islemno=" + satisno + " AND so_islemyeri='ALIS'");
+            for (var index = 0; index < stokHareketleri.Count; index++)
             {
                 // Purchased or returned quantities are taken back out of stock, the reverse of the
                 // sale case.
-                tools.ExecuteNonQueryCE("UPDATE tbstokmiktar SET stok_miktar=stok_miktar - " + toplam[index]["so_adet"] + " WHERE stok_urunno='" + toplam[index]["so_urno"] + "'");
+                tools.ExecuteNonQueryCE("UPDATE tbstokmiktar SET stok_miktar=stok_miktar - " + stokHareketleri[index]["so_adet"] + " WHERE stok_urunno='" + stokHareketleri[index]["so_urno"] + "'");
             }
 
             tools.ExecuteNonQueryCE("DELETE FROM tbstok2008 WHERE so_islemno=" + satisno + " AND so_islemyeri='ALIS'");
@@ -2681,7 +2681,7 @@ namespace ZaldeVel
             this.Name = "frmBelgeler";
             this.Text = "Belgeler";
             this.WindowState = System.Windows.Forms.FormWindowState.Maximized;
-            this.Load += new System.EventHandler(this.frmSiparisListesi_Load);
+            this.Load += new System.EventHandler(this.frmBelgeler_Load);
             this.panel1.ResumeLayout(false);
             this.tabControl1.ResumeLayout(false);
             this.tabPage1.ResumeLayout(false);
