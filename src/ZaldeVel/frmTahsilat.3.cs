@@ -539,29 +539,29 @@ namespace ZaldeVel
         /// </summary>
         public string boslukayarla(string deger, int baslangic, int bitis, int satir)
         {
-            int num = bitis - baslangic;
-            string str = "";
-            string str2 = "";
-            string str3 = "";
+            int genislik = bitis - baslangic;
+            string girinti = "";
+            string sonuc = "";
+            string dolgu = "";
             for (int i = 0; i < baslangic; i++)
             {
-                str = str + " ";
+                girinti = girinti + " ";
             }
             // The padding is one space more than the shortfall, because the loop runs to <=. This
             // keeps every Substring inside the string when deger is shorter than width * satir.
-            int num3 = (num * satir) - deger.Length;
-            for (int j = 0; j <= num3; j++)
+            int eksik = (genislik * satir) - deger.Length;
+            for (int j = 0; j <= eksik; j++)
             {
-                str3 = str3 + " ";
+                dolgu = dolgu + " ";
             }
-            deger = deger + str3;
+            deger = deger + dolgu;
             for (int k = 0; k < satir; k++)
             {
                 // A zero or negative width makes Substring throw here, so bitis must exceed
                 // baslangic.
-                str2 = str2 + str + deger.Substring(num * k, num) + "#";
+                sonuc = sonuc + girinti + deger.Substring(genislik * k, genislik) + "#";
             }
-            return tools.Turkcelestir(str2);
+            return tools.Turkcelestir(sonuc);
         }
 
         /// <summary>
@@ -588,42 +588,38 @@ namespace ZaldeVel
         /// </summary>
         public string boslukayarla4(string deger, string deger2, string deger3, int baslangic, int bitis, int satir, int boslukekle)
         {
-            int num = bitis - baslangic;
-            string str = "";
-            string str2 = "";
-            string str3 = "";
-            string str4 = "";
-            string str5 = "";
-            int num3 = 0;
-            while (num3 < baslangic)
+            int genislik = bitis - baslangic;
+            string girinti = "";
+            string sonuc = "";
+            string digerSatirlar = "";
+            string ilkSatir = "";
+            string dolgu = "";
+            int sayac = 0;
+            while (sayac < baslangic)
             {
-                str = str + " ";
-                num3++;
+                girinti = girinti + " ";
+                sayac++;
             }
-            int num4 = (num * satir) - deger.Length;
-            for (int i = 0; i <= num4; i++)
+            int eksik = (genislik * satir) - deger.Length;
+            for (int i = 0; i <= eksik; i++)
             {
-                str5 = str5 + " ";
+                dolgu = dolgu + " ";
             }
-            deger = deger + str5;
+            deger = deger + dolgu;
             // Values already at or over boslukekle characters are kept whole, which widens their
             // rows.
             if (deger2.Length < boslukekle)
             {
-                num3 = 1;
                 while (deger2.Length < boslukekle)
                 {
                     deger2 = " " + deger2;
-                    num3++;
                 }
             }
             if (deger3.Length < boslukekle)
             {
-                num3 = 1;
                 while (deger3.Length < boslukekle)
                 {
                     deger3 = " " + deger3;
-                    num3++;
                 }
             }
             for (int j = 0; j < satir; j++)
@@ -632,15 +628,15 @@ namespace ZaldeVel
                 // lands on the first line.
                 if (j == 0)
                 {
-                    str4 = str4 + str + deger.Substring(num * j, num) + deger2 + "#";
+                    ilkSatir = ilkSatir + girinti + deger.Substring(genislik * j, genislik) + deger2 + "#";
                 }
                 if (j != 0)
                 {
-                    str3 = str3 + str + deger.Substring(num * j, num) + deger3 + "#";
+                    digerSatirlar = digerSatirlar + girinti + deger.Substring(genislik * j, genislik) + deger3 + "#";
                 }
             }
-            str2 = str4 + str3;
-            return tools.Turkcelestir(str2);
+            sonuc = ilkSatir + digerSatirlar;
+            return tools.Turkcelestir(sonuc);
         }
     }
 }

@@ -532,24 +532,24 @@ private bool kontrol=false;
         public void yukleKur()
         {
             SqlCeDataAdapter da = new SqlCeDataAdapter("SELECT kr_no, kr_adi, kr_tamadi, kr_simge FROM tbkurlar WHERE kr_kaydet='Y' ORDER BY kr_no", DataAccessLayer.Connection());
-            DataTable dt = new DataTable();
-            DataTable dt2 = new DataTable();
-            DataTable dt3 = new DataTable();
-            da.Fill(dt);
-            da.Fill(dt2);
-            da.Fill(dt3);
-            cbNakitDoviz.DataSource = dt.DefaultView;
+            DataTable dtNakitKur = new DataTable();
+            DataTable dtCekKur = new DataTable();
+            DataTable dtSenetKur = new DataTable();
+            da.Fill(dtNakitKur);
+            da.Fill(dtCekKur);
+            da.Fill(dtSenetKur);
+            cbNakitDoviz.DataSource = dtNakitKur.DefaultView;
             cbNakitDoviz.DisplayMember = "kr_simge";
             cbNakitDoviz.ValueMember = "kr_no";
             cbNakitDoviz.SelectedIndex = 0;
 
-            cbCKur.DataSource = dt2.DefaultView;
+            cbCKur.DataSource = dtCekKur.DefaultView;
             cbCKur.DisplayMember = "kr_simge";
             cbCKur.ValueMember = "kr_no";
             cbCKur.SelectedIndex = 0;
 
 
-            cbSKur.DataSource = dt3.DefaultView;
+            cbSKur.DataSource = dtSenetKur.DefaultView;
             cbSKur.DisplayMember = "kr_simge";
             cbSKur.ValueMember = "kr_no";
             cbSKur.SelectedIndex = 0;
