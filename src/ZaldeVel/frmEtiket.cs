@@ -28,10 +28,10 @@ namespace ZaldeVel
         private System.Windows.Forms.Label lblFiyat;
         private System.Windows.Forms.Label lblStok;
         private System.Windows.Forms.Label lblKdv;
-        private System.Windows.Forms.MenuItem menuItem1;
+        private System.Windows.Forms.MenuItem mniListeyeEkle;
         private System.Windows.Forms.Label lblRaf;
         private Microsoft.WindowsCE.Forms.InputPanel inputPanel1;
-        private System.Windows.Forms.MenuItem menuItem2;
+        private System.Windows.Forms.MenuItem mniCikis;
         /// <summary> 
         /// Required designer variable.
         /// </summary>
@@ -343,7 +343,7 @@ namespace ZaldeVel
             UrunAra();
         }
 
-        private void menuItem1_Click(object sender, EventArgs e)
+        private void mniListeyeEkle_Click(object sender, EventArgs e)
         {
             // Only rows with td_duzenpersonel = 0 count as already listed.
             string sorgu = "SELECT COUNT(*) AS Adet FROM tbtopluduzenleme WHERE td_ur_no=" + DataAccessLayer.Urun.No + " AND td_duzenpersonel=0";
@@ -436,7 +436,7 @@ string satisfiyatisatiri;
 
         }
 
-        private void menuItem2_Click(object sender, EventArgs e)
+        private void mniCikis_Click(object sender, EventArgs e)
         {
             this.Close();
             GC.Collect();
@@ -462,8 +462,8 @@ string satisfiyatisatiri;
         private void InitializeComponent()
         {
             this.mainMenu1 = new System.Windows.Forms.MainMenu();
-            this.menuItem1 = new System.Windows.Forms.MenuItem();
-            this.menuItem2 = new System.Windows.Forms.MenuItem();
+            this.mniListeyeEkle = new System.Windows.Forms.MenuItem();
+            this.mniCikis = new System.Windows.Forms.MenuItem();
             this.twUrun = new System.Windows.Forms.TreeView();
             this.btnAra = new System.Windows.Forms.Button();
             this.txtAra = new System.Windows.Forms.TextBox();
@@ -477,18 +477,18 @@ string satisfiyatisatiri;
             // 
             // mainMenu1
             // 
-            this.mainMenu1.MenuItems.Add(this.menuItem1);
-            this.mainMenu1.MenuItems.Add(this.menuItem2);
+            this.mainMenu1.MenuItems.Add(this.mniListeyeEkle);
+            this.mainMenu1.MenuItems.Add(this.mniCikis);
             // 
-            // menuItem1
+            // mniListeyeEkle
             // 
-            this.menuItem1.Text = "Listeye Ekle";
-            this.menuItem1.Click += new System.EventHandler(this.menuItem1_Click);
+            this.mniListeyeEkle.Text = "Listeye Ekle";
+            this.mniListeyeEkle.Click += new System.EventHandler(this.mniListeyeEkle_Click);
             // 
-            // menuItem2
+            // mniCikis
             // 
-            this.menuItem2.Text = "Çıkış";
-            this.menuItem2.Click += new System.EventHandler(this.menuItem2_Click);
+            this.mniCikis.Text = "Çıkış";
+            this.mniCikis.Click += new System.EventHandler(this.mniCikis_Click);
             // 
             // twUrun
             // 

@@ -116,8 +116,8 @@ public class AyarlarTests : IDisposable
         Formlar.Alan<TextBox>(etiket, "txtAra").Text = "yok";
         Assert.Single(Mesajlar.Cevapla(() => Formlar.Cagir(etiket, "btnAra_Click")));
 
-        Assert.Equal(new[] { "Ürün listeye eklendi." }, Mesajlar.Cevapla(() => Formlar.Cagir(etiket, "menuItem1_Click")));
-        Assert.Equal(new[] { "Seçtiğiniz ürün zaten listede var" }, Mesajlar.Cevapla(() => Formlar.Cagir(etiket, "menuItem1_Click")));
+        Assert.Equal(new[] { "Ürün listeye eklendi." }, Mesajlar.Cevapla(() => Formlar.Cagir(etiket, "mniListeyeEkle_Click")));
+        Assert.Equal(new[] { "Seçtiğiniz ürün zaten listede var" }, Mesajlar.Cevapla(() => Formlar.Cagir(etiket, "mniListeyeEkle_Click")));
         Assert.Equal("1", tools.ExecuteScalarCE("SELECT COUNT(*) FROM tbtopluduzenleme"));
 
         menu = StartTests.YeniMenu();
