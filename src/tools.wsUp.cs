@@ -33,7 +33,7 @@ using Bluebird.Printer;
 			int countRecordsPerPage	= 0;
 			int CurrPage			= 0;
 
-			bool rowsParked		= false;
+			bool rowsParked			= false;
 
 			try {
 				// Negating every key parks the old rows in the negative range, so fresh rows from
@@ -153,16 +153,16 @@ using Bluebird.Printer;
 
 		public static void wsUpAlisSatis(bool _satisMi) {
 			// Satis ozellikleri
-			string			gonderimAlani				= "";
-			string			SepetTableName			= "tbasepet2008";
+			string			gonderimAlani		= "";
+			string			SepetTableName		= "tbasepet2008";
 			string			AlSatTableName		= "Alis";
 			string			AlSatDescription	= "Alış";
 			string			extraFields			= "";
 			if (_satisMi) {
 				// The trailing comma is part of the fragment, so the column list stays valid
 				// whether or not it is added.
-				gonderimAlani								= "st_gonderim,";
-				SepetTableName							= "tbsepet2008";
+				gonderimAlani						= "st_gonderim,";
+				SepetTableName						= "tbsepet2008";
 				AlSatTableName						= "satis";
 				AlSatDescription					= "Satış";
 				extraFields							= ", st_var, st_var1, st_var2";
